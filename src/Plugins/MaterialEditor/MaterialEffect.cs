@@ -1,0 +1,13 @@
+namespace Editor.Plugins.MaterialEditor
+{
+    /// <summary>
+    /// Exposes the scripting-side material object.
+    /// </summary>
+    public interface MaterialEffect
+    {
+        object LuaMaterial
+        {
+            get;
+        }
+    }
+}
