@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Editor.Properties;
-using Editor.View.PropertyEditors;
-using EditorEngine;
 using TimeBeam.Timing;
 
 namespace Editor {

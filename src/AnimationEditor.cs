@@ -10,10 +10,7 @@ namespace Editor {
     using System.Reflection;
 
     using TimeBeam;
-    using TimeBeam.Controls;
     using TimeBeam.Events;
-    using TimeBeam.Timing;
-    using Editor.Engine;
     using Editor.Properties;
 
     public class AnimationEditor

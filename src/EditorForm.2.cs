@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Design;
 using LuaInterface;
-using TimeBeam;
 using System.Dynamic;
 using Microsoft.CSharp.RuntimeBinder;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
@@ -98,6 +97,7 @@ namespace Editor
                 {
                     if (v.Value.isSupportLoadFile(mArgs[0]))
                     {
+                        v.Value.init();
                         v.Value.openFile(mArgs[0]);
                     }
                 }

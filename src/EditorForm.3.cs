@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using TimeBeam;
-using EditorEngine;
 using Editor.EditorCore;
 using Editor.EditorCore.AnimationEditor;
 using Editor.Properties;

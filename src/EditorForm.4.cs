@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
-using TimeBeam;
-using EditorEngine;
 
 
 namespace Editor

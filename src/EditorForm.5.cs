@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.CSharp.RuntimeBinder;
-using TimeBeam;
 
 namespace Editor
 {

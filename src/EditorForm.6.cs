@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using EditorEngine;
 using System.ComponentModel;
 using System.IO;
-using TimeBeam;
 using System.Drawing.Design;
 
 namespace Editor

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using last.IO;
 using LuaInterface;
 
 namespace Editor

@@ -1,5 +1,3 @@
-using Editor.Core;
-using Editor.Core.Kit;
 using Editor.Plugins;
 using LuaInterface;
 using System;
@@ -7,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EditorEngine;
-using MultiSelectTreeview;
 
 namespace Editor
 {

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using MultiSelectTreeview;
-using EditorEngine;
 using TimeBeam;
 
 namespace Editor{

@@ -14,7 +14,7 @@ namespace Editor
         /// </summary>
         void removeKeyFrame(float keyMillisecondTime);
         void addKeyFrame(float frame, object values, double InterpolationType);
-        object getLuaCurve();
+        dynamic getLuaCurve();
         float curveTimeToFrame(float keyTime);
         float frameToCurveTime(float frame);
         float curveTimeToMillisecond(float curveTime);

@@ -1,6 +1,4 @@
-using EditorEngine;
 using System;
-using TimeBeam;
 
 namespace Editor {
     /// <summary>

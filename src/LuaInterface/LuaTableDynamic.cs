@@ -34,7 +34,7 @@ namespace LuaInterface
             object[] invokeArgs = new object[args.Length];
             for (int i = 0; i < args.Length; i++)
             {
-                invokeArgs[i] = createLuaDynamic(args[i]);
+                invokeArgs[i] = getLuaDynamic(args[i]);
             }
             object ret = mLuaObject.Call(invokeArgs);
             result = createLuaDynamic(ret);

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
-using Engine;
-using Engine.Utility;
 using LuaInterface;
 using Microsoft.CSharp;
 using System.ComponentModel;

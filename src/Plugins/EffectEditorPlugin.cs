@@ -79,6 +79,7 @@ namespace Editor.Plugins
                 Plugins.NodeEditor.ParticleAffectorType.addAffectorType(typeof(Plugins.NodeEditor.Nodes.RandomSizeInterpolatorAffector));
                 Plugins.NodeEditor.ParticleAffectorType.addAffectorType(typeof(Plugins.NodeEditor.Nodes.EmissionInterAffector));
                 Plugins.NodeEditor.ParticleAffectorType.addAffectorType(typeof(Plugins.NodeEditor.Nodes.TextureAnimationAffector));
+                Plugins.NodeEditor.ParticleAffectorType.addAffectorType(typeof(Plugins.NodeEditor.Nodes.RotateByDirectionAffector));
             }
 
         }

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TimeBeam;
-using Activator = TimeBeam.Activator;
 
 namespace Editor.Plugins
 {

@@ -1,5 +1,4 @@
 using Editor.Plugins.NodeEditor;
-using EditorEngine;
 using LuaInterface;
 using System.Windows.Forms;
 

@@ -1,10 +1,7 @@
-using Editor.Plugins.Actions;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using EditorEngine;
-using MultiSelectTreeview;
 
 namespace Editor.Plugins
 {

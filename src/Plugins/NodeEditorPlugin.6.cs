@@ -8,7 +8,6 @@ namespace Editor.Plugins
     using System.Windows.Forms;
 
     using Editor;
-    using Editor.Platform;
 
     internal partial class NodeEditorPlugin : IPlugin
     {
@@ -92,7 +91,7 @@ namespace Editor.Plugins
             dynamic editor = EditorUI.Singleton.tree.SelectedNode.Tag;
             // Adding through the undo/redo manager lets the new node be undone.
             global.app.undoRedoManager.doCommand(global.Commands.addNode(cc, editor));
-            setPropertyObject(this, cc);
+            setPropertyObject(cc);
         }
 
         private void AddNodeMenu_Click(object sender, EventArgs e)
@@ -117,7 +116,7 @@ namespace Editor.Plugins
                 }
             }
 
-            setPropertyObject(this, node);
+            setPropertyObject(node);
             updateSelectRectByTree();
         }
 

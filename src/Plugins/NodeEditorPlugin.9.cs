@@ -1,5 +1,3 @@
-using Editor.Util;
-using MultiSelectTreeview;
 using System;
 using System.Windows.Forms;
 
@@ -51,6 +49,32 @@ namespace Editor.Plugins
                 addTreeNode(rootNode, level1, selectedObject);
             }
             tree.ExpandAll();
+        }
+
+        private void addTreeNode(TreeNode parent, dynamic luaNode, object selected, int index = -1)
+        {
+            MultiSelectTreeview.MultiSelectTreeview tree = EditorUI.Singleton.tree;
+
+            TreeNode treeNode = new TreeNode(luaNode.getName());
+            treeNode.Tag = luaNode;
+            // A checked node is hidden, as tree_AfterCheck sets it.
+            treeNode.Checked = !luaNode.isVisible();
+            TreeNodeCollection nodes = (parent != null) ? parent.Nodes : tree.Nodes;
+            if (index >= 0 && index <= nodes.Count)
+                nodes.Insert(index, treeNode);
+            else
+                nodes.Add(treeNode);
+
+            if (selected != null && luaNode.EqualsObject(selected))
+            {
+                tree.SelectedNode = treeNode;
+                tree.SelectedNode.EnsureVisible();
+            }
+
+            foreach (var child in luaNode.getChildren())
+            {
+                addTreeNode(treeNode, child, selected);
+            }
         }
 
        

@@ -11,9 +11,7 @@ namespace Editor.Plugins
         protected string mName;
         protected string mExt;
         protected string mEditorClassName;
-        protected object mNode;
         protected INodeEditorTool mActivateNodeTool = null;
-        public static NodeEditorPlugin Singleton;
 
         protected AnimationEditor mAnimationEditor = null;
         protected Dictionary<string, NodeType> mNodeTypes = new Dictionary<string, NodeType>();

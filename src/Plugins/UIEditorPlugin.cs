@@ -1,9 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
 using Editor.Plugins.NodeEditor.Widgets;
-using Editor.Plugins.NodeEditor.Widgets.Attributes;
-using EditorEngine;
-using TimeBeam;
 
 namespace Editor.Plugins
 {

@@ -1,7 +1,5 @@
-using Editor.Plugins.Inspector;
 using Editor.Plugins.NodeEditor;
 using Editor.Plugins.NodeEditor.Widgets;
-using MultiSelectTreeview;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,4 +1,3 @@
-using BluebirdASE;
  
  
 namespace Editor.EditorCore.CurveEditor
@@ -18,7 +17,7 @@ namespace Editor.EditorCore.CurveEditor
         /// 返回原始曲线数据.不对数据进行任何改变。
         /// </summary>
         /// <returns></returns>
-        public object getLuaCurve()
+        public dynamic getLuaCurve()
         {
             return mLuaAnimationChannel.getCurve();
         }

@@ -1,4 +1,3 @@
-using RenderAccess;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;

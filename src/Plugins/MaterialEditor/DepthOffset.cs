@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing.Design;
-using TimeBeam;
 using System.ComponentModel;
-using EditorEngine.Mediator;
 
 namespace Editor.Plugins.MaterialEditor
 {

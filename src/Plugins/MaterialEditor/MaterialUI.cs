@@ -1,12 +1,3 @@
-using Editor.TimelineControl.AnimDataInterface;
-using Editor.TimelineControl.Events;
-using Editor.TimelineControl.Tracks;
-using Editor.TimelineControl.TracksInterface;
-using Editor.TimelineControl;
-using Editor.UICommand;
-using EditorEngine;
-using EditorEngine.ServerCommand;
-using Editor.Plugins.NodeEditor.TreeAnimation;
 using Editor.Plugins.NodeEditor.Nodes;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Editor.EditorCore;
 using Editor;
-using TimeBeam;
 
 namespace Editor.Plugins.MaterialEditor
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Design;
-using TimeBeam;
 
 namespace Editor.Plugins.MaterialEditor
 {

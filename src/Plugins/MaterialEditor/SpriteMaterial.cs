@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using Editor.Plugins.FxEditor;
 
 namespace Editor.Plugins.MaterialEditor
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using TimeBeam;
-using EditorEngine;
-using Editor.Plugins.Utility;
 using System.Drawing.Design;
 
 namespace Editor.Plugins.CombineEffectEditor.Tracks

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
-using TimeBeam;
 using System.Drawing.Design;
 using System.Reflection;
-using EditorEngine;
 namespace Editor.Plugins.CombineEffectEditor.Tracks
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using EditorEngine;
 using System.ComponentModel;
 
 namespace Editor.Plugins.CombineEffectEditor.Tracks

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
-using TimeBeam;
 using System.Drawing.Design;
-using EditorEngine;
 namespace Editor.Plugins.CombineEffectEditor.Tracks
 {
     /// <summary>

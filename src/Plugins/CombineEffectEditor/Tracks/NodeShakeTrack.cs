@@ -1,11 +1,9 @@
 using Editor.EditorCore;
 using System;
 using System.ComponentModel;
-using UIFilenameEditorNameSpace;
 using System.Drawing.Design;
 using Editor.Plugins.NodeEditor.Nodes;
 using System.Windows.Forms;
-using TimeBeam.Info;
 namespace Editor.Plugins.CombineEffectEditor.Tracks
 {
     class NodeShakeTrack : BaseTrack

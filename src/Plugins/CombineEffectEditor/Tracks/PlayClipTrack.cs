@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Drawing.Design;
-using TimeBeam;
-using NiceDesign;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Editor.Plugins.CombineEffectEditor.Tracks

@@ -1,7 +1,6 @@
 using System.Text;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using UIFilenameEditorNameSpace;
 using System.Drawing.Design;
 
 namespace Editor.Plugins.CombineEffectEditor.Tracks

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using UIFilenameEditor;
+using static Editor.UIFilenameEditor;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {
@@ -18,7 +18,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
         }
         //AI文件
         [Description("AI文件")]
-        [Editor(typeof(UIFilenameEditor.UIFilenameEditor), typeof(UITypeEditor))]
+        [Editor(typeof(UIFilenameEditor), typeof(UITypeEditor))]
         [Category("AIModelNode")]
         [UIFilenameEditor.FileDialogFilter("AI文件(*.ce)|*.ce|*.*|*.*")]
         public string AIFile

@@ -16,7 +16,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
         /// missing method fails only at runtime, on first access.
         /// </summary>
         private object mLuaObject = null;
-        public BillboardParticleRenderer(object luaObject)
+        public BillboardParticleRenderer(object luaObject) : base(luaObject)
         {
             mLuaObject = luaObject;
         }

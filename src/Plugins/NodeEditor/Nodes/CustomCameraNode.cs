@@ -1,9 +1,7 @@
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
-using Editor.Helpers;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TimeBeam;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using TimeBeam;
-using Editor.Foundation;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

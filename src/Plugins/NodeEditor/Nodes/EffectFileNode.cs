@@ -1,6 +1,6 @@
 using System.Drawing.Design;
 using System.ComponentModel;
-using UIFilenameEditor;
+using static Editor.UIFilenameEditor;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {
@@ -26,7 +26,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
         /// </summary>
         [Category("EffectFile"), Description("链接的光效文件")]
         [FileDialogFilter("光效文件(*.effect)|*.effect|*.*|*.*")]
-        [Editor(typeof(UIFilenameEditor.UIFilenameEditor), typeof(UITypeEditor))]
+        [Editor(typeof(UIFilenameEditor), typeof(UITypeEditor))]
         public string EffectFile
         {
             get

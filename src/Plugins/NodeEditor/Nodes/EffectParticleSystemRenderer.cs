@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using TimeBeam;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {
@@ -13,7 +12,8 @@ namespace Editor.Plugins.NodeEditor.Nodes
     [TypeConverter(typeof(ExpandableObjectConverter))]
     class EffectParticleSystemRenderer: ParticleRenderer
     {
-        public EffectParticleSystemRenderer(object luaObject)
+        dynamic luaObject;
+        public EffectParticleSystemRenderer(object luaObject) : base(luaObject)
         {
             this.luaObject = luaObject;
         }

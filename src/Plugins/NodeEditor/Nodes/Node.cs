@@ -1,5 +1,4 @@
 using Editor.EditorCore;
-using Editor.Plugins.UgLoader;
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
@@ -38,7 +37,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
 				return false;
 
 			// Only another Node can match; anything else returns false before the script call.
-			return mLuaObject.EqualsObject(node);
+			return mLuaObject.EqualsObject(node.mLuaObject);
 		}
 
 

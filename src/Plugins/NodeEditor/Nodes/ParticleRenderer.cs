@@ -1,5 +1,3 @@
-using Editor.Bind;
-using Editor.PropertyEditor;
 using System.ComponentModel;
 
 namespace Editor.Plugins.NodeEditor.Nodes

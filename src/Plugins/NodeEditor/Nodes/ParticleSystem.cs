@@ -1,9 +1,7 @@
-using EditorEngine;
 using System.ComponentModel.Design;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
-using Editor.Plugins.Common;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {
@@ -35,8 +33,8 @@ namespace Editor.Plugins.NodeEditor.Nodes
             // used below resolve against that type; the emitter and affector collections are then
             // built from the cast object, not the raw one.
             mLuaObject = EditorGlobal.Singleton.global.tolua.cast.Call(luaObject,"cc.ParticleSystem");
-            mEmitterCollection = new EmitterCollection(typeof(EmitterCollection), mLuaObject);
-            mAffectCollection = new AffectCollection(typeof(AffectCollection), mLuaObject);
+            mEmitterCollection = new EmitterCollection(mLuaObject);
+            mAffectCollection = new AffectCollection(mLuaObject);
             // Installed last, after both collections exist, so the descriptor provider sees a
             // fully built object when it reads the Emitters and Affectors properties.
             DynamicTypeDescriptor.ProviderInstaller.Install(this);
@@ -228,11 +226,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
             {
                 if (RendererType == ParticleRendererType.BillBoardParticle)
                 {
-                    return new BillboardParticleRenderer(typeof(BillboardParticleRenderer), mLuaObject.getRenderer());
+                    return new BillboardParticleRenderer(mLuaObject.getRenderer());
                 }
                 else
                 {
-                    return new EffectParticleSystemRenderer(typeof(EffectParticleSystemRenderer), mLuaObject.getRenderer());
+                    return new EffectParticleSystemRenderer(mLuaObject.getRenderer());
                 }
 
             }

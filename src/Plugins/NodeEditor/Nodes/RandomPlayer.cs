@@ -1,14 +1,5 @@
 using System;
 using System.Linq;
-using TimeBeam;
-using EditorEngine;
-using TimeBeam.UIEvent;
-using TimeBeam.Primitive;
-using TimeBeam.Music;
-using TimeBeam.Misc;
-using TimeBeam.Sprite;
-using TimeBeam.Script;
-using TimeBeam.Sound;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.ComponentModel;

@@ -2,8 +2,6 @@ using System;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EditorEngine;
-using EditorSupport;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

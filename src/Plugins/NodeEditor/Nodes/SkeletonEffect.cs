@@ -3,7 +3,6 @@ using System.ComponentModel.Design;
 using System.ComponentModel;
 using System;
 using Editor.Plugins.NodeEditor.Nodes;
-using Editor.Plugins.NodeEditor.Interface;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

@@ -1,7 +1,4 @@
 using System.ComponentModel;
-using TD;
-using Editor.Plugins.NodeEditor.TreeNodes;
-using Editor.Plugins.NodeEditor.UI;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

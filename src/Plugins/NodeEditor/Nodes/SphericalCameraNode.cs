@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EditorEngine;
-using TimeBeam;
-using hg.Editor.CameraNode;
 
 namespace Editor.Plugins.NodeEditor.Nodes
 {

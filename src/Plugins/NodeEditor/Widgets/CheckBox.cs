@@ -2,7 +2,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Editor.Plugins.UIEditor.Widgets;
-using TimeBeam;
 
 namespace Editor.Plugins.NodeEditor.Widgets
 {

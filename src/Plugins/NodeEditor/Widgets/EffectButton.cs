@@ -1,9 +1,7 @@
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using DigitalRune.Windows.PropertyGridBridge;
 
-using Editor.Forms;
 using Editor.Plugins.UIEditor.Widgets;
 
 namespace Editor.Plugins.NodeEditor.Widgets

@@ -3,8 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using EditorEngine;
-using TimeBeam;
 
 namespace Editor.Plugins.NodeEditor.Widgets
 {

@@ -1,8 +1,6 @@
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Editor.Properties;
-using MOAI;
 using Editor.Plugins.UIEditor.Widgets;
 
 namespace Editor.Plugins.NodeEditor.Widgets

@@ -72,7 +72,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
                 if (_normalImage == null)
                 {
                     var nl = this;
-                    nl._normalImage = new ImageFile(typeof(ImageFile), mLuaObject, "setBackGroundImage", "getBackGroundImageFileName", "getBackgroundImageTexType", "", "preloadImage");
+                    nl._normalImage = new ImageFile(mLuaObject, "setBackGroundImage", "getBackGroundImageFileName", "getBackgroundImageTexType", "", "preloadImage");
                 }
                 return _normalImage;
             }

@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Editor.Util;
 using Editor.Plugins.UIEditor.Widgets;
 
 namespace Editor.Plugins.NodeEditor.Widgets

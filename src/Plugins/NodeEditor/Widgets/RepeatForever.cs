@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Editor.Util;
 
 namespace Editor.Plugins.NodeEditor.Widgets
 {

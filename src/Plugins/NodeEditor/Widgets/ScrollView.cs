@@ -1,7 +1,4 @@
-using EditorEngine;
-using EditorEngine.Events;
 using System.ComponentModel;
-using TimeBeam.EDITOR;
 
 namespace Editor.Plugins.NodeEditor.Widgets
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
-using UIFilenameEditor;
+using static Editor.UIFilenameEditor;
 using System.Drawing.Design;
 namespace Editor.Plugins.NodeEditor.Widgets
 {
@@ -104,7 +104,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
             {
                 // This mirrors 位置: pixel sizes pass through as they are, while percent sizes are
                 // stored as a 0..1 fraction and shown scaled by 100.
-                if (尺寸类型 == SizeType.像素)
+                if (尺寸类型 == SizeType.像素尺寸)
                 {
                     return new SizeF((float)mLuaObject.getSize().width, (float)mLuaObject.getSize().height);
                 }
@@ -118,7 +118,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
             {
                 // The Width and Height fields carry the percent values in the non-pixel branch; 80
                 // by 40 becomes the point (0.8, 0.4).
-                if (尺寸类型 == SizeType.像素)
+                if (尺寸类型 == SizeType.像素尺寸)
                     mLuaObject.setSize(mLua.cc.size.Call(value.Width, value.Height));
                 else
                     mLuaObject.setSizePercent(mLua.cc.p.Call(value.Width/100,value.Height/100));

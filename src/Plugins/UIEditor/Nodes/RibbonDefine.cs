@@ -51,11 +51,11 @@ namespace Editor.Plugins.UIEditor.Nodes
 
         [Category("RibbonDefineRibbonDefine")]
         [DescriptionAttribute("刀光的差值方式")]
-        public Editor.InterpMode interpMode
+        public InterpMode interpMode
         {
             // The Lua side stores the mode as an int; the cast maps it to InterpMode by numeric
             // value, so the two enum orders must match.
-            get { return (Editor.InterpMode)mLuaObject.interpMode; }
+            get { return (InterpMode)mLuaObject.interpMode; }
             set { mLuaObject.interpMode = (int)value; saveValue(); }
         }
 

@@ -1,10 +1,6 @@
 using System.ComponentModel;
-using Editor.Plugins.UIEditor.DirectX;
-using SlimDX;
 using System.Drawing.Design;
-using EditorEngine;
 using System.Xml.Serialization;
-using CocosFairyGUI.Wraper;
 using System.Windows.Forms;
 namespace Editor.Plugins.UIEditor.Widgets
 {
@@ -88,7 +84,7 @@ namespace Editor.Plugins.UIEditor.Widgets
             {
                 // Returns an empty string unless the widget uses a standalone image, so the grid
                 // shows only the active source.
-                if (类型 == TextureType.图片)
+                if (类型 == TextureType.图片文件)
                 {
                     return (string)mLuaObject[_getTextureFunction](mLuaObject);
                 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.ComponentModel;
-using Test;
 
 namespace Editor.Plugins.UIEditor.Widgets
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using EditorEngine;
 using System.Windows.Forms.Design;
 
 namespace Editor.Plugins.UIEditor.Widgets

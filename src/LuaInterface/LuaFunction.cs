@@ -1,0 +1,9 @@
+namespace LuaInterface
+{
+    public class LuaFunction : LuaBase
+    {
+        internal LuaFunction(int reference, Lua interpreter) : base(reference, interpreter)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LuaInterface
+{
+    public class LuaTable : LuaBase
+    {
+        internal LuaTable(int reference, Lua interpreter) : base(reference, interpreter)
+        {
+        }
+    }
+}
