@@ -15,6 +15,7 @@ namespace Editor.Tests
     public static class EditorApp
     {
         static EditorForm form;
+        static Thread ui;
         static readonly object sync = new object();
 
         public static EditorForm Form
@@ -37,7 +38,7 @@ namespace Editor.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             var shown = new ManualResetEvent(false);
             Exception error = null;
-            var ui = new Thread(() =>
+            ui = new Thread(() =>
             {
                 try
                 {
@@ -61,6 +62,12 @@ namespace Editor.Tests
             {
                 throw new InvalidOperationException("EditorForm did not start", error);
             }
+        }
+
+        /// <summary>Waits until the window's thread has ended after the window closed.</summary>
+        public static void WaitClosed()
+        {
+            ui.Join(10000);
         }
 
         public static void Run(Action<EditorForm> step)
