@@ -1,5 +1,5 @@
 // Stand-in for the TimeBeam timeline library: the Timeline control, written from the project's callers.
-// A time ruler on top (click or drag on it to move the clock), then one row per track, labelled with
+// A time ruler on top (click or drag on it to move the clock; left of it, the play/stop and loop buttons), then one row per track, labelled with
 // its Name, with each item painted from Start to End. Click an item to select it (Ctrl+click adds or
 // removes it), click elsewhere to clear the selection, drag selected items along the time axis.
 using System;
@@ -187,6 +187,11 @@ namespace TimeBeam
                     }
                 }
                 g.DrawLine(line, LabelWidth, 0, LabelWidth, Height);
+                if (mClock != null)
+                {
+                    g.DrawString(mClock.IsRunning ? "Stop" : "Play", Font, text, 2, 3);
+                    g.DrawString(mClock.Loop ? "Loop: on" : "Loop: off", Font, text, LabelWidth / 2, 3);
+                }
             }
 
             // Playhead at the clock's time.
@@ -220,6 +225,20 @@ namespace TimeBeam
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left)
             {
+                return;
+            }
+            if (e.Y < RulerHeight && e.X < LabelWidth)
+            {
+                // The buttons left of the ruler: play/stop, then loop.
+                if (mClock != null && e.X < LabelWidth / 2)
+                {
+                    mClock.IsRunning = !mClock.IsRunning;
+                }
+                else if (mClock != null)
+                {
+                    mClock.Loop = !mClock.Loop;
+                }
+                Invalidate();
                 return;
             }
             if (e.Y < RulerHeight)
