@@ -1,7 +1,8 @@
 // Stand-in for the TimeBeam timeline library: the Timeline control, written from the project's callers.
 // A time ruler on top (click or drag on it to move the clock; left of it, the play/stop and loop
-// buttons), then one row per track, labelled with its Name, with each item painted from Start to End. Click an item to select it (Ctrl+click adds or
-// removes it), click elsewhere to clear the selection, drag selected items along the time axis.
+// buttons), then one row per track, labelled with its Name, with each item painted from Start to End.
+// Click an item to select it (Ctrl+click adds or removes it), click elsewhere to clear the selection,
+// drag selected items along the time axis.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
