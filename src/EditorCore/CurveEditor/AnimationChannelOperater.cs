@@ -43,7 +43,7 @@ namespace Editor.EditorCore.CurveEditor
         /// <param name="keyTime"></param>
         /// <returns></returns>
         public float curveTimeToFrame(float keyTime) {
-            float duration = mLuaAnimationChannel.getDuration();
+            float duration = (float)mLuaAnimationChannel.getDuration();
             // keyTime is normalised, so multiplying by duration gives milliseconds, and dividing
             // by the frame time setting gives frames; 0.5 of 1000 ms with a frame time of 50 gives
             // 10.
@@ -60,7 +60,7 @@ namespace Editor.EditorCore.CurveEditor
             frame = frame * Editor.Properties.Settings.Default.AnimationFrameTime;
             // Inverse of curveTimeToFrame; a zero duration makes the division yield infinity or
             // NaN rather than throw, since these are floats.
-            return frame / mLuaAnimationChannel.getDuration();
+            return (float)(frame / mLuaAnimationChannel.getDuration());
 
         }
 
@@ -70,7 +70,7 @@ namespace Editor.EditorCore.CurveEditor
         /// <param name="curveTime"></param>
         /// <returns></returns>
         public float curveTimeToMillisecond(float curveTime) {
-            float duration = mLuaAnimationChannel.getDuration();
+            float duration = (float)mLuaAnimationChannel.getDuration();
             return curveTime *duration;
         }
 
@@ -81,7 +81,7 @@ namespace Editor.EditorCore.CurveEditor
         /// <returns></returns>
         public float millisecondToCurveTime(float millisecond)
         {
-            float duration = mLuaAnimationChannel.getDuration();
+            float duration = (float)mLuaAnimationChannel.getDuration();
             // A zero duration gives infinity or NaN here as well.
             return millisecond / duration;
         }
@@ -137,8 +137,8 @@ namespace Editor.EditorCore.CurveEditor
 
             // Keys before the first have no left neighbour, so index 0 or less yields the neutral
             // factor 1.
-            float value0 = mLuaAnimationChannel.getCurve().getPoint(keyIndex).getTime();
-            float value1 = mLuaAnimationChannel.getCurve().getPoint(keyIndex - 1).getTime();
+            float value0 = (float)mLuaAnimationChannel.getCurve().getPoint(keyIndex).getTime();
+            float value1 = (float)mLuaAnimationChannel.getCurve().getPoint(keyIndex - 1).getTime();
 
             float range = value0 - value1;
             float result = range;
@@ -146,7 +146,7 @@ namespace Editor.EditorCore.CurveEditor
       
             // Curve times are normalised (0-1), so the gap is scaled by the channel duration; keys
             // at 0.25 and 0.5 over 2000 ms give 500.
-            return result * mLuaAnimationChannel.getDuration();
+            return (float)(result * mLuaAnimationChannel.getDuration());
 
         }
 
@@ -163,13 +163,13 @@ namespace Editor.EditorCore.CurveEditor
                 return 1;
             }
            
-            float value0 = mLuaAnimationChannel.getCurve().getPoint(keyIndex).getTime();
-            float value1 = mLuaAnimationChannel.getCurve().getPoint(keyIndex + 1).getTime();
+            float value0 = (float)mLuaAnimationChannel.getCurve().getPoint(keyIndex).getTime();
+            float value1 = (float)mLuaAnimationChannel.getCurve().getPoint(keyIndex + 1).getTime();
 
             float range = value1 - value0;
             // Same scaling as the in-tangent: the normalised gap to the next key times the
             // duration.
-            return range * mLuaAnimationChannel.getDuration();
+            return (float)(range * mLuaAnimationChannel.getDuration());
 
         }
 
