@@ -30,14 +30,14 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
         [DescriptionAttribute("播放动作的状态值,一个动作状态名下面可能有几个动作，一般按序号从1开始到n，数字不一样动作也不一样"), CategoryAttribute("AnimationChangeTrack")]
         public int StateValue
         {
-            get { return mLuaObject.getStateValue(); }
+            get { return (int)mLuaObject.getStateValue(); }
             set { mLuaObject.setStateValue(value); }
         }
 
         [DescriptionAttribute("结束时的动作状态值"), CategoryAttribute("AnimationChangeTrack")]
         public int FinishStateValue
         {
-            get { return mLuaObject.getFinishStateValue(); }
+            get { return (int)mLuaObject.getFinishStateValue(); }
             set { mLuaObject.setFinishStateValue(value); }
         }
     }

@@ -20,7 +20,7 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
         [DescriptionAttribute("持续多久，单位是秒，-1表示无限"), CategoryAttribute("BlendMaterial")]
         public float TimeToPlay
         {
-            get { return mLuaObject.getTimeToPlay(); }
+            get { return (float)mLuaObject.getTimeToPlay(); }
             set { mLuaObject.setTimeToPlay(value); }
         }
 
