@@ -61,7 +61,7 @@ namespace Editor.Plugins.MaterialEditor
                 dynamic model = node.getModel();
                 if (model != null)
                 {
-                    int meshPartCount = model.getMeshPartCount();
+                    int meshPartCount = (int)model.getMeshPartCount();
                     for (int i = 0; i < meshPartCount; ++i)
                     {
                         dynamic material = model.getMaterial(i);
@@ -102,13 +102,13 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return false;
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for (int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique = material.getTechniqueByIndex(i);
                 if (technique != null)
                 {
-                    int passCount = technique.getPassCount();
+                    int passCount = (int)technique.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
                         dynamic pass = technique.getPassByIndex(j);
@@ -132,13 +132,13 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return "";
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for(int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique2 = material.getTechniqueByIndex(i);
                 if (technique2 != null)
                 {
-                    int passCount = technique2.getPassCount();
+                    int passCount = (int)technique2.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
                         dynamic pass = technique2.getPassByIndex(j);
@@ -177,7 +177,7 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return "";
             }
-            int passCount = technique.getPassCount();
+            int passCount = (int)technique.getPassCount();
             for (int j = 0; j < passCount; ++j)
             {
                 dynamic pass = technique.getPassByIndex(j);
@@ -199,13 +199,13 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return;
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for(int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique2 = material.getTechniqueByIndex(i);
                 if (technique2 != null)
                 {
-                    int passCount = technique2.getPassCount();
+                    int passCount = (int)technique2.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
                         dynamic pass = technique2.getPassByIndex(j);
@@ -227,13 +227,13 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return;
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for (int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique2 = material.getTechniqueByIndex(i);
                 if (technique2 != null)
                 {
-                    int passCount = technique2.getPassCount();
+                    int passCount = (int)technique2.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
                         dynamic pass = technique2.getPassByIndex(j);

@@ -130,13 +130,13 @@ namespace Editor.Plugins.MaterialEditor
 			{
 				return null;
 			}
-			int techCount = material.getTechniqueCount();
+			int techCount = (int)material.getTechniqueCount();
 			for (int i = 0; i < techCount; i++)
 			{
 				dynamic tech = material.getTechniqueByIndex(i);
 				if (tech != null)
 				{
-					int passCount = tech.getPassCount();
+					int passCount = (int)tech.getPassCount();
 					for (int k = 0; k < passCount; k++)
 					{
 						dynamic pass = tech.getPassByIndex(k);
