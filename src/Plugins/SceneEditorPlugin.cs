@@ -36,12 +36,17 @@ namespace Editor.Plugins
             SceneSettingDialog dlg = new SceneSettingDialog();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                // A new node and map are created only after the dialog returns OK; cancelling
-                // leaves the current file untouched.
+                // A new node and map are created only after the dialog returns OK.
                 mNode = EditorGlobal.Singleton.global.app.editor.newNode();
                 EditorGlobal.Singleton.global.app.editor.initMap(dlg.mSceneWidth, dlg.mSceneHeight, dlg.mTileWidth, dlg.mTileHeight);
 
                 createUI();
+            }
+            else
+            {
+                // Cancelling opens no file, so the init the New menu made is undone here: a plugin
+                // with no open file is never shut down by closeAllPlugin.
+                shutdown();
             }
         }
 
