@@ -27,9 +27,6 @@ function Node:setScale(x, y, z) self.ScaleX, self.ScaleY, self.ScaleZ = x, y, z 
 
 function Node:setEulerRotation(x, y, z) self.EulerRotation = { x = x, y = y, z = z } end
 
--- No node has animations yet.
-function Node:getAnimation(name) return nil end
-
 -- Inserts child at index (1-based; default: last) and returns that index.
 function Node:insertChild(child, index)
     index = index or #self.Children + 1

@@ -102,13 +102,13 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return false;
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for (int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique = material.getTechniqueByIndex(i);
                 if (technique != null)
                 {
-                    int passCount = technique.getPassCount();
+                    int passCount = (int)technique.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
                         dynamic pass = technique.getPassByIndex(j);
