@@ -27,8 +27,10 @@ function Node:setScale(x, y, z) self.ScaleX, self.ScaleY, self.ScaleZ = x, y, z 
 
 function Node:setEulerRotation(x, y, z) self.EulerRotation = { x = x, y = y, z = z } end
 
--- No node has animations yet.
+-- No node has animations yet, nor makes one (the timeline's clock asks on every frame).
 function Node:getAnimation(name) return nil end
+
+function Node:createAnimation(name) return nil end
 
 -- Inserts child at index (1-based; default: last) and returns that index.
 function Node:insertChild(child, index)

@@ -51,7 +51,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 			// Clip names are plain strings picked through the clip selector. The same get pattern
 			// is used by every state and fade clip below.
 			get { return (string)mLuaObject.getNormalClip(); }
-			set { mLuaObject.setNormalClip = value; }
+			set { mLuaObject.setNormalClip(value); }
 		}
 
 		/// <summary>
@@ -63,7 +63,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 		public string 按下播放动画
 		{
 			get { return (string)mLuaObject.getMouseDownClip(); }
-			set { mLuaObject.setMouseDownClip = value; }
+			set { mLuaObject.setMouseDownClip(value); }
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 		public string 弹起播放动画
 		{
 			get { return (string)mLuaObject.getMouseUpClip(); }
-			set { mLuaObject.setMouseUpClip = value; }
+			set { mLuaObject.setMouseUpClip(value); }
 		}
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 		public string 禁用状态动画
 		{
 			get { return (string)mLuaObject.getDisabledClip(); }
-			set { mLuaObject.setDisabledClip = value; }
+			set { mLuaObject.setDisabledClip(value); }
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 		public string 淡入动画
 		{
 			get { return (string)mLuaObject.getFadeInClip(); }
-			set { mLuaObject.setFadeInClip = value; }
+			set { mLuaObject.setFadeInClip(value); }
 		}
 
 		/// <summary>
@@ -111,7 +111,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 		public string 淡出动画
 		{
 			get { return (string)mLuaObject.getFadeOutClip(); }
-			set { mLuaObject.setFadeOutClip = value; }
+			set { mLuaObject.setFadeOutClip(value); }
 		}
         #endregion
 

@@ -157,7 +157,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             // The percentage is never cached; every read and write goes straight to the script
             // object, so the grid shows its current value.
-            get { return mLuaObject.getPercent (); }
+            get { return (int)mLuaObject.getPercent (); }
             set { mLuaObject.setPercent (value); }
         }
 
