@@ -198,9 +198,8 @@ namespace Editor.Tests
                     Create(type);
                 Assert.Equal(types.Select((t, i) => (i + 1) + "." + t), Labels());
 
-                // Edit every track's properties in the grid (a name edit rebuilds the tree). The
-                // camera node of a SphericalCameraTrack is an effect node, whose grid is issue 6's.
-                var shown = Enumerable.Range(0, types.Length).Where(i => types[i] != "SphericalCameraTrack").ToArray();
+                // Edit every track's properties in the grid (a name edit rebuilds the tree).
+                var shown = Enumerable.Range(0, types.Length).ToArray();
                 foreach (int i in shown)
                     EditAll(Select(Tree.Nodes[0].Nodes[i]));
                 Do("mTree_AfterLabelEdit", Tree, new NodeLabelEditEventArgs(Tree.Nodes[0].Nodes[0], "震屏"));

@@ -253,13 +253,12 @@ namespace Editor.Tests
             });
         }
 
-        // The UI plugin's types but the effect nodes (UIEffectNode, SoundSourceNode, Billboard3DNode,
-        // CustomCameraNode), whose grid needs the effect node parts (actions, sound source).
+        // Every node type of the UI plugin.
         static readonly string[] AllTypes =
         {
             "Layout", "GridLine", "Button", "EffectButton", "Text", "CheckBox", "ImageView", "Scaler", "LoadingBar",
             "PageView", "ScrollView", "Slider", "TextBMFont", "TextField", "ListView", "HtmlCtrl", "WidgetFile",
-            "Billboard2DNode",
+            "UIEffectNode", "SoundSourceNode", "Billboard2DNode", "Billboard3DNode", "CustomCameraNode",
         };
 
         [Fact]
@@ -299,6 +298,8 @@ namespace Editor.Tests
             { "ListView", new[] { "~子控件间隔", "5", "~子控件布局", "LISTVIEW_GRAVITY_BOTTOM" } },
             { "HtmlCtrl", new[] { "HTML文本", "<b>x</b>", "LayoutWidth", "200" } },
             { "WidgetFile", new[] { "UI文件", "ui/b.ui", "位置", "10 , 20", "尺寸", "120, 80", "水平翻转", "True" } },
+            { "UIEffectNode", new[] { "~EffectFile", "e/b.effect" } },
+            { "CustomCameraNode", new[] { "相机广角", "45", "球面坐标半径", "20" } },
         };
 
         [Fact]
