@@ -102,7 +102,7 @@ namespace Editor.Plugins.MaterialEditor
             {
                 return false;
             }
-            int techniqueCount = material.getTechniqueCount();
+            int techniqueCount = (int)material.getTechniqueCount();
             for (int i = 0; i < techniqueCount; ++i)
             {
                 dynamic technique = material.getTechniqueByIndex(i);

@@ -93,7 +93,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
                     // Any part that is missing or not a number makes Split, indexing or
                     // double.Parse throw, and the catch turns that into one ArgumentException
                     // naming the input. Parts beyond the fourth are ignored.
-                    return EditorGlobal.Singleton.global.cc.vec4.Call(double.Parse(vec[0].Trim()),double.Parse(vec[1].Trim()),double.Parse(vec[2].Trim()),double.Parse(vec[3].Trim()));
+                    return new RangePointF(EditorGlobal.Singleton.global.cc.vec4.Call(double.Parse(vec[0].Trim()),double.Parse(vec[1].Trim()),double.Parse(vec[2].Trim()),double.Parse(vec[3].Trim())));
                 }
                 catch
                 {
