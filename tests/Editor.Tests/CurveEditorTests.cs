@@ -58,13 +58,6 @@ namespace Editor.Tests
             {
                 Form.Close();
             }
-            // The effect node's rotation-action rows need issue 6's RotationEffectAction; until it
-            // is merged, a bare one keeps the grid readable.
-            Lua(@"if not cc.RotationEffectAction then
-                    local A = require('core').class('RotationEffectAction', nil, {RoundPerSeconds = 0, Rounds = 0, Reverse = false})
-                    function A:retain() end
-                    cc.RotationEffectAction = A
-                  end");
             EditorApp.Field<ToolStripMenuItem>("newToolStripMenuItem").DropDownItems["光效"].PerformClick();
             Lua(@"local r = app.editor.Root
                   for i, ms in ipairs({0, 300, 600}) do
