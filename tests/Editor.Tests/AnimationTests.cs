@@ -27,25 +27,6 @@ namespace Editor.Tests
         static PropertyGrid Grid { get { return EditorUI.Singleton.propertyGrid; } }
         static MultiSelectTreeview.MultiSelectTreeview Tree { get { return EditorUI.Singleton.tree; } }
 
-        static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
-            try
-            {
-                return m.Invoke(o, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
-        }
-
-        static dynamic Lua(string code)
-        {
-            return G.load.Call(code).Call();
-        }
-
         static void NewEffect()
         {
             EditorApp.Field<ToolStripMenuItem>("newToolStripMenuItem").DropDownItems["光效"].PerformClick();
@@ -82,7 +63,7 @@ namespace Editor.Tests
         static void SetKey(string label)
         {
             Grid.SelectedGridItem = Item(label);
-            Call(AnimEditor, "menuCreateAnimation_Click", null, EventArgs.Empty);
+            EditorApp.Invoke(AnimEditor, "menuCreateAnimation_Click", null, EventArgs.Empty);
         }
 
         // Keys 0 ms at (0, 0, 0) and `end` ms at (10, 20, 30) on the root's position.
@@ -131,7 +112,7 @@ namespace Editor.Tests
 
         static void Mouse(string what, float x, float y)
         {
-            Call(TL, "OnMouse" + what, new MouseEventArgs(MouseButtons.Left, 1, (int)x, (int)y, 0));
+            EditorApp.Invoke(TL, "OnMouse" + what, new MouseEventArgs(MouseButtons.Left, 1, (int)x, (int)y, 0));
         }
 
         // Lets the editor's timer run n engine frames (app_update).
@@ -179,7 +160,7 @@ namespace Editor.Tests
 
                 // The engine keys a property it changed (a move in the view) through app.cs.setKeyFrame.
                 TL.Clock.Value = 2000;
-                Lua("app.undoRedoManager:doCommand(Commands:translateNodes({{app.editor.Root, from = {1, 2, 3}, to = {4, 5, 6}}}))");
+                EditorApp.Lua("app.undoRedoManager:doCommand(Commands:translateNodes({{app.editor.Root, from = {1, 2, 3}, to = {4, 5, 6}}}))");
                 Assert.Equal(new float[] { 1000, 2000 }, Keys("位置"));
                 Assert.Equal(6.0, (double)Channel(Root, 9).getPoint(2000).getValue(2));
             });
@@ -194,7 +175,7 @@ namespace Editor.Tests
                 SetKey("位置");
                 SetKey("缩放");
                 Grid.SelectedGridItem = Item("位置");
-                Call(AnimEditor, "menuDestroyAnimation_Click", null, EventArgs.Empty);
+                EditorApp.Invoke(AnimEditor, "menuDestroyAnimation_Click", null, EventArgs.Empty);
                 Assert.Null(TL.FindTrack("位置"));
                 Assert.Null(Channel(Root, 9));
                 Assert.NotNull(TL.FindTrack("缩放"));
@@ -214,7 +195,7 @@ namespace Editor.Tests
                     GridItem item = Item(label);
                     object old = item.Value;
                     item.PropertyDescriptor.SetValue(Grid.SelectedObject, new Vector3(5, 0, 0));
-                    Call(Grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
+                    EditorApp.Invoke(Grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
                 }
                 Assert.Equal(new float[] { 0, 1000 }, Keys("位置"));
                 Assert.Equal(5.0, (double)Channel(Root, 9).getPoint(1000).getValue(0));
@@ -230,9 +211,9 @@ namespace Editor.Tests
                 NewEffect();
                 SetKey("位置");
                 float y = RowY("位置");
-                Call(TL, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)TL.clockToPixel(500), (int)y, 0));
+                EditorApp.Invoke(TL, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)TL.clockToPixel(500), (int)y, 0));
                 Assert.Equal(new float[] { 0, 500 }, Keys("位置"));
-                Call(TL, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)TL.clockToPixel(0) + 2, (int)y, 0));
+                EditorApp.Invoke(TL, "OnDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, (int)TL.clockToPixel(0) + 2, (int)y, 0));
                 Assert.Equal(new float[] { 500 }, Keys("位置"));
             });
         }
@@ -344,7 +325,7 @@ namespace Editor.Tests
                 Assert.True(((AnimationClock)TL.Clock).Loop);
                 dialog.Close();
 
-                Call(Tree, "OnKeyUp", new KeyEventArgs(System.Windows.Forms.Keys.F1));
+                EditorApp.Invoke(Tree, "OnKeyUp", new KeyEventArgs(System.Windows.Forms.Keys.F1));
                 dialog = Application.OpenForms.Cast<Form>().Single(d => d.Name == "AnimationClipEditor");
                 dialog.Close();
             });
@@ -359,7 +340,7 @@ namespace Editor.Tests
                 TwoPositionKeys();
                 TreeMenu("创建EffectNode").PerformClick();
                 Tree.SelectedNode = Tree.Nodes[0];
-                Call(Tree, "OnKeyDown", new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.D));
+                EditorApp.Invoke(Tree, "OnKeyDown", new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.D));
                 Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
                 Assert.Null(TL.FindTrack("位置"));
                 TreeMenu("粘贴动画").PerformClick();
@@ -373,7 +354,7 @@ namespace Editor.Tests
                 }
                 Assert.True((bool)Channel(child, 9).getTarget().EqualsObject(child));
                 Assert.Equal(new float[] { 0, 1000 }, Keys("位置"));
-                Call(Tree, "OnKeyDown", new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z));
+                EditorApp.Invoke(Tree, "OnKeyDown", new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z));
                 Assert.Null(Channel(child, 9));
             });
         }

@@ -24,12 +24,7 @@ namespace Editor.Tests
         // A private handler of the plugin (or of its base).
         static object Do(string method, params object[] args)
         {
-            for (Type t = Plugin.GetType(); ; t = t.BaseType)
-            {
-                var m = t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (m != null)
-                    return m.Invoke(Plugin, args);
-            }
+            return EditorApp.Invoke(Plugin, method, args);
         }
 
         static string Temp(string name) { return Path.Combine(Path.GetTempPath(), "ce9-" + name); }

@@ -32,25 +32,6 @@ namespace Editor.Tests
             return (T)typeof(CurveForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
 
-        static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
-            try
-            {
-                return m.Invoke(o, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
-        }
-
-        static dynamic Lua(string code)
-        {
-            return G.load.Call(code).Call();
-        }
-
         // A new effect document with the three position keys, and no curve editor open.
         static void NewAnimatedEffect()
         {
@@ -59,7 +40,7 @@ namespace Editor.Tests
                 Form.Close();
             }
             EditorApp.Field<ToolStripMenuItem>("newToolStripMenuItem").DropDownItems["光效"].PerformClick();
-            Lua(@"local r = app.editor.Root
+            EditorApp.Lua(@"local r = app.editor.Root
                   for i, ms in ipairs({0, 300, 600}) do
                       if i == 2 then r:setTranslation(40, 20, 10) else r:setTranslation(0, 0, 0) end
                       cc.AnimationUtils:setKeyFrame(r, 9, ms)
@@ -88,7 +69,7 @@ namespace Editor.Tests
 
         static void Mouse(string what, MouseButtons button, Point p)
         {
-            Call(View, "OnMouse" + what, new MouseEventArgs(button, what == "Move" ? 0 : 1, p.X, p.Y, 0));
+            EditorApp.Invoke(View, "OnMouse" + what, new MouseEventArgs(button, what == "Move" ? 0 : 1, p.X, p.Y, 0));
         }
 
         static void Drag(MouseButtons button, Point from, params Point[] to)
@@ -171,7 +152,7 @@ namespace Editor.Tests
                 Form.Close();
                 Assert.Null(Form);
 
-                Call(EditorUI.Singleton.tree, "OnKeyUp", new KeyEventArgs(Keys.F2));
+                EditorApp.Invoke(EditorUI.Singleton.tree, "OnKeyUp", new KeyEventArgs(Keys.F2));
                 Assert.True(Form.Visible);
                 Assert.Equal(3, Tree.Nodes[0].Nodes[0].Nodes.Count);
             });
@@ -188,8 +169,8 @@ namespace Editor.Tests
                 WithKey(Keys.ControlKey, () =>
                 {
                     MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, third.Bounds.X + 5, third.Bounds.Y + 5, 0);
-                    Call(Tree, "OnMouseDown", click);
-                    Call(Tree, "OnMouseUp", click);
+                    EditorApp.Invoke(Tree, "OnMouseDown", click);
+                    EditorApp.Invoke(Tree, "OnMouseUp", click);
                 });
                 Assert.Equal(new[] { 1, 2 }, Curves().Select(c => c.floatIndex));
                 Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
@@ -320,9 +301,9 @@ namespace Editor.Tests
                 Drag(MouseButtons.Left, Px(300, 40));
                 TextBox value = Ctl<TextBox>("mKeyValueText"), frame = Ctl<TextBox>("mKeyTimeText");
                 value.Text = "25";
-                Call(value, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                EditorApp.Invoke(value, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 frame.Text = "12";
-                Call(frame, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                EditorApp.Invoke(frame, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Equal(new double[] { 0, 400, 600 }, Times());
                 Assert.Equal(new[] { 0, 25.0, 0 }, Values());
             });

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -102,6 +103,34 @@ namespace Editor.Tests
         public static T Field<T>(string name)
         {
             return (T)typeof(EditorForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>Runs Lua text in the engine's state and returns its result.</summary>
+        public static dynamic Lua(string code)
+        {
+            return Run<object>(f => EditorGlobal.Singleton.global.load.Call(code).Call());
+        }
+
+        /// <summary>Calls a method of any access on target, looking through its base classes.</summary>
+        public static object Invoke(object target, string name, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null)
+                {
+                    try
+                    {
+                        return m.Invoke(target, args);
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        throw e.InnerException;
+                    }
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
         }
 
         /// <summary>Calls a private method of the form, e.g. a handler with its event args.</summary>

@@ -23,12 +23,6 @@ namespace Editor.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        /// <summary>Calls a method of target, private ones of its base classes too.</summary>
-        static object Call(object target, string name, params object[] args)
-        {
-            return Member(target, t => t.GetMethod(name, Any)).Invoke(target, args);
-        }
-
         static object Field(object target, string name)
         {
             return Member(target, t => t.GetField(name, Any)).GetValue(target);
@@ -87,7 +81,7 @@ namespace Editor.Tests
         static object AddNode(object plugin, Type type)
         {
             Tree.SelectedNode = Tree.Nodes[0];
-            Call(plugin, "addNodeByType", type);
+            EditorApp.Invoke(plugin, "addNodeByType", type);
             return EditorGlobal.Singleton.getSelectPropertyObject();
         }
 
@@ -216,13 +210,13 @@ namespace Editor.Tests
                 for (int k = 0; k < 2; k++)
                 {
                     // Every emitter or affector wrapper class is offered, and one of each is added.
-                    Type[] offered = (Type[])Call(editors[k], "CreateNewItemTypes");
+                    Type[] offered = (Type[])EditorApp.Invoke(editors[k], "CreateNewItemTypes");
                     Type item = psType.Assembly.GetType("Editor.Plugins.NodeEditor.Nodes.Particle" + kinds[k]);
                     var wrappers = item.Assembly.GetTypes().Where(t => t.IsSubclassOf(item) && t.GetMethod("CreateLuaObject").DeclaringType == t);
                     Assert.Equal(wrappers.Select(t => t.Name).OrderBy(n => n), offered.Select(t => t.Name).OrderBy(n => n));
                     foreach (Type t in offered)
                     {
-                        Call(editors[k], "CreateInstance", t);
+                        EditorApp.Invoke(editors[k], "CreateInstance", t);
                     }
                     added.Add(offered);
                 }
@@ -238,7 +232,7 @@ namespace Editor.Tests
                 // Remove the first emitter and the first affector.
                 for (int k = 0; k < 2; k++)
                 {
-                    Call(editors[k], "DestroyInstance", lists[k][0]);
+                    EditorApp.Invoke(editors[k], "DestroyInstance", lists[k][0]);
                 }
                 ps = Prop(node, "ParticleSystem").GetValue(node);
                 Assert.Equal(added[0].Skip(1), ((IList)Prop(ps, "Emitters").GetValue(ps)).Cast<object>().Select(o => o.GetType()));
@@ -271,12 +265,12 @@ namespace Editor.Tests
                     Color old = (Color)colour.GetValue(node);
                     var dlg = new ColorValueEditorDialog();
                     dlg.RGBColor = new FColor(old);
-                    Call(dlg, "ColorValueEdtiroDialog_Shown", dlg, EventArgs.Empty);
+                    EditorApp.Invoke(dlg, "ColorValueEdtiroDialog_Shown", dlg, EventArgs.Empty);
                     Func<string, TextBox> box = name => (TextBox)Field(dlg, name + "_textbox");
                     Action<string, string, string> type = (name, text, handler) =>
                     {
                         box(name).Text = text;
-                        Call(dlg, handler, box(name), new KeyEventArgs(Keys.Enter));
+                        EditorApp.Invoke(dlg, handler, box(name), new KeyEventArgs(Keys.Enter));
                         Color rgba = Color.FromArgb(int.Parse(box("A").Text), int.Parse(box("R").Text), int.Parse(box("G").Text), int.Parse(box("B").Text));
                         FVector4 hsv = ColorHelper.convertRGBtoHSV(ColorHelper.convertHexStringtoRGB(box("HEX").Text));
                         Assert.Equal(rgba, ColorHelper.convertHexStringtoRGB(box("HEX").Text).toRGBA());
@@ -290,7 +284,7 @@ namespace Editor.Tests
                     Color shown = dlg.RGBColor.toRGBA();
 
                     dlg.DialogResult = result;
-                    Call(dlg, "ColorValueEditorDialog_FormClosing", dlg, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                    EditorApp.Invoke(dlg, "ColorValueEditorDialog_FormClosing", dlg, new FormClosingEventArgs(CloseReason.UserClosing, false));
                     Assert.Equal(result == DialogResult.OK ? shown : old, dlg.RGBColor.toRGBA());
                     if (result == DialogResult.OK)
                     {

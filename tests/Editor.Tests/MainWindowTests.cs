@@ -13,12 +13,6 @@ namespace Editor.Tests
     /// </summary>
     public class MainWindowTests
     {
-        /// <summary>Runs Lua text in the engine's state and returns its result.</summary>
-        internal static dynamic Lua(string code)
-        {
-            return EditorApp.Run<object>(f => EditorGlobal.Singleton.global.load.Call(code).Call());
-        }
-
         static void View(string handler, MouseButtons button, int x, int y)
         {
             EditorApp.Run(f => typeof(EditorView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
@@ -59,9 +53,9 @@ namespace Editor.Tests
         public void TimerTickRunsOneEngineFrame()
         {
             Assert.True(EditorApp.Field<Timer>("mTimer").Enabled);
-            double frame = Lua("return app.frame");
+            double frame = EditorApp.Lua("return app.frame");
             EditorApp.Run(f => EditorApp.Call("TimerTick", null, EventArgs.Empty));
-            double next = Lua("return app.frame");
+            double next = EditorApp.Lua("return app.frame");
             Assert.True(next >= frame + 1);
         }
 
@@ -82,7 +76,7 @@ namespace Editor.Tests
         [Fact]
         public void EnginePopupMenuRunsTheClickedEntry()
         {
-            Lua("picked = nil; app.cs.popMenu({ {text='甲', func=function(self) picked = self.text end}, {text='乙', func=function(self) picked = self.text end} }, {x=10, y=20})");
+            EditorApp.Lua("picked = nil; app.cs.popMenu({ {text='甲', func=function(self) picked = self.text end}, {text='乙', func=function(self) picked = self.text end} }, {x=10, y=20})");
             EditorApp.Run(f =>
             {
                 ContextMenuStrip menu = EditorApp.Field<ContextMenuStrip>("menuStrip");
@@ -90,7 +84,7 @@ namespace Editor.Tests
                 menu.Items[1].PerformClick();
                 menu.Close();
             });
-            Assert.Equal("乙", (string)Lua("return picked"));
+            Assert.Equal("乙", (string)EditorApp.Lua("return picked"));
         }
 
         [Fact]
@@ -107,9 +101,9 @@ namespace Editor.Tests
         public void PauseMenuAndPauseKeyToggleTheEngineSpeed()
         {
             EditorApp.Run(f => EditorApp.Field<ToolStripMenuItem>("PauseToolStripMenuItem").PerformClick());
-            Assert.Equal(0.0, (double)Lua("return cc.Director:getInstance():getSpeed()"));
+            Assert.Equal(0.0, (double)EditorApp.Lua("return cc.Director:getInstance():getSpeed()"));
             ViewKey(Keys.Pause);
-            Assert.Equal(1.0, (double)Lua("return cc.Director:getInstance():getSpeed()"));
+            Assert.Equal(1.0, (double)EditorApp.Lua("return cc.Director:getInstance():getSpeed()"));
         }
 
         [Fact]
@@ -130,16 +124,16 @@ namespace Editor.Tests
         public void CameraSwitchActivatesTheChosenCamera()
         {
             EditorApp.Run(f => EditorApp.Field<ToolStripComboBox>("toolStripCameraType").SelectedIndex = 1);
-            Assert.Equal("3D", (string)Lua("return app.cameraController.mode"));
+            Assert.Equal("3D", (string)EditorApp.Lua("return app.cameraController.mode"));
             EditorApp.Run(f => EditorApp.Field<ToolStripComboBox>("toolStripCameraType").SelectedIndex = 0);
-            Assert.Equal("2D", (string)Lua("return app.cameraController.mode"));
+            Assert.Equal("2D", (string)EditorApp.Lua("return app.cameraController.mode"));
         }
 
         [Fact]
         public void MouseInTheViewMovesTheCameraAndShowsTheWorldPosition()
         {
             EditorApp.Run(f => EditorApp.Field<ToolStripComboBox>("toolStripCameraType").SelectedIndex = 0);
-            Lua("app.setting.ScreenScale = 1; app:refreshSetting()");
+            EditorApp.Lua("app.setting.ScreenScale = 1; app:refreshSetting()");
             ViewKey(Keys.Home);
             EditorView view = EditorApp.Field<EditorView>("mEditorPanel");
             int cx = view.Width / 2, cy = view.Height / 2;

@@ -23,11 +23,6 @@ namespace Editor.Tests
             return (T)o.GetType().GetField(field, Private).GetValue(o);
         }
 
-        static object Invoke(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, Private).Invoke(o, args);
-        }
-
         /// <summary>A mesh path in a new folder under the temp folder; the mesh itself need not exist.</summary>
         static string TempMesh(string name)
         {
@@ -139,7 +134,7 @@ namespace Editor.Tests
                 owner = owner.Parent;
             }
             item.PropertyDescriptor.SetValue(owner.GridItemType == GridItemType.Root ? grid.SelectedObject : owner.Value, value);
-            Invoke(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
+            EditorApp.Invoke(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
         }
 
         [Fact]
@@ -310,7 +305,7 @@ namespace Editor.Tests
                 AnimationEditor animation = EditorUI.Singleton.animationEditor;
                 // Keys at 0 (the grid's "设置关键帧") and at 1000 ms (an edit of the animated value).
                 grid.SelectedGridItem = Item(grid, "UVScroll", "TexScroll");
-                Invoke(animation, "menuCreateAnimation_Click", null, EventArgs.Empty);
+                EditorApp.Invoke(animation, "menuCreateAnimation_Click", null, EventArgs.Empty);
                 EditorUI.Singleton.timeline.Clock.Value = 1000;
                 Edit(grid, Item(grid, "UVScroll", "TexScroll"), new PointF(1, 0.5f));
                 Assert.NotNull(EditorUI.Singleton.timeline.FindTrack("TexScroll"));
