@@ -1,7 +1,8 @@
 // Stand-in for the MultiSelectTreeview library: a TreeView that keeps several selected nodes, written
 // from the project's callers. A plain click selects one node, Ctrl+click adds or removes a node,
 // Shift+click selects the visible nodes from the last clicked one. Selected nodes are painted with the
-// highlight colours; a node gets its own colours back when it leaves the selection. The TreeView's own
+// highlight colour (the text keeps its colour, which Mono also uses for an unfocused SelectedNode); a
+// node gets its own colour back when it leaves the selection. The TreeView's own
 // SelectedNode is the node clicked last.
 using System;
 using System.Collections.Generic;
@@ -14,7 +15,7 @@ namespace MultiSelectTreeview
     public class MultiSelectTreeview : TreeView
     {
         List<TreeNode> mSelectedNodes = new List<TreeNode>();
-        // The painted nodes with their own BackColor and ForeColor.
+        // The painted nodes with their own BackColor.
         Dictionary<TreeNode, Color[]> mOwnColors = new Dictionary<TreeNode, Color[]>();
         // Where a Shift+click range starts.
         TreeNode mAnchor;
@@ -76,10 +77,6 @@ namespace MultiSelectTreeview
                     {
                         n.BackColor = mOwnColors[n][0];
                     }
-                    if (n.ForeColor == SystemColors.HighlightText)
-                    {
-                        n.ForeColor = mOwnColors[n][1];
-                    }
                     mOwnColors.Remove(n);
                 }
             }
@@ -89,17 +86,12 @@ namespace MultiSelectTreeview
                 Color[] own;
                 if (!mOwnColors.TryGetValue(n, out own))
                 {
-                    own = mOwnColors[n] = new Color[] { n.BackColor, n.ForeColor };
+                    own = mOwnColors[n] = new Color[] { n.BackColor };
                 }
                 if (n.BackColor != SystemColors.Highlight)
                 {
                     own[0] = n.BackColor;
                     n.BackColor = SystemColors.Highlight;
-                }
-                if (n.ForeColor != SystemColors.HighlightText)
-                {
-                    own[1] = n.ForeColor;
-                    n.ForeColor = SystemColors.HighlightText;
                 }
             }
         }
