@@ -369,10 +369,7 @@ function Target:getAnimationPropertyComponentCount(id) return property(self, id)
 
 function Target:findChannel(anim, target, id) return anim and anim:findChannel(target, id) or nil end
 
-for name, f in pairs(Target) do
-    core.Object[name] = f
-    core.classes.Node[name] = f      -- replaces node.lua's placeholder
-end
+for name, f in pairs(Target) do core.Object[name] = f end
 
 function cc.AnimationUtils:setKeyFrame(target, id, ms)
     local name = self:getDefaultAnimationName()

@@ -131,10 +131,6 @@ local Emitter = core.class("ParticleEmitter", nil, {
     MinDuration = 0, MaxDuration = 0, MinRepeatDelay = 0, MaxRepeatDelay = 0, EmittedEmitter = "",
 })
 
--- The emission rate is an animated property (ParticleEmitterId), so an emitter is an animation
--- target like a node: it takes the Node class's getAnimation at call time.
-function Emitter:getAnimation(name) return core.classes.Node.getAnimation(self, name) end
-
 local AreaEmitter = core.class("AreaEmitter", Emitter, { Width = 100, Height = 100, Depth = 100 })
 kinds(Emitter, { { "PointEmitter" } })
 kinds(AreaEmitter, {
