@@ -260,10 +260,6 @@ function NodeEditor:commandCopyNode(newNode, parent)
     cs("setPropertyObject", newNode)
 end
 
-function NodeEditor:play() self.Playing = true end
-
-function NodeEditor:stop() self.Playing = false end
-
 -- MoveTool: a left-button drag moves the editor's selected nodes by the mouse's world delta;
 -- arrow keys nudge them by 1 (10 with Shift). Each move is one undoable command.
 local LEFT = 0x100000

@@ -351,11 +351,7 @@ local Node3D = core.class("Node3D", "Node", { Model = core.NIL })
 
 function Node3D:isNode3D() return true end
 
--- The model fields the property grid shows with the mesh file (the effect nodes' part of the
--- stand-in gives them their behaviour).
-local ModelNode = core.class("ModelNode", nil, {
-    MeshFile = "", UseSharedMaterial = false, CollisionMeshName = "", DefaultAnimation = "", DefaultAnimationLoop = true,
-})
+local ModelNode = core.class("ModelNode")
 
 -- The protected children follow the mesh file and the material sharing: one Node3D with the
 -- mesh's model (none without a mesh), made again when either has changed.
