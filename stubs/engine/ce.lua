@@ -17,15 +17,6 @@ local function cs(name, ...)
     if f then f(...) end
 end
 
--- Resources are found relative to the program's folder, the one this file was loaded from.
-local folder = package.path:match("^(.-)%?%.lua") or ""
-
-local function osPath(path)
-    if package.config:sub(1, 1) == "/" then path = path:gsub("\\", "/") end
-    if not (path:match("^/") or path:match("^%a:")) then path = folder .. path end
-    return path
-end
-
 -- The C# tree shows the active combined effect; tell it when `obj` (its root or a track) changed.
 local function treeChanged(obj)
     local editor = app.editor
@@ -245,7 +236,7 @@ end
 
 -- The preview scene: a .scene or .effect document, path relative to the program's folder.
 function CombineEffectEditor:setSceneFile(path)
-    local f = assert(io.open(osPath(path), "rb"))
+    local f = assert(io.open(core.resPath(path), "rb"))
     local text = f:read("a")
     f:close()
     self.Scene = core.deserialize(text)

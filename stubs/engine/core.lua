@@ -110,6 +110,21 @@ end
 
 function core.isObject(v) return store[v] ~= nil end
 
+-- A path as C# gives it, for Lua's io: on this side '\' separates nothing, so it becomes '/'.
+function core.osPath(path)
+    if package.config:sub(1, 1) == "/" then path = path:gsub("\\", "/") end
+    return path
+end
+
+-- A resource path: a relative one starts at the program's folder, which package.path gives as
+-- "<folder>/?.lua".
+local folder = package.path:match("^(.-)%?%.lua") or ""
+function core.resPath(path)
+    path = core.osPath(path)
+    if path:match("^/") or path:match("^%a:") then return path end
+    return folder .. path
+end
+
 -- The root class.
 core.Object = core.class("Object")
 

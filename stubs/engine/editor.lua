@@ -14,12 +14,6 @@ local function cs(name, ...)
     if f then f(...) end
 end
 
--- Lua io gets the path as C# gives it; on this side of the world '\' separates nothing.
-local function osPath(path)
-    if package.config:sub(1, 1) == "/" then return (path:gsub("\\", "/")) end
-    return path
-end
-
 -- Undo / redo. A command is a table with execute() and undo().
 local undoRedo = { done = {}, undone = {} }
 app.undoRedoManager = undoRedo
@@ -139,14 +133,14 @@ function NodeEditor:newNode()
 end
 
 function NodeEditor:loadNode(path)
-    local f = assert(io.open(osPath(path), "rb"))
+    local f = assert(io.open(core.osPath(path), "rb"))
     local text = f:read("a")
     f:close()
     return self:setRoot(core.deserialize(text))
 end
 
 function NodeEditor:save(path)
-    local f = assert(io.open(osPath(path), "wb"))
+    local f = assert(io.open(core.osPath(path), "wb"))
     f:write("-- ", self.ClassName, " document\n", core.serialize(self.Root))
     f:close()
 end

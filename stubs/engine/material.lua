@@ -18,11 +18,6 @@ local M = {}
 -- Mesh parts of every model: the stand-in reads no mesh, so each mesh has this many.
 M.PARTS = 2
 
-local function osPath(path)
-    if package.config:sub(1, 1) == "/" then return (path:gsub("\\", "/")) end
-    return path
-end
-
 -- Render state ----------------------------------------------------------------------------------
 
 -- GL enums: blend factors ONE 1, ZERO 0; cull face BACK 1029; stencil ALWAYS 519, KEEP 7680.
@@ -292,7 +287,7 @@ cc.MaterialCache = MaterialCache
 function MaterialCache:save(path, materials)
     local content = core.new(MaterialFile)
     for _, m in ipairs(materials) do table.insert(content.Materials, m) end
-    local f = assert(io.open(osPath(path), "wb"))
+    local f = assert(io.open(core.osPath(path), "wb"))
     f:write("-- material file\n", core.serialize(content))
     f:close()
 end
@@ -303,7 +298,7 @@ function MaterialCache:removeAllMaterials() self.Materials = {} end
 -- there is no such file.
 function MaterialCache:readFile(path)
     local byName = {}
-    local f = io.open(osPath(path), "rb")
+    local f = io.open(core.osPath(path), "rb")
     if not f then return byName end
     local text = f:read("a")
     f:close()

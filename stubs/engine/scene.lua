@@ -20,15 +20,6 @@ local function copy(v)
     return t
 end
 
--- A file path as the OS takes it; relative paths (resources) start at the program's folder,
--- which package.path gives as "<folder>/?.lua".
-local folder = package.path:match("^(.-)%?%.lua$") or ""
-local function osPath(path)
-    if package.config:sub(1, 1) == "/" then path = path:gsub("\\", "/") end
-    if path:match("^[/\\]") or path:match("^%a:") then return path end
-    return folder .. path
-end
-
 -- Scene node ---------------------------------------------------------------------------------
 
 local Scene = core.class("Scene", "Node", {
@@ -207,7 +198,7 @@ end
 
 -- Text .hmap: a header, then one line of heights per row.
 function HeightField:save(path)
-    local f = assert(io.open(osPath(path), "wb"))
+    local f = assert(io.open(core.resPath(path), "wb"))
     f:write("hmap 1\n", string.format("size %d %d\ncell %s %s\norigin %s %s\n",
         self.Columns, self.Rows, self.CellWidth, self.CellHeight, self.OriginX, self.OriginZ))
     for row = 0, self.Rows - 1 do

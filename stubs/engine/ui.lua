@@ -22,15 +22,8 @@ local function cs(name, ...)
     if f then f(...) end
 end
 
-local windows = package.config:sub(1, 1) == "\\"
-
-local function osPath(path)
-    if windows then return path end
-    return (path:gsub("\\", "/"))
-end
-
 local function readFile(path)
-    local f = io.open(osPath(path), "rb")
+    local f = io.open(core.osPath(path), "rb")
     if not f then return nil end
     local text = f:read("a")
     f:close()
@@ -96,7 +89,7 @@ local function imageSize(file, texType)
         if frame then return frame.Width, frame.Height end
         return nil
     end
-    local f = io.open(osPath(file or ""), "rb")
+    local f = io.open(core.osPath(file or ""), "rb")
     if not f then return nil end
     local head = f:read(24)
     f:close()
@@ -694,22 +687,15 @@ align.MoveTop, align.MoveBottom = order(-1, true), order(1, true)
 local DOCUMENTS = { ui = true, effect = true, scene = true, ce = true }
 
 local function quote(s)
-    if windows then return '"' .. s .. '"' end
     return "'" .. s:gsub("'", "'\\''") .. "'"
 end
 
 -- The files below the folder `dir` (relative to the working folder), as paths relative to it.
 local function listFiles(dir)
-    local prefix, cmd = dir .. "/", "find " .. quote(dir) .. " -type f 2>/dev/null"
-    if windows then
-        local p = io.popen("cd")
-        prefix = p:read("l") .. "\\" .. dir .. "\\"
-        p:close()
-        cmd = "dir /s /b /a-d " .. quote(dir) .. " 2>nul"
-    end
-    local files, p = {}, io.popen(cmd)
+    local prefix = dir .. "/"
+    local files, p = {}, io.popen("find " .. quote(dir) .. " -type f 2>/dev/null")
     for line in p:lines() do
-        if line:sub(1, #prefix) == prefix then files[#files + 1] = line:sub(#prefix + 1):gsub("\\", "/") end
+        if line:sub(1, #prefix) == prefix then files[#files + 1] = line:sub(#prefix + 1) end
     end
     p:close()
     table.sort(files)
@@ -719,7 +705,7 @@ end
 -- Writes every file of the program's res folder into dir, keeping the folders: documents as the
 -- game reads them (loaded and written again), other resources as they are.
 function app:exportAllRes(dir)
-    dir = osPath(dir)
+    dir = core.osPath(dir)
     for _, rel in ipairs(listFiles("res")) do
         local text = readFile("res/" .. rel)
         if DOCUMENTS[rel:match("%.(%w+)$")] then
@@ -728,7 +714,7 @@ function app:exportAllRes(dir)
         end
         local target = dir .. "/" .. rel
         local folder = target:match("^(.*)/")
-        os.execute(windows and "mkdir " .. quote(folder:gsub("/", "\\")) .. " 2>nul" or "mkdir -p " .. quote(folder))
+        os.execute("mkdir -p " .. quote(folder))
         local f = assert(io.open(target, "wb"))
         f:write(text)
         f:close()
