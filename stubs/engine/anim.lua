@@ -383,10 +383,7 @@ end
 
 local NodeEditor = core.classes.NodeEditor
 
-local function cs(name, ...)
-    local f = app.cs[name]
-    if f then f(...) end
-end
+local cs = core.cs
 
 local function clips(root, f)
     if root then

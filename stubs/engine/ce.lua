@@ -12,10 +12,7 @@ require "material"
 
 local undoRedo = app.undoRedoManager
 
-local function cs(name, ...)
-    local f = app.cs[name]
-    if f then f(...) end
-end
+local cs = core.cs
 
 -- The C# tree shows the active combined effect; tell it when `obj` (its root or a track) changed.
 local function treeChanged(obj)

@@ -110,6 +110,15 @@ end
 
 function core.isObject(v) return store[v] ~= nil end
 
+-- A deep copy of a plain table (objects inside stay shared).
+core.copy = copy
+
+-- Calls the C# callback app.cs[name] when C# has registered it.
+function core.cs(name, ...)
+    local f = app.cs[name]
+    if f then f(...) end
+end
+
 -- A path as C# gives it, for Lua's io: on this side '\' separates nothing, so it becomes '/'.
 function core.osPath(path)
     if package.config:sub(1, 1) == "/" then path = path:gsub("\\", "/") end

@@ -9,10 +9,7 @@ require "app"
 require "node"
 
 -- Calls the C# callback app.cs[name] when one is registered.
-local function cs(name, ...)
-    local f = app.cs[name]
-    if f then f(...) end
-end
+local cs = core.cs
 
 -- Undo / redo. A command is a table with execute() and undo().
 local undoRedo = { done = {}, undone = {} }

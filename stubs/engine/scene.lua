@@ -13,12 +13,7 @@ require "app"
 require "node"
 require "editor"
 
-local function copy(v)
-    if type(v) ~= "table" then return v end
-    local t = {}
-    for k, x in pairs(v) do t[k] = copy(x) end
-    return t
-end
+local copy = core.copy
 
 -- Scene node ---------------------------------------------------------------------------------
 

@@ -17,10 +17,7 @@ require "editor"
 
 local Node, NodeEditor = core.classes.Node, core.classes.NodeEditor
 
-local function cs(name, ...)
-    local f = app.cs[name]
-    if f then f(...) end
-end
+local cs = core.cs
 
 local function readFile(path)
     local f = io.open(core.osPath(path), "rb")
@@ -30,14 +27,7 @@ local function readFile(path)
     return text
 end
 
-local function copy(t)
-    local c = {}
-    for k, v in pairs(t) do c[k] = type(v) == "table" and copy(v) or v end
-    return c
-end
-
-tolua = tolua or {}
-tolua.cast = tolua.cast or function(obj, typeName) return obj end
+local copy = core.copy
 
 -- Sprite frames -----------------------------------------------------------------------------
 
