@@ -52,25 +52,8 @@ namespace Editor
             toolStripCameraType.SelectedIndex = 0;
 
             //  更新设置
-            app.setting["AxisColor"] = EditorGlobal.Singleton.toColor4F(Editor.Properties.Settings.Default.AxisColor);
-            app.setting["GridColor"] = EditorGlobal.Singleton.toColor4F(Editor.Properties.Settings.Default.GridColor);
-            app.setting["GridSize"] = EditorGlobal.Singleton.toCCSize(Editor.Properties.Settings.Default.GridSize);
-            app.setting["ResourceSize"] = EditorGlobal.Singleton.toCCSize(Editor.Properties.Settings.Default.ResourceSize);
-            app.setting["BackgroundColor"] = EditorGlobal.Singleton.toColor4B(Editor.Properties.Settings.Default.BackgroundColor);
-            app.setting["BackgroundImage"] = Editor.Properties.Settings.Default.BackgroundImage;
-            app.setting["ShowFPS"] = Editor.Properties.Settings.Default.ShowFPS;
-            app.setting["ShowGrid"] = Editor.Properties.Settings.Default.ShowGrid;
-            app.setting["ShowIPhone5"] = Editor.Properties.Settings.Default.ShowIPhone5;
-            app.setting["ScreenScale"] = Editor.Properties.Settings.Default.ScreenScale;
-            app.setting["ScreenScaleMin"] = Editor.Properties.Settings.Default.ScreenScaleMin;
-            app.setting["ScreenScaleMax"] = Editor.Properties.Settings.Default.ScreenScaleMax;
-            app.setting["SourceModelFile"] = Editor.Properties.Settings.Default.SourceModelFile;
-            app.setting["TargetModelFile"] = Editor.Properties.Settings.Default.TargetModelFile;
-            app.setting["ShowCollision"] = Editor.Properties.Settings.Default.ShowCollision;
-            app.setting["PlayUIAnimation"] = Editor.Properties.Settings.Default.PlayUIAnimation;
-            // Settings are only copied into the table above; nothing applies them until
-            // refreshSetting runs, so it must come after the last assignment.
-            app.refreshSetting();
+            updateSetting();
+            Editor.Properties.Settings.Default.PropertyChanged += (s, a) => { updateSetting(); Editor.Properties.Settings.Default.Save(); };
 
             //  增加新建菜单
             foreach (KeyValuePair<string, IPlugin> v in mPlugins)
@@ -99,9 +82,33 @@ namespace Editor
                     {
                         v.Value.init();
                         v.Value.openFile(mArgs[0]);
+                        mFileName = mArgs[0];
                     }
                 }
             }
+        }
+
+        private void updateSetting()
+        {
+            app.setting["AxisColor"] = EditorGlobal.Singleton.toColor4F(Editor.Properties.Settings.Default.AxisColor);
+            app.setting["GridColor"] = EditorGlobal.Singleton.toColor4F(Editor.Properties.Settings.Default.GridColor);
+            app.setting["GridSize"] = EditorGlobal.Singleton.toCCSize(Editor.Properties.Settings.Default.GridSize);
+            app.setting["ResourceSize"] = EditorGlobal.Singleton.toCCSize(Editor.Properties.Settings.Default.ResourceSize);
+            app.setting["BackgroundColor"] = EditorGlobal.Singleton.toColor4B(Editor.Properties.Settings.Default.BackgroundColor);
+            app.setting["BackgroundImage"] = Editor.Properties.Settings.Default.BackgroundImage;
+            app.setting["ShowFPS"] = Editor.Properties.Settings.Default.ShowFPS;
+            app.setting["ShowGrid"] = Editor.Properties.Settings.Default.ShowGrid;
+            app.setting["ShowIPhone5"] = Editor.Properties.Settings.Default.ShowIPhone5;
+            app.setting["ScreenScale"] = Editor.Properties.Settings.Default.ScreenScale;
+            app.setting["ScreenScaleMin"] = Editor.Properties.Settings.Default.ScreenScaleMin;
+            app.setting["ScreenScaleMax"] = Editor.Properties.Settings.Default.ScreenScaleMax;
+            app.setting["SourceModelFile"] = Editor.Properties.Settings.Default.SourceModelFile;
+            app.setting["TargetModelFile"] = Editor.Properties.Settings.Default.TargetModelFile;
+            app.setting["ShowCollision"] = Editor.Properties.Settings.Default.ShowCollision;
+            app.setting["PlayUIAnimation"] = Editor.Properties.Settings.Default.PlayUIAnimation;
+            // Settings are only copied into the table above; nothing applies them until
+            // refreshSetting runs, so it must come after the last assignment.
+            app.refreshSetting();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -88,12 +89,38 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void SettingsMenuShowsTheSettingsInTheGrid()
+        public void SettingsEditedInTheGridReachTheEngineAndAreKept()
         {
+            bool showGrid = Settings.Default.ShowGrid;
+            Size gridSize = Settings.Default.GridSize;
             EditorApp.Run(f =>
             {
-                EditorApp.Field<ToolStripMenuItem>("SettingToolStripMenuItem").PerformClick();
-                Assert.Same(Settings.Default, EditorApp.Field<PropertyGrid>("mPropertyGrid").SelectedObject);
+                try
+                {
+                    EditorApp.Field<ToolStripMenuItem>("SettingToolStripMenuItem").PerformClick();
+                    PropertyGrid grid = EditorApp.Field<PropertyGrid>("mPropertyGrid");
+                    Assert.Same(Settings.Default, grid.SelectedObject);
+                    EditorApp.Lua("app.cameraController.zoom = 7");
+                    PropertyDescriptorCollection props = TypeDescriptor.GetProperties(grid.SelectedObject);
+                    props["ShowGrid"].SetValue(Settings.Default, false);
+                    props["GridSize"].SetValue(Settings.Default, props["GridSize"].Converter.ConvertFromString("64, 48"));
+                    Assert.Equal("false 64x48", (string)EditorApp.Lua("local s = app.setting; return tostring(s.ShowGrid) .. ' ' .. s.GridSize.width .. 'x' .. s.GridSize.height"));
+                    // refreshSetting ran: the zoom is ScreenScale again.
+                    Assert.Equal((double)Settings.Default.ScreenScale, (double)EditorApp.Lua("return app.cameraController.zoom"), 3);
+
+                    // What the next start reads: the edits, and the values still at their default whole.
+                    Settings.Default.Reload();
+                    Assert.False(Settings.Default.ShowGrid);
+                    Assert.Equal(new Size(64, 48), Settings.Default.GridSize);
+                    Assert.Equal(Color.Red.ToArgb(), Settings.Default.AxisColor.ToArgb());
+                    EditorApp.Call("updateSetting");
+                    Assert.Equal("1 0 0 1", (string)EditorApp.Lua("local c = app.setting.AxisColor; return string.format('%g %g %g %g', c.r, c.g, c.b, c.a)"));
+                }
+                finally
+                {
+                    Settings.Default.ShowGrid = showGrid;
+                    Settings.Default.GridSize = gridSize;
+                }
             });
         }
 
@@ -154,34 +181,43 @@ namespace Editor.Tests
         public void CtrlWheelZoomsWithinTheLimits()
         {
             float old = Settings.Default.ScreenScale;
+            EditorView view = EditorApp.Field<EditorView>("mEditorPanel");
+            MethodInfo wheel = typeof(EditorView).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action<int> roll = delta => EditorApp.Run(f => wheel.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta) }));
             try
             {
                 EditorApp.Run(f =>
                 {
-                    EditorView view = EditorApp.Field<EditorView>("mEditorPanel");
-                    MethodInfo wheel = typeof(EditorView).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance);
+                    EditorApp.Field<ToolStripComboBox>("toolStripCameraType").SelectedIndex = 0;
                     Settings.Default.ScreenScale = 1f;
-                    wheel.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
-                    Assert.Equal(1f, Settings.Default.ScreenScale);
-                    HoldControl(true);
-                    try
-                    {
-                        wheel.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 240) });
-                        Assert.Equal(1.1f, Settings.Default.ScreenScale, 4);
-                        wheel.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120 * 200) });
-                        Assert.Equal(Settings.Default.ScreenScaleMax, Settings.Default.ScreenScale);
-                        wheel.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120 * 200) });
-                        Assert.Equal(Settings.Default.ScreenScaleMin, Settings.Default.ScreenScale);
-                    }
-                    finally
-                    {
-                        HoldControl(false);
-                    }
                 });
+                roll(120);
+                Assert.Equal(1f, Settings.Default.ScreenScale);
+                ViewKey(Keys.Home);
+                View("view_MouseMove", MouseButtons.None, view.Width / 2 + 55, view.Height / 2);
+                double x = double.Parse(Status().Split(',')[0]);
+                HoldControl(true);
+                try
+                {
+                    roll(240);
+                    Assert.Equal(1.1f, Settings.Default.ScreenScale, 4);
+                    // The engine zooms with it: the same mouse point is nearer the centre.
+                    Assert.Equal(1.1, (double)EditorApp.Lua("return app.cameraController.zoom"), 4);
+                    View("view_MouseMove", MouseButtons.None, view.Width / 2 + 55, view.Height / 2);
+                    Assert.Equal(x / 1.1, double.Parse(Status().Split(',')[0]), 0.1);
+                    roll(120 * 200);
+                    Assert.Equal(Settings.Default.ScreenScaleMax, Settings.Default.ScreenScale);
+                    roll(-120 * 200);
+                    Assert.Equal(Settings.Default.ScreenScaleMin, Settings.Default.ScreenScale);
+                }
+                finally
+                {
+                    HoldControl(false);
+                }
             }
             finally
             {
-                Settings.Default.ScreenScale = old;
+                EditorApp.Run(f => Settings.Default.ScreenScale = old);
             }
         }
 
