@@ -108,8 +108,8 @@ namespace Editor.Plugins
             if (node != null)
             {
                 Color c = Color.Thistle;
-                // Only the direct children are tinted, and colors set on earlier selections are
-                // never reset.
+                // Only the direct children are tinted; tree_BeforeClearSelectedNodes resets them
+                // before the selection changes.
                 foreach (TreeNode tn in e.Node.Nodes)
                 {
                     tn.BackColor = c;

@@ -22,8 +22,8 @@ namespace MultiSelectTreeview
         // Set while this class moves the TreeView's own selection: no click logic, no AfterSelect.
         bool mQuiet;
 
-        // Raised before a plain click replaces a selection of several nodes; SelectedNodes still
-        // holds them.
+        // Raised before a selection of one node or of many is cleared or replaced; SelectedNodes
+        // still holds it.
         public event EventHandler BeforeClearSelectedNodes;
 
         // The selected nodes in the order they were selected.
@@ -38,6 +38,7 @@ namespace MultiSelectTreeview
             }
             set
             {
+                clearing();
                 mSelectedNodes = value == null ? new List<TreeNode>() : value.Where(n => n.TreeView == this).ToList();
                 paint();
                 mAnchor = mSelectedNodes.LastOrDefault();
@@ -96,12 +97,17 @@ namespace MultiSelectTreeview
             }
         }
 
-        void single(TreeNode node)
+        void clearing()
         {
-            if (mSelectedNodes.Count > 1 && BeforeClearSelectedNodes != null)
+            if (mSelectedNodes.Count > 0 && BeforeClearSelectedNodes != null)
             {
                 BeforeClearSelectedNodes(this, EventArgs.Empty);
             }
+        }
+
+        void single(TreeNode node)
+        {
+            clearing();
             mSelectedNodes.Clear();
             if (node != null)
             {
@@ -148,6 +154,7 @@ namespace MultiSelectTreeview
                 {
                     range.Reverse();
                 }
+                clearing();
                 mSelectedNodes = range;
                 paint();
                 return true;
