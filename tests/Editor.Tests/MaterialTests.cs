@@ -26,7 +26,8 @@ namespace Editor.Tests
         /// <summary>A mesh path in a new folder under the temp folder; the mesh itself need not exist.</summary>
         static string TempMesh(string name)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "MaterialTests-" + Guid.NewGuid().ToString("N"));
+            // Picked with "..." inside the program's folder, where the program starts: a relative path.
+            string dir = Path.Combine("res", "MaterialTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, name + ".gpb");
         }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -498,7 +500,7 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void PlistFramesSizeTheirWidgetAndTheirPlistIsKeptWithTheDocument()
+        public void ImagesAndPlistFramesSizeTheirWidgetAndThePlistIsKeptWithTheDocument()
         {
             var plist = TempFile(".plist");
             var path = TempFile(".ui");
@@ -523,6 +525,17 @@ namespace Editor.Tests
                 Select("ImageView1");
                 Assert.Equal(plist, GridText("~图片文件/图片集"));
                 Assert.Equal("a.png", GridText("图片文件/PList图片"));
+
+                // An image file picked with "..." is kept relative to the program's folder, where it starts.
+                string png = Path.Combine(ResFolder(), "i.png");
+                string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(Path.GetDirectoryName(png));
+                using (var image = new Bitmap(20, 10))
+                    image.Save(png, ImageFormat.Png);
+                Create("ImageView");
+                SetGrid("自动尺寸", "True");
+                SetGrid("图片文件/图片文件", UIFilenameEditor.GetRelativePath(folder, png));
+                Assert.Equal("20, 10", GridText("尺寸"));
             });
         }
 
