@@ -271,8 +271,8 @@ namespace Editor.Tests
             }
             finally
             {
-                Settings.Default.TangentFactor = old;
-                Settings.Default.Save();
+                // On the window's thread: the change reaches the engine's Lua state, which the form's timer uses too.
+                EditorApp.Run(f => Settings.Default.TangentFactor = old);
             }
         }
 
