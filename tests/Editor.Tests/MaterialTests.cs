@@ -23,10 +23,12 @@ namespace Editor.Tests
             return (T)o.GetType().GetField(field, Private).GetValue(o);
         }
 
-        /// <summary>A mesh path in a new folder under the temp folder; the mesh itself need not exist.</summary>
+        /// <summary>
+        /// A mesh path in a new folder under res/, relative to the program's folder where the program
+        /// starts, as "..." keeps it; the mesh itself need not exist.
+        /// </summary>
         static string TempMesh(string name)
         {
-            // Picked with "..." inside the program's folder, where the program starts: a relative path.
             string dir = Path.Combine("res", "MaterialTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, name + ".gpb");
