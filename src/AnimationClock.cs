@@ -166,8 +166,9 @@ namespace Editor {
         }
 
         public int MillisecondsToFrame(int secondsValue) {
-            // Adds half a unit before dividing by the frame time, then truncates toward zero.
-            return (int)((secondsValue + 0.5)/Settings.Default.AnimationFrameTime);
+            // Adds half a frame after dividing by the frame time, so non-negative results round
+            // to the nearest frame.
+            return (int)(secondsValue/Settings.Default.AnimationFrameTime + 0.5);
         }
 
         public int FrameToMilliseconds(int frameValue) {

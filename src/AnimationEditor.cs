@@ -476,11 +476,12 @@ namespace Editor {
 
                         // Detach the grid's selection handler while refreshing, so the refresh
                         // cannot call back into refresh() and rebuild the tracks while a keyframe
-                        // is being selected. The handler is re-attached afterwards even if
-                        // setPropertyGrid never attached it.
+                        // is being selected. The handler is re-attached only in one-animation
+                        // mode, where setPropertyGrid attached it.
                         this._propertyGrid.SelectedGridItemChanged -= this._propertyGrid_SelectedGridItemChanged;
                         this._propertyGrid.Refresh();
-                        this._propertyGrid.SelectedGridItemChanged += this._propertyGrid_SelectedGridItemChanged;
+                        if (_oneAnimation)
+                            this._propertyGrid.SelectedGridItemChanged += this._propertyGrid_SelectedGridItemChanged;
 
                         var pt = keyFrame.Point;
 
@@ -631,6 +632,13 @@ namespace Editor {
 
                     anim.removeChannel(
                         channel);
+
+                    // The clock's shared animation got the channel when its track was built.
+                    var cacheAnim = _clock.getAnimation();
+                    if (cacheAnim.hasChannel(channel))
+                    {
+                        cacheAnim.removeChannel(channel);
+                    }
 
                     this._timeline.Invalidate();
                 }

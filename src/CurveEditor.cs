@@ -139,7 +139,7 @@ namespace Editor
                     dynamic nodeTag = node.Tag;
                     dynamic nodeCSObject = EditorUI.Singleton.mainForm.getCurrentPlugin().createCSObject(nodeTag);
                     // Nodes and transforms are animated directly; any other object is searched for
-                    // public Node or Transform properties, and each one found is keyed by its
+                    // public Node or Transform properties, and each one that is set is keyed by its
                     // mLuaObject.
                     if (nodeCSObject is Editor.Plugins.NodeEditor.Nodes.Node || nodeCSObject is Editor.Plugins.NodeEditor.Nodes.Transform)
                     {
@@ -156,12 +156,14 @@ namespace Editor
                             if (info.PropertyType == typeof(Node))
                             {
                                 dynamic node1 = info.GetValue(nodeCSObject, null) as Node;
-                                animationTargets[node1.mLuaObject] = node1;
+                                if (node1 != null)
+                                    animationTargets[node1.mLuaObject] = node1;
                             }
                             else if (info.PropertyType == typeof(Editor.Plugins.NodeEditor.Nodes.Transform))
                             {
                                 dynamic node1 = info.GetValue(nodeCSObject, null) as Editor.Plugins.NodeEditor.Nodes.Transform;
-                                animationTargets[node1.mLuaObject] = node1;
+                                if (node1 != null)
+                                    animationTargets[node1.mLuaObject] = node1;
                             }
                         }
                     }

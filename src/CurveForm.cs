@@ -293,17 +293,19 @@ namespace Editor
         }
 
         /// <summary>
-        /// This runs on every Checked change, unchecking included, and sets TM_Share either way.
-        /// Unchecking the other box raises that box's handler in turn.
+        /// Only checking a box sets its mode and unchecks the other box; the other box's handler,
+        /// raised by that uncheck, then does nothing.
         /// </summary>
         private void ShareCheckBox_CheckedChanged(object sender, EventArgs e)
         {
+            if (!ShareCheckBox.Checked) return;
             EditorUI.Singleton.getCurveEditor().TagentOperaterMode = TagentMode.TM_Share;
             SeparateCheckBox.Checked = false;
         }
 
         private void SeparateCheckBox_CheckedChanged(object sender, EventArgs e)
         {
+            if (!SeparateCheckBox.Checked) return;
             EditorUI.Singleton.getCurveEditor().TagentOperaterMode = TagentMode.TM_Separate;
             ShareCheckBox.Checked = false;
         }
@@ -333,9 +335,10 @@ namespace Editor
             {
                 case Keys.Return:
                     // An empty box means 0. Parsing uses the current culture, the same one
-                    // setKeyFrameValue formats with, and any other non-numeric text throws
-                    // FormatException.
-                    float val = mKeyValueText.Text.Length > 0 ? float.Parse(mKeyValueText.Text) : 0f;
+                    // setKeyFrameValue formats with, and any other non-numeric text is ignored.
+                    float val = 0f;
+                    if (mKeyValueText.Text.Length > 0 && !float.TryParse(mKeyValueText.Text, out val))
+                        break;
                     mCurveView.setKeyFrameValue(val);
                     break;
                 default:
@@ -348,8 +351,10 @@ namespace Editor
             switch (e.KeyCode)
             {
                 case Keys.Return:
-                    // An empty box means frame 0. Non-numeric text throws FormatException.
-                    float val = mKeyTimeText.Text.Length > 0 ? float.Parse(mKeyTimeText.Text) : 0f;
+                    // An empty box means frame 0. Non-numeric text is ignored.
+                    float val = 0f;
+                    if (mKeyTimeText.Text.Length > 0 && !float.TryParse(mKeyTimeText.Text, out val))
+                        break;
                     mCurveView.setKeyFrameTime(val);
                     break;
                 default:

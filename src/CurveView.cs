@@ -222,7 +222,7 @@ namespace Editor
 
                 mFirstVerticalLine.beginPos = new Point((int)rect.X + remainder2, (int)rect.Y);
                 mFirstVerticalLine.endPos = new Point((int)rect.X + remainder2, (int)rect.Y + (int)rect.Size.Height);
-                mFirstVerticalLine.value = -cellNumX * mFramePerCell + mFramePerCell;
+                mFirstVerticalLine.value = -cellNumX * mFramePerCell + (remainder1 == 0 ? 0 : mFramePerCell);
             }
             else
             {
@@ -256,7 +256,7 @@ namespace Editor
                 int remainderY = remainder4 == 0 ? remainder4 : mCoordinateCellHeight - remainder4;
                 mFirstHorizontalLine.beginPos = new Point((int)rect.X, (int)rect.Y + (int)rect.Size.Height - remainderY);
                 mFirstHorizontalLine.endPos = new Point((int)rect.X + (int)rect.Size.Width, (int)rect.Y + (int)rect.Size.Height - remainderY);
-                mFirstHorizontalLine.value = cellNumY2 * mValuePerCell + mValuePerCell;
+                mFirstHorizontalLine.value = cellNumY2 * mValuePerCell + (remainder4 == 0 ? 0 : mValuePerCell);
             }
         }
 
@@ -270,10 +270,12 @@ namespace Editor
 
         /// <summary>
         /// Draws the segments between consecutive keys and records each key's pixel position as a
-        /// CurvePoint. Selection, dragging and deleting later hit-test against these points.
+        /// CurvePoint, replacing those of the last paint. Selection, dragging and deleting later
+        /// hit-test against these points.
         /// </summary>
         void DrawOneCurve(Graphics graphs, EditorCore.CurveEditor.CsCurve curve)
         {
+            curve.clearAllKeyPoints();
             int cnt = (int)curve.operater.getLuaCurve().getPointCount();
             for (int i = 0; i < cnt; i++)
             {
@@ -321,6 +323,7 @@ namespace Editor
                 }
                 graphs.DrawRectangle(new Pen(Color.Blue, 3), new Rectangle(new Point((int)pt.PixelPoint.X - keyFramePointSize / 2, (int)pt.PixelPoint.Y - keyFramePointSize / 2), new Size(keyFramePointSize, keyFramePointSize)));
             }
+            selectedPen.Dispose();
             
         }
 
@@ -368,6 +371,7 @@ namespace Editor
                 graphs.DrawLine(pen, lastPixelPoint, currPixelPoint);
                 lastPixelPoint = currPixelPoint;
             }
+            pen.Dispose();
         }
 
         void DrawCoordinate(Graphics go)
@@ -415,6 +419,8 @@ namespace Editor
                 tmpVerticalLine.endPos.X += mCoordinateCellWidth;
                 tmpVerticalLine.value += mFramePerCell;
             }
+            pen.Dispose();
+            origionPen.Dispose();
         }
 
         void drawHorizontalText(Graphics graphics, string text, Point pos)
@@ -425,6 +431,7 @@ namespace Editor
             format.Alignment = StringAlignment.Near;
             format.LineAlignment = StringAlignment.Center;
             graphics.DrawString(text, font, brush, new RectangleF(pos, new Size(40, 20)), format);
+            format.Dispose();
         }
 
         void drawVerticalText(Graphics graphics, string text, Point pos)
@@ -435,6 +442,7 @@ namespace Editor
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             graphics.DrawString(text, font, brush, new RectangleF(new PointF(pos.X - 20, pos.Y - 20), new Size(40, 20)), format);
+            format.Dispose();
         }
 
         /// <summary>
@@ -478,6 +486,7 @@ namespace Editor
             }
             Pen pen = new Pen(Color.White, 1);
             graphics.DrawRectangle(pen, generateSelectRect());
+            pen.Dispose();
         }
 
         private void CurveView_Paint(object sender, PaintEventArgs e)
@@ -769,13 +778,14 @@ namespace Editor
 
         /// <summary>
         /// Hit-tests against positions cached at the last paint. The caller redraws so the cache is
-        /// rebuilt.
+        /// rebuilt. Keys are visited from the last one, so each removal leaves the indexes still
+        /// to visit unchanged.
         /// </summary>
         void removeKeyFrame(Point targetPos)
         {
             foreach (EditorCore.CurveEditor.CsCurve curve in mCsCurves)
             {
-                foreach(EditorCore.CurveEditor.CurvePoint point in curve.getAllKeyPoints())
+                foreach(EditorCore.CurveEditor.CurvePoint point in System.Linq.Enumerable.Reverse(curve.getAllKeyPoints()))
                 {
                     Rectangle rect = Rectangle.Empty;
                     rect.Location = new Point((int)point.PixelPoint.X - keyPointSelectSize / 2, (int)point.PixelPoint.Y - keyPointSelectSize / 2);

@@ -38,17 +38,20 @@ namespace Editor
 
         private void view_MouseMove(object sender, MouseEventArgs e)
         {
+            if (EditorGlobal.Singleton.global == null) return;
             var worldPos = EditorGlobal.Singleton.global.app.cameraController.MouseMove((int)e.Button, e.X, e.Y);
             EditorUI.Singleton.statusLabel.Text = (string)(worldPos);
         }
 
         private void view_MouseDown(object sender, MouseEventArgs e)
         {
+            if (EditorGlobal.Singleton.global == null) return;
             EditorGlobal.Singleton.global.app.cameraController.MoveDown((int)e.Button, e.X, e.Y);
         }
 
         private void view_MouseUp(object sender, MouseEventArgs e)
         {
+            if (EditorGlobal.Singleton.global == null) return;
             EditorGlobal.Singleton.global.app.cameraController.MoveUp((int)e.Button, e.X, e.Y);
         }
 

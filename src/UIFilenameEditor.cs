@@ -88,9 +88,10 @@ namespace Editor
                 // The base directory ends in a separator, which makes it a folder for
                 // MakeRelativeUri; without it the last folder would be treated as a file.
                 string relPath = GetRelativePath(AppDomain.CurrentDomain.BaseDirectory, dialog.FileName);
-                // A path starting with two dots lies outside the editor folder and is refused; the
-                // old value is kept.
-                if (relPath.StartsWith(".."))
+                // A path starting with two dots lies outside the editor folder, and a file URI
+                // comes back where no relative path exists (another drive); both are refused and
+                // the old value is kept.
+                if (relPath.StartsWith("..") || relPath.StartsWith("file:"))
                 {
                     MessageBox.Show("不能使用编辑器目录之外的资源:\r\nfrom:" + AppDomain.CurrentDomain.BaseDirectory+ "to:" + dialog.FileName + "rel:" + relPath);
                     dialog.Dispose();

@@ -179,6 +179,22 @@ namespace Editor.Tests
                 Assert.Null(TL.FindTrack("位置"));
                 Assert.Null(Channel(Root, 9));
                 Assert.NotNull(TL.FindTrack("缩放"));
+
+                // An emitter's key goes into the clock's animation, the particle node's, too. Mono's
+                // grid shows no emitter rows, so its menus' code is called with the emitter's target.
+                Assembly editor = typeof(EditorForm).Assembly;
+                Tree.SelectedNode = Tree.Nodes[0];
+                EditorApp.Invoke(f.getCurrentPlugin(), "addNodeByType", editor.GetType("Editor.Plugins.NodeEditor.Nodes.ParticleSystemNode"));
+                object emitter = EditorApp.Invoke(new Editor.Plugins.NodeEditor.Nodes.EmitterCollectionEditor(typeof(Editor.Plugins.NodeEditor.Nodes.EmitterCollection)), "CreateInstance", editor.GetType("Editor.Plugins.NodeEditor.Nodes.PointEmitter"));
+                object luaEmitter = emitter.GetType().GetField("mLuaObject").GetValue(emitter);
+                Type ptType = editor.GetType("Editor.PropertyTarget");
+                object pt = Activator.CreateInstance(ptType, 1000, luaEmitter);
+                Func<string, Type[], MethodInfo> method = (name, types) => typeof(AnimationEditor).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, types, null);
+                method("setKeyFrame", new[] { ptType, typeof(string) }).Invoke(AnimEditor, new[] { pt, "发射器频率" });
+                dynamic clockAnim = ((AnimationClock)TL.Clock).getAnimation();
+                Assert.NotNull(clockAnim.findChannel(luaEmitter, 1000));
+                method("destroyAnimation", new[] { ptType }).Invoke(AnimEditor, new[] { pt });
+                Assert.Null(clockAnim.findChannel(luaEmitter, 1000));
             });
         }
 
@@ -320,6 +336,8 @@ namespace Editor.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().Single(d => d.Name == "AnimationClipEditor");
                 object clip = ((PropertyGrid)dialog.Controls["mPropertyGrid"]).SelectedObject;
                 PropertyDescriptorCollection props = TypeDescriptor.GetProperties(clip);
+                Assert.Equal(30, props["Duration"].GetValue(clip));
+                Clip.setDuration(990);
                 Assert.Equal(30, props["Duration"].GetValue(clip));
                 props["RepeatCount"].SetValue(clip, 0);
                 Assert.True(((AnimationClock)TL.Clock).Loop);

@@ -255,6 +255,8 @@ namespace Editor.Tests
                     Drag(MouseButtons.Left, Px(300, 40));
                     Ctl<ComboBox>("mInterpolationTypeCombox").SelectedItem = "HERMITE";
                     Ctl<CheckBox>("SeparateCheckBox").Checked = true;
+                    Assert.False(Ctl<CheckBox>("ShareCheckBox").Checked);
+                    Assert.True(Ctl<CheckBox>("SeparateCheckBox").Checked);
                     Point handle = Offset(Px(300, 40), 50, 0);
                     Drag(MouseButtons.Left, handle, Offset(handle, 0, -30));
                     dynamic key = X.getPoint(1);
@@ -287,6 +289,8 @@ namespace Editor.Tests
                 Assert.Equal(new[] { 0, 20.0, 40, 0 }, Values());
                 Assert.Equal(10.0, (double)X.getPoint(1).getValue(1), 3);
 
+                // A repaint of the control's own, as on a resize, hit-tests the same keys.
+                View.Refresh();
                 WithKey(Keys.Menu, () => Drag(MouseButtons.Middle, Px(300, 40)));
                 Assert.Equal(new double[] { 0, 150, 600 }, Times());
             });
@@ -303,6 +307,13 @@ namespace Editor.Tests
                 value.Text = "25";
                 EditorApp.Invoke(value, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 frame.Text = "12";
+                EditorApp.Invoke(frame, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Equal(new double[] { 0, 400, 600 }, Times());
+                Assert.Equal(new[] { 0, 25.0, 0 }, Values());
+
+                // Text that is no number changes nothing.
+                value.Text = frame.Text = "abc";
+                EditorApp.Invoke(value, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 EditorApp.Invoke(frame, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Equal(new double[] { 0, 400, 600 }, Times());
                 Assert.Equal(new[] { 0, 25.0, 0 }, Values());
