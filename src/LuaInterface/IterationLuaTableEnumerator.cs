@@ -48,7 +48,7 @@ namespace LuaInterface
         public void Reset()
         {
             value = null;
-            pairs = null;
+            pairs = LuaTableDynamic.createLuaDynamic((lua["pairs"] as LuaFunction).Call(LuaTableDynamic.getLuaDynamic((dynamic)mLuaObject)));
         }
     }
 }

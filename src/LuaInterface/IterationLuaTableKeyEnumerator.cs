@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Dynamic;
+using System.Globalization;
 
 namespace LuaInterface
 {
@@ -51,8 +53,8 @@ namespace LuaInterface
                 // call would yield the same first pair.
                 pairs[2] = retValues[0];
                 this.value = retValues[1];
-                // Keys are exposed as text, so each key is cast to string.
-                this.key = (string)(retValues[0]);
+                // Keys are exposed as text, so a number key becomes its text, e.g. 1 gives "1".
+                this.key = Convert.ToString(retValues[0], CultureInfo.InvariantCulture);
             }
 
             return true;
@@ -61,7 +63,7 @@ namespace LuaInterface
         public void Reset()
         {
             value = null;
-            pairs = null;
+            pairs = LuaTableDynamic.createLuaDynamic((lua["pairs"] as LuaFunction).Call(LuaTableDynamic.getLuaDynamic((dynamic)mLuaObject)));
             key = null;
         }
 

@@ -86,10 +86,9 @@ namespace LuaInterface
             }
             else if (binder.Name == "EqualsObject")
             {
-                // A non-LuaTableDynamic argument becomes null through the "as" cast, and the next
-                // line then dereferences it.
+                // A non-LuaTableDynamic argument becomes null through the "as" cast and is unequal.
                 LuaTableDynamic anotherDynamic = args[0] as LuaTableDynamic;
-                result = mLuaObject.Equals(anotherDynamic.mLuaObject);
+                result = anotherDynamic != null && mLuaObject.Equals(anotherDynamic.mLuaObject);
                 return true;
             }
             else if (binder.Name == "GetUserDataIntPtr")

@@ -56,7 +56,8 @@ namespace Editor.Tests
                 function t:none() end
                 function t:nothing() return nil end
                 function t:two() return 1, 'x' end
-                list = {10, 20, 30}");
+                list = {10, 20, 30}
+                callable = setmetatable({}, {__call = function(self, a) return a end})");
         }
 
         public void Dispose()
@@ -116,6 +117,8 @@ namespace Editor.Tests
             Assert.Equal(6.0, (double)plain(6));
             // Wrapped arguments are unwrapped on the way in and results wrapped on the way out.
             Assert.True((bool)G.t.plain.Call(G.node).EqualsObject(G.node));
+            dynamic callable = G.callable;
+            Assert.True((bool)callable(G.node).EqualsObject(G.node));
         }
 
         [Fact]
@@ -134,6 +137,7 @@ namespace Editor.Tests
             foreach (object v in G.list)
                 values.Add(v);
             Assert.Equal(new object[] { 10.0, 20.0, 30.0 }, values);
+            Assert.Equal(new[] { "1", "2", "3" }, new LuaTableEnumerable(lua, G.list));
         }
 
         [Fact]
