@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Media;
 using System.Windows.Forms.Design;
@@ -477,6 +478,8 @@ namespace Editor.EditorCore
             Brush nontransparent_color_brush = new SolidBrush(non_transparent_color.toRGBA());
             Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             g.FillRectangle(nontransparent_color_brush, rect);
+            nontransparent_color_brush.Dispose();
+            g.Dispose();
         }
         void drawColorWithAlpha(Bitmap bitmap, FColor color)
         {
@@ -528,6 +531,9 @@ namespace Editor.EditorCore
                     }
                 }
             }
+            basecolor_brush.Dispose();
+            multiplyalphacolor_brush.Dispose();
+            g.Dispose();
 
             
         }
@@ -585,6 +591,7 @@ namespace Editor.EditorCore
             path.CloseFigure();
             g.FillPath(whiteBrush, path);
             g.DrawPath(blackPen, path);
+            path.Dispose();
             g.DrawString(str, Font, blackBrush, x - hwidth, y - padding - height);
 
             // The returned box is used by MouseDown, so a click on the balloon also starts
@@ -672,9 +679,9 @@ namespace Editor.EditorCore
             B_textbox.Text = c.B.ToString();
             A_textbox.Text = c.A.ToString();
 
-            H_textbox.Text = hsv.x.ToString("f2");
-            S_textbox.Text = hsv.y.ToString("f2");
-            V_textbox.Text = hsv.z.ToString("f2");
+            H_textbox.Text = hsv.x.ToString("f2", CultureInfo.InvariantCulture);
+            S_textbox.Text = hsv.y.ToString("f2", CultureInfo.InvariantCulture);
+            V_textbox.Text = hsv.z.ToString("f2", CultureInfo.InvariantCulture);
 
             HEX_textbox.Text = hex;
         }
@@ -731,20 +738,24 @@ namespace Editor.EditorCore
                 return val / 255.0f;
             }
             //又考虑到GBA的0 - 1 
-            float val2 = float.Parse(context);
+            // Text that is no number, such as an empty box or a lone point, reads as 0.
+            float val2;
+            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
             val2 = clamp(val2, 0f, 1.0f);
             return val2;
         }
         float parseSV(string context)
         {
-            float val = float.Parse(context);
+            float val;
+            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,1]
             val = clamp(val, 0f, 1.0f);
             return val;
         }
         float parseH(string context)
         {
-            float val = float.Parse(context);
+            float val;
+            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,360]
             val = clamp(val, 0f, 360.0f);
             return val;
@@ -768,16 +779,16 @@ namespace Editor.EditorCore
         {
             if(e.KeyCode == Keys.Enter)
             {
-                //输入不足8位 不让回车关闭对话框啦..
+                //输入不是8位十六进制 不让回车关闭对话框啦..
                 if(validatingHEX_texbox(sender) == false)
                 {
-                    MessageBox.Show("Hex不足8位");
+                    MessageBox.Show("Hex须为8位十六进制数");
                 }
             }
         }
         private void Hex_textbox_keypress(object sender, KeyPressEventArgs e)
         {
-            if(!char.IsDigit(e.KeyChar))
+            if(!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
             {
                 if(e.KeyChar < 'A' || e.KeyChar > 'F')
                 {
@@ -880,10 +891,11 @@ namespace Editor.EditorCore
 
         bool validatingHEX_texbox(object sender)
         {
-            // Exactly 8 characters are required; MaxLength on the box is 8, so shorter input is
-            // the only case rejected here. Returning false makes the Validating handler keep focus
-            // in the box.
-            if(HEX_textbox.Text.Length != 8)
+            // Exactly 8 hex digits are required; MaxLength on the box is 8, so shorter input or
+            // pasted text that is no hex is rejected here. Returning false makes the Validating
+            // handler keep focus in the box.
+            uint hexInt;
+            if(HEX_textbox.Text.Length != 8 || !uint.TryParse(HEX_textbox.Text, NumberStyles.HexNumber, null, out hexInt))
                 return false;
             FColor rgb = ColorHelper.convertHexStringtoRGB(HEX_textbox.Text);
             RGBColor = rgb;
@@ -1100,6 +1112,7 @@ namespace Editor.EditorCore
 
                 g.CopyFromScreen(pt.X, pt.Y, 0, 0, bitmap.Size);
                 Color col = bitmap.GetPixel(0, 0);
+                g.Dispose();
                 bitmap.Dispose();
                 return col;
             }

@@ -278,9 +278,16 @@ namespace Editor.Tests
                         Assert.Equal(rgba, dlg.RGBColor.toRGBA());
                     };
                     type("HEX", "FF336699", "Hex_textbox_keydown");
+                    type("G", ".", "RGBA_textbox_keydown"); // a lone point reads as 0
                     type("R", "200", "RGBA_textbox_keydown");
+                    type("H", "", "HSV_textbox_keydown"); // and so does a cleared box
                     type("H", "120", "HSV_textbox_keydown");
                     type("V", "0.5", "HSV_textbox_keydown");
+                    // Text that is no hex is refused.
+                    box("HEX").Text = "#FF33669";
+                    var check = new CancelEventArgs();
+                    EditorApp.Invoke(dlg, "Hex_textbox_validating", box("HEX"), check);
+                    Assert.True(check.Cancel);
                     Color shown = dlg.RGBColor.toRGBA();
 
                     dlg.DialogResult = result;
