@@ -327,11 +327,12 @@ namespace Editor.Plugins
         }
         private void selectObject(dynamic node)
         {
-            // Unlike createCSObject, there is no check for a null node or an unregistered class
-            // name, so selecting a tree node whose ClassName has no registered type throws here.
+            // As in createCSObject, a ClassName with no registered track type selects nothing.
             string className = node.ClassName;
 
             Type ot = getTrackType(className);
+            if (ot == null)
+                return;
             object[] args = new object[] { node };
             object o = ot.Assembly.CreateInstance(
                 ot.FullName,
@@ -378,9 +379,8 @@ namespace Editor.Plugins
             if (effectTrack.ClassName == null || effectTrack.Internal == true)
                 return;
 
-            // The label is built as "id.name", for example "3.Shake", but renaming writes the
-            // whole edited text into Name, so the id prefix typed by the user becomes part of the
-            // name.
+            // The label is built as "id.name", for example "3.Shake"; renaming stores only the
+            // part after the id prefix in Name.
             string txt = effectTrack.getTrackId() + "." + effectTrack.getName();
             TreeNode node = new TreeNode(txt);
             node.Tag = effectTrack;
@@ -421,7 +421,10 @@ namespace Editor.Plugins
 
             // The rename is written directly to the node rather than through a command, so it is
             // not placed on the undo stack like deletes and creates.
-            luaNode.Name = e.Label;
+            // The edited text still starts with the "id." prefix that addTreeNode shows on
+            // tracks (not on the root), and that prefix is not part of the name.
+            string prefix = e.Node.Parent == null ? "" : luaNode.getTrackId() + ".";
+            luaNode.Name = e.Label.StartsWith(prefix) ? e.Label.Substring(prefix.Length) : e.Label;
 
             e.CancelEdit = false;
         }

@@ -178,6 +178,10 @@ namespace Editor.Tests
                 Assert.Equal("StaticEffectTrack", grid.GetType().Name);
                 Assert.Equal("3", TypeDescriptor.GetProperties(grid)["ID"].Converter.ConvertToInvariantString(TypeDescriptor.GetProperties(grid)["ID"].GetValue(grid)));
                 Assert.Equal("CombineEffect", Select(Tree.Nodes[0]).GetType().Name);
+
+                // A track of a class the editor has no wrapper for selects nothing.
+                Lua.app.editor.commandCreateTrack("BaseTrack");
+                Assert.Equal("CombineEffect", Select(Tree.Nodes[0].Nodes[3]).GetType().Name);
             });
         }
 
@@ -197,7 +201,8 @@ namespace Editor.Tests
                 var shown = Enumerable.Range(0, types.Length).ToArray();
                 foreach (int i in shown)
                     EditAll(Select(Tree.Nodes[0].Nodes[i]));
-                Do("mTree_AfterLabelEdit", Tree, new NodeLabelEditEventArgs(Tree.Nodes[0].Nodes[0], "震屏"));
+                // The label's text is edited, "1." prefix and all.
+                Do("mTree_AfterLabelEdit", Tree, new NodeLabelEditEventArgs(Tree.Nodes[0].Nodes[0], "1.震屏"));
                 var edited = shown.Select(i => Dump(Select(Tree.Nodes[0].Nodes[i]))).ToArray();
 
                 // Undo a create; delete the second track, undo and redo that (Ctrl+Z / Ctrl+Y).
