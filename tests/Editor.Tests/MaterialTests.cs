@@ -282,15 +282,24 @@ namespace Editor.Tests
             {
                 MultiSelectTreeview.MultiSelectTreeview tree = Tree(Dialog());
                 TreeNode second = tree.Nodes[0].Nodes[1];
-                tree.SelectedNodes = new List<TreeNode> { tree.Nodes[0].Nodes[0], second };
+                // The selection takes in the Root node too.
+                tree.SelectedNodes = new List<TreeNode> { tree.Nodes[0], tree.Nodes[0].Nodes[0], second };
                 PropertyGrid grid = Grid(Dialog());
+                var other = new ModelMaterial(((ModelMaterial)second.Tag).mLuaMaterial);
+                other.DiffuseTexture.Texture = null;
                 Edit(grid, Item(grid, "ModulateColor", "Active"), true);
                 Edit(grid, Item(grid, "BlendMode"), BlendMode.BLEND_MULTIPLIED);
+                Edit(grid, Item(grid, "DiffuseTexture", "Texture"), "res/both.png");
 
-                var other = new ModelMaterial(((ModelMaterial)second.Tag).mLuaMaterial);
                 Assert.True(first.ModulateColor.Active);
                 Assert.True(other.ModulateColor.Active);
                 Assert.Equal(BlendMode.BLEND_MULTIPLIED, other.BlendMode);
+                Assert.Equal("res/both.png", other.DiffuseTexture.Texture);
+
+                // Sorted by name, the grid has no category rows.
+                grid.PropertySort = PropertySort.Alphabetical;
+                Edit(grid, Item(grid, "AdditiveColor", "Active"), true);
+                Assert.True(other.AdditiveColor.Active);
             });
             CloseDialog();
         }
@@ -330,6 +339,10 @@ namespace Editor.Tests
                 Assert.Equal(new PointF(0, 1), again.AnimationScroll);
                 m.UVScroll.AnimationActive = false;
                 Assert.False(again.AnimationActive);
+                // A direction set while it is off is the one it scrolls to once on.
+                m.UVScroll.AnimationScroll = new PointF(0.5f, 0);
+                m.UVScroll.AnimationActive = true;
+                Assert.Equal(new PointF(0.5f, 0), again.AnimationScroll);
             });
             CloseDialog();
         }

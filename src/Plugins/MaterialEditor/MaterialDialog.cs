@@ -107,17 +107,23 @@ namespace Editor.Plugins.MaterialEditor
             propertyPath.Reverse();
 
             // Tag(Root)Label(MaterialName)不进入设置
-            propertyPath.RemoveAt(0);
+            // That top label is the category row, which the grid shows only when sorted by category.
+            if ((MaterialPropertyGrid.PropertySort & PropertySort.Categorized) != 0)
+                propertyPath.RemoveAt(0);
 
             foreach (TreeNode node in nodes)
             {
                 Object root = node.Tag;
+                // The 'Root' tree node has no material (its Tag is null); nothing is set on it.
+                if (root == null)
+                    continue;
                 Object parent = root;
                 System.Reflection.PropertyInfo prop = null;
                 List<Object> parents = new List<Object>();
                 List<System.Reflection.PropertyInfo> props = new List<System.Reflection.PropertyInfo>();
-                // Walks the same property path on each selected material; a null value on the way
-                // stops the walk, so that material is left unchanged.
+                // Walks the same property path on each selected material; a null value above the
+                // leaf stops the walk, so that material is left unchanged. The leaf's own value may
+                // be null, since it is replaced.
                 for (int i = 0; i < propertyPath.Count; i++)
                 {
                     String each = propertyPath[i];
@@ -125,7 +131,7 @@ namespace Editor.Plugins.MaterialEditor
                     prop = root.GetType().GetProperty(each);
                     parent = prop.GetValue(root);
 
-                    if (parent == null)
+                    if (parent == null && i < propertyPath.Count - 1)
                         break;
 
                     parents.Add(root);

@@ -23,7 +23,7 @@ namespace Editor.Plugins.MaterialEditor
 
         private int _repeatCount;
         private float _duration = 1f;
-        private PointF _animationScroll = new PointF();
+        private PointF _animationScroll = new PointF(1, 0);
 
         public TexCoordScroll(object material)
         {
@@ -131,10 +131,11 @@ namespace Editor.Plugins.MaterialEditor
                     // The static offset is reset to (0,0) before the from-to animation is built,
                     // so the shown offset starts from the same point the animation does.
                     offset.setVector2(EditorGlobal.Singleton.toCCPointF(new PointF(0,0)));
-                    // The animation scrolls from (0,0) to (1,0) over _duration; the repeat count
-                    // and duration stored while no animation existed are applied here.
+                    // The animation scrolls from (0,0) to the direction (by default (1,0)) over
+                    // _duration; the direction, repeat count and duration stored while no
+                    // animation existed are applied here.
                     var animation = offset.createAnimationFromTo(MaterialInternalAnimationName, 1,
-                        EditorGlobal.Singleton.@global.table.pack.Call(0,0), EditorGlobal.Singleton.@global.table.pack.Call(1,0), 4,
+                        EditorGlobal.Singleton.@global.table.pack.Call(0,0), EditorGlobal.Singleton.@global.table.pack.Call(_animationScroll.X,_animationScroll.Y), 4,
                         _duration);
                     var clip = animation.getClip();
                     clip.setRepeatCount(_repeatCount);

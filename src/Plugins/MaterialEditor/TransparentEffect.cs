@@ -81,9 +81,9 @@ namespace Editor.Plugins.MaterialEditor
             {
                 if(mLuaMaterial.hasParameter("u_modulateAlpha"))
                 {
-                    // Float-to-int cast truncates, so a stored 0.5 reads back as 127 rather than
-                    // 128; the parameter, when present, always overrides the cached field.
-                    mTransparent = (int)(mLuaMaterial.getParameter("u_modulateAlpha").getFloat() * 255);
+                    // Rounded, so the value set reads back as set (128 is stored as about 0.502);
+                    // the parameter, when present, always overrides the cached field.
+                    mTransparent = (int)System.Math.Round(mLuaMaterial.getParameter("u_modulateAlpha").getFloat() * 255);
                 }
 
                 return mTransparent; 
