@@ -63,11 +63,10 @@ namespace Editor.Plugins
 
         private void propertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            // A cleared value is not forwarded. OldValue is still converted to a string, so it
-            // must be non-null here.
+            // A cleared value is not forwarded. A null old value goes as an empty string.
             if (e.ChangedItem.Value != null)
             {
-                EditorGlobal.Singleton.app.editor.onPropertyValueChanged(e.ChangedItem.Label, e.ChangedItem.Value.ToString(), e.OldValue.ToString());
+                EditorGlobal.Singleton.app.editor.onPropertyValueChanged(e.ChangedItem.Label, e.ChangedItem.Value.ToString(), e.OldValue == null ? "" : e.OldValue.ToString());
             }
         }
 

@@ -267,7 +267,7 @@ namespace Editor.Plugins
             EditorUI.Singleton.tree.AfterSelect -= this.tree_AfterSelect;
             EditorUI.Singleton.tree.BeforeClearSelectedNodes -= this.tree_BeforeClearSelectedNodes;
             EditorUI.Singleton.tree.ContextMenuStrip = null;
-            setPropertyObject(null);
+            EditorUI.Singleton.setSelectPropertyObject(null, null);
             EditorUI.Singleton.tree.Nodes.Clear();
             EditorUI.Singleton.tree.SelectedNode = null;
             EditorUI.Singleton.tree.SelectedNodes.Clear();

@@ -331,6 +331,10 @@ namespace Editor.Tests
                         Assert.Equal(e.Value[i + 1], GridText(e.Value[i]));
                     }
                 }
+                // The grid tells of an edit of a row whose old value was null (as 布局 is before a
+                // layout parameter is set).
+                Select("Text1");
+                InGrid("尺寸", item => EditorApp.Invoke(Grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, null)));
             });
         }
 
@@ -579,6 +583,10 @@ namespace Editor.Tests
                         Assert.True((bool)G.app.editor.Root.getParent().EqualsObject(G.app.editor._View));
                         Assert.Equal(children, Names(G.app.editor.Root));
                     }
+                    // Closing the folder takes the closed file's root out of the grid.
+                    preview.closeFile();
+                    Assert.Null(Grid.SelectedObject);
+                    preview.shutdown();
                     NewUi();
                 });
             }

@@ -96,10 +96,10 @@ namespace Editor.Plugins.UIEditor.Widgets
                             dynamic eff = effect.getEffect(i);
                             if (eff.ClassName == mClassName)
                             {
-                                // Only the first child with this class name is removed, and the
-                                // setter returns right after it.
+                                // Only the first child with this class name is removed; a group
+                                // left with one child or none is then collapsed below.
                                 effect.removeEffect(eff);
-                                return;
+                                break;
                             }
                         }
 
