@@ -65,10 +65,17 @@ function ModelNode:getAnimationClip(name) return nil end
 
 function ModelNode:playAnimation(name, loop) self._Playing, self._Loop = name, loop end
 
--- An effect file node plays the effect it links to while the editor plays.
+-- An effect file node plays the effect it links to while the editor plays; its instance counts
+-- the times it was started.
 local EffectFileNode = core.classes.EffectFileNode
+local EffectInstance = core.class("EffectInstance", nil, { Starts = 0 })
 
-function EffectFileNode:getEffectInstance() return self.EffectFile end
+function EffectInstance:play() self.Starts = self.Starts + 1 end
+
+function EffectFileNode:getEffectInstance()
+    self._Instance = self._Instance or core.new(EffectInstance)
+    return self._Instance
+end
 
 function EffectFileNode:isPlaying() return app.editor ~= nil and app.editor.Playing == true end
 

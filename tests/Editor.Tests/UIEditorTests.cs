@@ -500,6 +500,36 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void ALayoutParameterAssignedToAWidgetReachesTheEngine()
+        {
+            EditorApp.Run(f =>
+            {
+                NewUi();
+                Create("Layout");
+                SetGrid("~子控件布局", "线性纵向");
+                Create("Button", "Layout1");
+                SetGrid("~布局/左边距", "5");
+                object param = Behind("~布局", (pd, owner) => pd.GetValue(owner));
+                Create("Text", "Layout1");
+                Behind("~布局", (pd, owner) => { pd.SetValue(owner, param); return 0; });
+                Assert.Equal("5", GridText("~布局/左边距"));
+            });
+        }
+
+        [Fact]
+        public void AnEffectFileSetWhilePlayingRestartsTheButtonsEffect()
+        {
+            EditorApp.Run(f =>
+            {
+                NewUi();
+                dynamic button = Create("EffectButton");
+                EditorUI.Singleton.toolStrip.Items[0].PerformClick();
+                SetGrid("EffectFile", "e/a.effect");
+                Assert.Equal(1.0, (double)button.getEffectNode().getEffectInstance().Starts);
+            });
+        }
+
+        [Fact]
         public void ImagesAndPlistFramesSizeTheirWidgetAndThePlistIsKeptWithTheDocument()
         {
             var plist = TempFile(".plist");

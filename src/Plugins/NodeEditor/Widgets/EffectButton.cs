@@ -37,7 +37,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
 			// The scripted call returns a dynamic value, so the explicit cast is what gives the
 			// property grid a string. A value that is not a string fails here at runtime.
 			get { return (string)mLuaObject.getEffectFile(); }
-			set { mLuaObject.setEffectFile(value); if (mLuaObject.getEffectNode().isPlaying()) mLuaObject.getEffectNode.getEffectInstance().play(); }
+			set { mLuaObject.setEffectFile(value); if (mLuaObject.getEffectNode().isPlaying()) mLuaObject.getEffectNode().getEffectInstance().play(); }
 		}
 
 		/// <summary>

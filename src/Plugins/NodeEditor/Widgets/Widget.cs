@@ -165,9 +165,9 @@ namespace Editor.Plugins.NodeEditor.Widgets
                   // a layout type not handled above.
                   return null;
             }
-            // The object from the grid is handed to the engine as it is; the getter builds a new
-            // wrapper on every read.
-            set { mLuaObject.setLayoutParameter(value); }
+            // The engine object inside the grid's wrapper is handed to the engine; the getter
+            // builds a new wrapper on every read.
+            set { mLuaObject.setLayoutParameter(value.mLuaObject); }
         }
 
         [Category("测试"),Description("测试是否Enable")]
