@@ -52,10 +52,10 @@ end
 
 -- Models and effect files ---------------------------------------------------------------------
 
--- No mesh file is read, so a model has no animations or bones to list.
+-- No mesh file is read, so a model has no animation name list and no bones to list.
 local ModelNode = core.classes.ModelNode
 
-function ModelNode:getAnimationNames() return {} end
+function ModelNode:getAnimationNames() return nil end
 
 function ModelNode:getBoneNames() return {} end
 

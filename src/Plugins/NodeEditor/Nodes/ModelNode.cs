@@ -76,8 +76,8 @@ namespace Editor.Plugins.NodeEditor.Nodes
                 IEnumerable names = mLuaObject.getAnimationNames();
 
                 // Every clip is stopped before the new default is set, so the old default cannot
-                // keep playing alongside the new one.
-                foreach (object name in names)
+                // keep playing alongside the new one. A model without a name list has no clips.
+                foreach (object name in names ?? new object[0])
                 {
                     mLuaObject.getAnimationClip(name).stop();
                 }
