@@ -2,6 +2,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using Editor.EditorCore;
+using Editor.Plugins.NodeEditor.Nodes;
 using Xunit;
 
 namespace Editor.Tests
@@ -46,6 +47,17 @@ namespace Editor.Tests
             Assert.True(converter.GetCreateInstanceSupported(null));
             var fields = new Hashtable { { "X", 5f }, { "Y", 6f } };
             Assert.Equal(new PointF(5f, 6f), converter.CreateInstance(null, fields));
+        }
+
+        [Fact]
+        public void RangePointFConverter_RebuildsFromFields()
+        {
+            // What the grid does when one of the four rows of an expanded size is edited.
+            var converter = TypeDescriptor.GetConverter(typeof(RangePointF));
+            Assert.True(converter.GetCreateInstanceSupported(null));
+            var fields = new Hashtable { { "Width", 1f }, { "Height", 2f }, { "ScaleStart", 3f }, { "ScaleEnd", 4f } };
+            var range = (RangePointF)converter.CreateInstance(null, fields);
+            Assert.Equal(new[] { 1f, 2f, 3f, 4f }, new[] { range.Width, range.Height, range.ScaleStart, range.ScaleEnd });
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace System.Drawing
             if (destinationType == typeof(string) && value is PointF)
             {
                 PointF pt = (PointF)value;
-                return pt.X.ToString() + " , " + pt.Y.ToString();
+                return pt.X.ToString(CultureInfo.InvariantCulture) + " , " + pt.Y.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -42,7 +42,7 @@ namespace System.Drawing
                 {
                     string v = (string)value;
                     string[] vec = v.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    return new PointF(float.Parse(vec[0].Trim()), float.Parse(vec[1].Trim()));
+                    return new PointF(float.Parse(vec[0].Trim(), CultureInfo.InvariantCulture), float.Parse(vec[1].Trim(), CultureInfo.InvariantCulture));
                 }
                 catch
                 {

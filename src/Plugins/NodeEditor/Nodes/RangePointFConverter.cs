@@ -41,10 +41,9 @@ namespace Editor.Plugins.NodeEditor.Nodes
                 // The value is read late-bound. Any object exposing Width, Height, ScaleStart and
                 // ScaleEnd is accepted, and a missing member throws at run time.
                 dynamic vec4 = value;
-                // Each value is formatted with the current thread culture, not the culture
-                // argument, so with a comma decimal separator the text would not split back into
-                // four parts.
-                return vec4.Width.ToString() + " , " + vec4.Height.ToString() + " , " + vec4.ScaleStart.ToString() + " , " + vec4.ScaleEnd.ToString();
+                // Each value is formatted with the invariant culture, so a comma decimal separator
+                // never splits the text into more than four parts.
+                return vec4.Width.ToString(CultureInfo.InvariantCulture) + " , " + vec4.Height.ToString(CultureInfo.InvariantCulture) + " , " + vec4.ScaleStart.ToString(CultureInfo.InvariantCulture) + " , " + vec4.ScaleEnd.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
 
@@ -93,7 +92,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
                     // Any part that is missing or not a number makes Split, indexing or
                     // double.Parse throw, and the catch turns that into one ArgumentException
                     // naming the input. Parts beyond the fourth are ignored.
-                    return new RangePointF(EditorGlobal.Singleton.global.cc.vec4.Call(double.Parse(vec[0].Trim()),double.Parse(vec[1].Trim()),double.Parse(vec[2].Trim()),double.Parse(vec[3].Trim())));
+                    return new RangePointF(EditorGlobal.Singleton.global.cc.vec4.Call(double.Parse(vec[0].Trim(), CultureInfo.InvariantCulture),double.Parse(vec[1].Trim(), CultureInfo.InvariantCulture),double.Parse(vec[2].Trim(), CultureInfo.InvariantCulture),double.Parse(vec[3].Trim(), CultureInfo.InvariantCulture)));
                 }
                 catch
                 {
@@ -102,6 +101,19 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             return base.ConvertFrom(context, culture, value);
         }       
+
+        public override bool GetCreateInstanceSupported(ITypeDescriptorContext context)
+        {
+            return true;
+        }
+
+        ///<summary>
+        ///RangePointF 是结构体, 展开后修改其中一项时用四个分量新建一个。
+        ///</summary>
+        public override object CreateInstance(ITypeDescriptorContext context, System.Collections.IDictionary propertyValues)
+        {
+            return new RangePointF { Width = (float)propertyValues["Width"], Height = (float)propertyValues["Height"], ScaleStart = (float)propertyValues["ScaleStart"], ScaleEnd = (float)propertyValues["ScaleEnd"] };
+        }
 
     }
 }
