@@ -124,8 +124,8 @@ namespace Editor.Plugins
             {
                 treeNode.Remove();
             }
-            // If the new parent is found but the node is not, a null is added to the new parent.
-            if (newNode != null)
+            // A node without a tree entry gets none under its new parent either.
+            if (newNode != null && treeNode != null)
             {
                 newNode.Nodes.Add(treeNode);
             }

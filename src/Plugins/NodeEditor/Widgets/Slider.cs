@@ -140,7 +140,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
         public ImageFile 内部进度条 {
             get {
                 if (_ProgressBarTextureImage == null) {
-                    _ProgressBarTextureImage = new ImageFile (mLuaObject, "loadProgressBarTexture", "getProgressBarTextureFile", "getBallNTexType");
+                    _ProgressBarTextureImage = new ImageFile (mLuaObject, "loadProgressBarTexture", "getProgressBarTextureFile", "getProgressBarTexType");
                 }
                 return _ProgressBarTextureImage;
             }
