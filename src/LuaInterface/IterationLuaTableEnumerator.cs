@@ -48,7 +48,8 @@ namespace LuaInterface
         public void Reset()
         {
             value = null;
-            pairs = LuaTableDynamic.createLuaDynamic((lua["pairs"] as LuaFunction).Call(LuaTableDynamic.getLuaDynamic((dynamic)mLuaObject)));
+            // A nil control value makes the next call start again from the first entry.
+            pairs[2] = null;
         }
     }
 }
