@@ -22,8 +22,7 @@ namespace Editor
             }
 			
 			if (editor_panel != null && EditorUI.Singleton.statusLabel != null) {
-				String temp = string.Format("相机视口大小：{0}x{1} 窗口大小：{2}x{3}", editor_panel.Size.Width, editor_panel.Size.Height, this.Size.Width, this.Size.Height);
-				EditorUI.Singleton.statusLabel.Text = temp;
+				EditorUI.Singleton.statusLabel.Text = string.Format("相机视口大小：{0}x{1} 窗口大小：{2}x{3}", editor_panel.Size.Width, editor_panel.Size.Height, this.Size.Width, this.Size.Height);
 			}
 		}
 
@@ -56,9 +55,9 @@ namespace Editor
 			ToolStripMenuItem item = sender as ToolStripMenuItem;
 			// The plugin is looked up by the clicked menu item's text, so that text must match a
 			// key in mPlugins.
-			IPlugin file = mPlugins[item.Text];
-			file.init();
-			file.openFile(selectPath);
+			IPlugin plugin = mPlugins[item.Text];
+			plugin.init();
+			plugin.openFile(selectPath);
 			
 			// The folder path is recorded as the open file only after the plugin has opened it.
 			mFileName = selectPath;

@@ -184,20 +184,20 @@ namespace Editor
                 // Each click handler captures its own item, so every entry invokes its own script
                 // function and not the last one in the table.
                 dynamic curItem = item;
-                ToolStripItem sender = new ToolStripButton(curItem.text);
-                sender.Click += (object s, EventArgs e) =>
+                ToolStripItem menuItem = new ToolStripButton(curItem.text);
+                menuItem.Click += (object s, EventArgs e) =>
                 {
                     curItem.func();
                 };
-                this.menuStrip.Items.Add(sender);
+                this.menuStrip.Items.Add(menuItem);
             }
 
             dynamic pointObj = LuaTableDynamic.createLuaDynamic(pointTable);
             EditorView mainView = EditorUI.Singleton.mainView;
             // Script coordinates are relative to the main view, and Show needs screen coordinates.
             // The int casts drop any fraction, so x = 10.7 becomes 10.
-            Point screanPoint = mainView.PointToScreen(new Point((int)pointObj.x, (int)pointObj.y));
-            this.menuStrip.Show(screanPoint);
+            Point screenPoint = mainView.PointToScreen(new Point((int)pointObj.x, (int)pointObj.y));
+            this.menuStrip.Show(screenPoint);
         }
         #endregion
     }
