@@ -243,8 +243,8 @@ namespace Editor {
             // arguments, mouse is null and reading X throws.
             var mouse = e as MouseEventArgs;
             var coords = new PointF(
-                (float)mouse.X,
-                (float)mouse.Y);
+                mouse.X,
+                mouse.Y);
 
             // A hit on a keyframe removes that key. A hit on empty channel space adds a key at the
             // frame under the cursor.
@@ -485,8 +485,7 @@ namespace Editor {
 
                         var pt = keyFrame.Point;
 
-                        dynamic type;
-                        type = pt.getType();
+                        dynamic type = pt.getType();
 
                         // The numeric type is turned back into its name, so it can be selected
                         // among the combobox items.
@@ -606,21 +605,21 @@ namespace Editor {
 
         // 在属性的基础上删除动画
         private void destroyAnimation(
-            PropertyTarget propertyId)
+            PropertyTarget propertyTarget)
         {
-            var anim = propertyId.target.getAnimation(
+            var anim = propertyTarget.target.getAnimation(
                 this.DefaultAnimationName);
             if (anim != null)
             {
                 var channel = anim.findChannel(
-                    propertyId.target,
-                    propertyId.propertyId);
+                    propertyTarget.target,
+                    propertyTarget.propertyId);
                 if (channel != null)
                 {
                     var track = this._timeline.FindTrack(
                         (IMultiPartTimelineTrack p) => {
                             var channelTrack = p as AnimationChannelTrack;
-                            return channelTrack.PropertyTarget.Equals(propertyId);
+                            return channelTrack.PropertyTarget.Equals(propertyTarget);
                         }) as AnimationChannelTrack;
 					// The channel can exist without a visible track, for example when it is
 					// outside the subtree being shown. The channel is removed from the animation
