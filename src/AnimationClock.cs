@@ -158,17 +158,17 @@ namespace Editor {
         // for more accurate editing, provide frame-based access
 
         public float ClockToFrame(float clockValue) {
-            return clockValue/(float)Settings.Default.AnimationFrameTime;
+            return clockValue/Settings.Default.AnimationFrameTime;
         }
 
         public float FrameToClock(float frameValue) {
-            return frameValue*(float)Settings.Default.AnimationFrameTime;
+            return frameValue*Settings.Default.AnimationFrameTime;
         }
 
-        public int MillisecondsToFrame(int secondsValue) {
+        public int MillisecondsToFrame(int millisecondsValue) {
             // Adds half a frame after dividing by the frame time, so non-negative results round
             // to the nearest frame.
-            return (int)(secondsValue/Settings.Default.AnimationFrameTime + 0.5);
+            return (int)(millisecondsValue/Settings.Default.AnimationFrameTime + 0.5);
         }
 
         public int FrameToMilliseconds(int frameValue) {

@@ -47,17 +47,17 @@ namespace Editor
             {
                 // The pixel position is converted to clock time and snapped to a frame before the
                 // key is moved.
-                double frame = AnimationEditor.AlignFrame(value);
-                double oldframe = _channel.getPointIndex(_keyTime);
+                double time = AnimationEditor.AlignFrame(value);
+                double oldIndex = _channel.getPointIndex(_keyTime);
                 // Duration is read before and after the move because moving the last key can
                 // lengthen or shorten the channel.
                 double oldduration = _channel.getDuration();
-                double newframe = _channel.moveKeyFrame(oldframe, frame);
+                double newIndex = _channel.moveKeyFrame(oldIndex, time);
                 double duration = _channel.getDuration();
                 // Recalculate the animation length only when the key actually landed on a
                 // different frame or the channel's duration changed, so a drag that snaps back to
                 // the same frame does no work.
-                if (oldframe != newframe || oldduration != duration)
+                if (oldIndex != newIndex || oldduration != duration)
                 {
                     AnimationClock clock = _timeline.Clock as AnimationClock;
                     clock.getAnimation().recalcDuration();
@@ -83,8 +83,7 @@ namespace Editor
             {
                 // Items are equal when they share the same channel object and key time, matching
                 // the rule used by GetHashCode.
-                dynamic ret = (_channel == key._channel && _keyTime == key._keyTime);
-                return ret;
+                return _channel == key._channel && _keyTime == key._keyTime;
             }
             return false;
         }
