@@ -41,7 +41,7 @@ namespace Editor
             return false;
         }
 
-        private Dictionary<dynamic, Dictionary<string, CurveFloatIndex>> getCureNamePropertys(Dictionary<dynamic, dynamic> animationTargets)
+        private Dictionary<dynamic, Dictionary<string, CurveFloatIndex>> getCurveNamePropertys(Dictionary<dynamic, dynamic> animationTargets)
         {
             Dictionary<dynamic, Dictionary<string, CurveFloatIndex>> curveDict = new Dictionary<dynamic, Dictionary<string, CurveFloatIndex>>();
             foreach (var target in animationTargets)
@@ -100,7 +100,7 @@ namespace Editor
                 mCurveEditor = new CurveForm();
                 mCurveEditor.Show();
             }
-            Dictionary<dynamic, Dictionary<string, CurveFloatIndex>> curveNameProperty = getCureNamePropertys(animationTargets);
+            Dictionary<dynamic, Dictionary<string, CurveFloatIndex>> curveNameProperty = getCurveNamePropertys(animationTargets);
             mCurveEditor.setAnimationTargets(curveNameProperty);
         }
 

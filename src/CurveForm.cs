@@ -312,11 +312,11 @@ namespace Editor
 
         private void CurveForm_Shown(object sender, EventArgs e)
         {
-            var tasgentMode = EditorUI.Singleton.getCurveEditor().TagentOperaterMode;
+            var tangentMode = EditorUI.Singleton.getCurveEditor().TagentOperaterMode;
 
             // Setting Checked raises the matching CheckedChanged handler, which reapplies the same
             // mode. If the mode is neither value, both boxes stay unchecked.
-            switch (tasgentMode)
+            switch (tangentMode)
             {
                 case TagentMode.TM_Separate:
                     SeparateCheckBox.Checked = true;

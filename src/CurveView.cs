@@ -103,9 +103,9 @@ namespace Editor
             refreshCurveView();
         }
 
-        public void setKeyFrameMoveMode(KeyFrameMoveMode modeMode)
+        public void setKeyFrameMoveMode(KeyFrameMoveMode moveMode)
         {
-            mKeyFrameMoveMode = modeMode;
+            mKeyFrameMoveMode = moveMode;
         }
 
         public void setKeyFrameValue(float value)
@@ -177,9 +177,9 @@ namespace Editor
         public PointF convertKeyValueToPixelPoint(float frame, float keyValue)
         {
             PointF pixelPoint = new PointF();
-            float x = (float)frame / (float)mFramePerCell;
+            float x = frame / mFramePerCell;
             pixelPoint.X = x * (float)mCoordinateCellWidth + mCoordinateOriginPixelPos.X;
-            float y = (float)keyValue / (float)mValuePerCell;
+            float y = keyValue / mValuePerCell;
             pixelPoint.Y = (float)mCoordinateOriginPixelPos.Y - y * (float)mCoordinateCellHeight;
             return pixelPoint;
         }
