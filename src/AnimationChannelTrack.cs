@@ -39,8 +39,7 @@ namespace Editor
         {
             get
             {
-                // The dynamic result is cast to object so callers get a static type.
-                return _channel.getTarget() as object;
+                return _channel.getTarget();
             }
         }
 
@@ -48,7 +47,7 @@ namespace Editor
         {
             get
             {
-                return _channel as object;
+                return _channel;
             }
         }
 
