@@ -380,7 +380,7 @@ namespace Editor
             RectangleF rect = go.VisibleClipBounds;
             generateFirstCoordinateLine(rect);
             Pen pen = new Pen(Color.DarkGray, 1);
-            Pen origionPen = new Pen(Color.White, 1);
+            Pen originPen = new Pen(Color.White, 1);
             HorizontalLine tmpHorizontalLine = mFirstHorizontalLine;
             // Walks upward, adding one cell's value per line, until it passes the top of the
             // visible area.
@@ -389,7 +389,7 @@ namespace Editor
                 // The zero line is drawn white so the axes stand out from the grid.
                 if (tmpHorizontalLine.value == 0)
                 {
-                    go.DrawLine(origionPen, tmpHorizontalLine.beginPos, tmpHorizontalLine.endPos);
+                    go.DrawLine(originPen, tmpHorizontalLine.beginPos, tmpHorizontalLine.endPos);
                 }
                 else
                 {
@@ -408,7 +408,7 @@ namespace Editor
             {
                 if (tmpVerticalLine.value == 0)
                 {
-                    go.DrawLine(origionPen, tmpVerticalLine.beginPos, tmpVerticalLine.endPos);
+                    go.DrawLine(originPen, tmpVerticalLine.beginPos, tmpVerticalLine.endPos);
                 }
                 else
                 {
@@ -420,7 +420,7 @@ namespace Editor
                 tmpVerticalLine.value += mFramePerCell;
             }
             pen.Dispose();
-            origionPen.Dispose();
+            originPen.Dispose();
         }
 
         void drawHorizontalText(Graphics graphics, string text, Point pos)
