@@ -103,7 +103,7 @@ namespace Editor.EditorCore
             HEX_textbox.Size = new Size(68, 18);
         }
 
-        private void ColorValueEdtiroDialog_Load(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Load(object sender, EventArgs e)
         {
             //不要为textbox设置大小,字号大小和默认不同字号可能高度不同
 
@@ -114,7 +114,7 @@ namespace Editor.EditorCore
             blackPen = new Pen(Color.Black, 1);
         }
 
-        private void ColorValueEdtiroDialog_Shown(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Shown(object sender, EventArgs e)
         {
             //假如取消还原颜色
             oldColor = RGBColor;
@@ -126,7 +126,7 @@ namespace Editor.EditorCore
 
             invalidateColorControl();
         }
-        private void ColorValueEdtiroDialog_Leave(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Leave(object sender, EventArgs e)
         {
             performingHandler = null;
         }
@@ -220,7 +220,7 @@ namespace Editor.EditorCore
             }
         }
         //部件实际是Gdi绘制
-        private void ColorValueEdtiroDialog_Paint(object sender, PaintEventArgs e)
+        private void ColorValueEditorDialog_Paint(object sender, PaintEventArgs e)
         {
             //更新缓冲区的图像
             updateInternalBitmap();
@@ -913,7 +913,7 @@ namespace Editor.EditorCore
 
 
 
-        private void ColorValueEdtiroDialog_MouseDown(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseDown(object sender, MouseEventArgs e)
         {
             // Only a press on the wheel, a bar or a balloon starts a drag; the bars are tested
             // before the balloons, so a balloon counts only where it sticks out of its bar.
@@ -947,7 +947,7 @@ namespace Editor.EditorCore
                 }
             }
         }
-        private void ColorValueEdtiroDialog_MouseMove(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseMove(object sender, MouseEventArgs e)
         {
             if(eyedropstate == true)
             {
@@ -970,7 +970,7 @@ namespace Editor.EditorCore
                 }
             }
         }
-        private void ColorValueEdtiroDialog_MouseUp(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseUp(object sender, MouseEventArgs e)
         {
             // Any button release ends a drag.
             performingHandler = null;
@@ -1003,7 +1003,7 @@ namespace Editor.EditorCore
             }
         }
 
-        private void ColorValueEdtiroDialog_MouseClick(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseClick(object sender, MouseEventArgs e)
         {
             if(performingHandler != null)
             {
@@ -1023,7 +1023,7 @@ namespace Editor.EditorCore
             eyedroptempColor = RGBColor;
         }
 
-        private void ColorValueEdtiroDialog_MouseCaptureChanged(object sender, EventArgs e)
+        private void ColorValueEditorDialog_MouseCaptureChanged(object sender, EventArgs e)
         {
             //中途被异常终止? 还原功能
             if(eyedropstate == true)

@@ -265,7 +265,7 @@ namespace Editor.Tests
                     Color old = (Color)colour.GetValue(node);
                     var dlg = new ColorValueEditorDialog();
                     dlg.RGBColor = new FColor(old);
-                    EditorApp.Invoke(dlg, "ColorValueEdtiroDialog_Shown", dlg, EventArgs.Empty);
+                    EditorApp.Invoke(dlg, "ColorValueEditorDialog_Shown", dlg, EventArgs.Empty);
                     Func<string, TextBox> box = name => (TextBox)Field(dlg, name + "_textbox");
                     Action<string, string, string> type = (name, text, handler) =>
                     {
