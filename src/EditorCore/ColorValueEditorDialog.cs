@@ -22,8 +22,8 @@ namespace Editor.EditorCore
         private Rectangle hueDishRectangle = new Rectangle();
         private Rectangle brightnessBarRectangle = new Rectangle();
         private Rectangle alphaBarRectangle = new Rectangle();
-        private Rectangle brightnessBallonRectangle = new Rectangle();
-        private Rectangle alphaBallonBallowRectangle = new Rectangle();
+        private Rectangle brightnessBalloonRectangle = new Rectangle();
+        private Rectangle alphaBalloonRectangle = new Rectangle();
         private bool huedishInvalidate = true;
         private bool brightnessbarInvalidate = true;
         private bool alphabarInvalidate = true;
@@ -31,9 +31,9 @@ namespace Editor.EditorCore
         private bool oldcolorContrastInvalidate = true;
         private Bitmap hueDish;
         private Bitmap newColorContrast;
-        private Bitmap newColorWithAlphaContras;
+        private Bitmap newColorWithAlphaContrast;
         private Bitmap oldColorContrast;
-        private Bitmap oldColorWithAlphaContras;
+        private Bitmap oldColorWithAlphaContrast;
         private Bitmap brightnessBar;
         private Bitmap alphaBar;
 
@@ -196,14 +196,14 @@ namespace Editor.EditorCore
             if(newcolorContrastInvalidate)
             {
                 drawColorWithoutAlpha(newColorContrast, RGBColor);
-                drawColorWithAlpha(newColorWithAlphaContras, RGBColor);
+                drawColorWithAlpha(newColorWithAlphaContrast, RGBColor);
                 newcolorContrastInvalidate = false;
             }
 
             if(oldcolorContrastInvalidate)
             {
                 drawColorWithoutAlpha(oldColorContrast, oldColor);
-                drawColorWithAlpha(oldColorWithAlphaContras, oldColor);
+                drawColorWithAlpha(oldColorWithAlphaContrast, oldColor);
                 oldcolorContrastInvalidate = false;
             }
             if(brightnessbarInvalidate)
@@ -246,7 +246,7 @@ namespace Editor.EditorCore
             //根据区域绘制色彩渐变
             e.Graphics.DrawImage(hueDish, hueDishRectangle);
             //当前颜色点
-            drawLittleCycle(e.Graphics,hueDishRectangle);
+            drawLittleCircle(e.Graphics,hueDishRectangle);
 
 
 
@@ -262,9 +262,9 @@ namespace Editor.EditorCore
             int colorcontrast_height = 40;
 
             e.Graphics.DrawImage(newColorContrast, colorwithcontrast_left, colorwithcontrast_top);
-            e.Graphics.DrawImage(newColorWithAlphaContras, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top);
+            e.Graphics.DrawImage(newColorWithAlphaContrast, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top);
             e.Graphics.DrawImage(oldColorContrast, colorwithcontrast_left, colorwithcontrast_top + colorcontrast_height);
-            e.Graphics.DrawImage(oldColorWithAlphaContras, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top + colorcontrast_height);
+            e.Graphics.DrawImage(oldColorWithAlphaContrast, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top + colorcontrast_height);
 
 
             // Framed one pixel outside the 40 by 80 block of the four swatches.
@@ -282,12 +282,11 @@ namespace Editor.EditorCore
 
 
             //亮度条
-            SizeF measure = e.Graphics.MeasureString("V", Font);
             int brightness_description_left = left_gap;
             int brightness_description_top = hueDishRectangle.Bottom +
                  top_gap + 15;
             e.Graphics.DrawString("V", Font, blackBrush, brightness_description_left, brightness_description_top);
-            int barleft = brightness_description_left + (int)measure.Width + 5;
+            int barleft = brightness_description_left + (int)vlabelsize.Width + 5;
             int bartop = brightness_description_top;
             brightnessBarRectangle.X = barleft;
             brightnessBarRectangle.Y = bartop;
@@ -298,14 +297,13 @@ namespace Editor.EditorCore
             //绘制气泡
             int ballon_x = (int)(HSVColor.z * brightnessBar.Width + barleft);
             int ballon_y = bartop;
-            brightnessBallonRectangle = drawBalloon(e.Graphics, ballon_x, ballon_y, HSVColor.z);
+            brightnessBalloonRectangle = drawBalloon(e.Graphics, ballon_x, ballon_y, HSVColor.z);
 
 
-            SizeF alabelsize2 = e.Graphics.MeasureString("A", Font);
             int alpha_description_left = left_gap;
             int alpha_description_top = bartop + brightnessBar.Height + top_gap + 15;
             e.Graphics.DrawString("A", Font, blackBrush, alpha_description_left, alpha_description_top);
-            int alphabarleft = alpha_description_left + (int)alabelsize2.Width + 5;
+            int alphabarleft = alpha_description_left + (int)alabelsize.Width + 5;
             int alphabartop = alpha_description_top;
             alphaBarRectangle.X = alphabarleft;
             alphaBarRectangle.Y = alphabartop;
@@ -316,7 +314,7 @@ namespace Editor.EditorCore
             //绘制气泡
             int ballon2_x = (int)(HSVColor.w * alphaBar.Width + alphabarleft);
             int ballon2_y = alphabartop;
-            alphaBallonBallowRectangle = drawBalloon(e.Graphics, ballon2_x, ballon2_y, HSVColor.w);
+            alphaBalloonRectangle = drawBalloon(e.Graphics, ballon2_x, ballon2_y, HSVColor.w);
 
 
         }
@@ -325,9 +323,9 @@ namespace Editor.EditorCore
         {
             hueDish = new Bitmap(140, 140);
             newColorContrast = new Bitmap(20, 40);
-            newColorWithAlphaContras = new Bitmap(20, 40);
+            newColorWithAlphaContrast = new Bitmap(20, 40);
             oldColorContrast = new Bitmap(20, 40);
-            oldColorWithAlphaContras = new Bitmap(20, 40);
+            oldColorWithAlphaContrast = new Bitmap(20, 40);
             brightnessBar = new Bitmap(160, 15);
             alphaBar = new Bitmap(160, 15);
         }
@@ -340,15 +338,15 @@ namespace Editor.EditorCore
             {
                 for(int x = 0; x < bitmap.Width; x++)
                 {
-                    //4x MSAA
-                    FColor color = sampleColorWith4xMSAA(x, y, bitmap.Width, bitmap.Height, value);
+                    //16x MSAA
+                    FColor color = sampleColorWith16xMSAA(x, y, bitmap.Width, bitmap.Height, value);
                     bitmap.SetPixel(x, y, color.toRGBA());
                 }
             }            
         }
 
         //绘制最外圈的指示符
-        void drawLittleCycle(Graphics g ,Rectangle rect)
+        void drawLittleCircle(Graphics g ,Rectangle rect)
         {
             float centerX = rect.Width/2.0f;
             float centerY = rect.Height / 2.0f;
@@ -357,12 +355,12 @@ namespace Editor.EditorCore
             int sample_y;
             getSampleCoordinate(centerX, centerY, radius, HSVColor.x, HSVColor.y, out sample_x, out sample_y);
             //然后进行采样
-            int chrisis_size = 2;
-            int chrisis_x = sample_x - chrisis_size+rect.X;
-            int chrisis_y = sample_y - chrisis_size + rect.Y;
-            int chrisis_width = chrisis_size * 2;
-            int chrisis_height = chrisis_size * 2;
-            g.DrawEllipse(blackPen, chrisis_x, chrisis_y, chrisis_width, chrisis_height);
+            int marker_size = 2;
+            int marker_x = sample_x - marker_size+rect.X;
+            int marker_y = sample_y - marker_size + rect.Y;
+            int marker_width = marker_size * 2;
+            int marker_height = marker_size * 2;
+            g.DrawEllipse(blackPen, marker_x, marker_y, marker_width, marker_height);
         }
 
         bool isCoverage(float x, float y, float centerX, float centerY, float radius)
@@ -401,8 +399,8 @@ namespace Editor.EditorCore
             {
                 for(int j = 0; j < 4; j++)
                 {
-                    float offset_x = (float)(x + offset[j]);
-                    float offset_y = (float)(y + offset[i]);
+                    float offset_x = x + offset[j];
+                    float offset_y = y + offset[i];
                     if(isCoverage(offset_x, offset_y, centerX, centerY, radius))
                     {
                         cover++;
@@ -413,7 +411,7 @@ namespace Editor.EditorCore
             return cover / 16.0f;
         }
 
-        FColor sampleColorWith4xMSAA(int x, int y, int width, int height, float value)
+        FColor sampleColorWith16xMSAA(int x, int y, int width, int height, float value)
         {
             float centerX = width / 2.0f;
             float centerY = height / 2.0f;
@@ -425,9 +423,8 @@ namespace Editor.EditorCore
 
 
             // Coverage comes from a 4 by 4 sample grid per pixel and becomes the alpha, so edge
-            // pixels of the wheel fade out, e.g. 8 of 16 samples inside gives alpha 0.5. The
-            // method name says 4x, but the 16-sample version is the one called.
-            float coverature = get16xMSAACoverageAt(x, y, centerX, centerY, radius);
+            // pixels of the wheel fade out, e.g. 8 of 16 samples inside gives alpha 0.5.
+            float coverage = get16xMSAACoverageAt(x, y, centerX, centerY, radius);
 
             float hue;
             float sat;
@@ -436,7 +433,7 @@ namespace Editor.EditorCore
             // range, and their alpha of 0 from coverage hides them.
             sat = clamp(sat, 0, 1);
             FColor ret = ColorHelper.convertHSVtoRGB(new FVector4(hue, sat, value, 1.0f));
-            ret.a = coverature;
+            ret.a = coverage;
             return ret;
   
         }
@@ -934,13 +931,13 @@ namespace Editor.EditorCore
                     performingRectangle = alphaBarRectangle;
                     performingHandler = performAlphaChange;
                 }
-                else if(brightnessBallonRectangle.Contains(e.Location))
+                else if(brightnessBalloonRectangle.Contains(e.Location))
                 {
                     //由于亮度检测完毕了...无需选择亮度条内的气泡
                     performingRectangle = brightnessBarRectangle;
                     performingHandler = performBrightnessChange;
                 }
-                else if(alphaBallonBallowRectangle.Contains(e.Location))
+                else if(alphaBalloonRectangle.Contains(e.Location))
                 {
                     performingRectangle = alphaBarRectangle;
                     performingHandler = performAlphaChange;
