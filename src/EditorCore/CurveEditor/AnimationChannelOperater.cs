@@ -141,12 +141,11 @@ namespace Editor.EditorCore.CurveEditor
             float value1 = (float)mLuaAnimationChannel.getCurve().getPoint(keyIndex - 1).getTime();
 
             float range = value0 - value1;
-            float result = range;
 
       
             // Curve times are normalised (0-1), so the gap is scaled by the channel duration; keys
             // at 0.25 and 0.5 over 2000 ms give 500.
-            return (float)(result * mLuaAnimationChannel.getDuration());
+            return (float)(range * mLuaAnimationChannel.getDuration());
 
         }
 
@@ -157,9 +156,8 @@ namespace Editor.EditorCore.CurveEditor
         /// <returns></returns>
         public float getOutTagentFactor(int keyIndex)
         {
-            int index = keyIndex;
             //最后一个关键帧返回1
-            if(!(index >= 0 && index < mLuaAnimationChannel.getCurve().getPointCount() - 1)){
+            if(!(keyIndex >= 0 && keyIndex < mLuaAnimationChannel.getCurve().getPointCount() - 1)){
                 return 1;
             }
            

@@ -14,11 +14,11 @@ namespace Editor.EditorCore.CurveEditor
 
         public Color color;
 
-        public void addSelectKeyIndex(KeyFrameSelect keyPoint)
+        public void addSelectKeyIndex(KeyFrameSelect keyFrameSelect)
         {
             foreach (KeyFrameSelect kp in selectedKeyIndexs)
             {
-                if (kp.keyFrameIndex == keyPoint.keyFrameIndex)
+                if (kp.keyFrameIndex == keyFrameSelect.keyFrameIndex)
                 {
                     return;
                 }
@@ -27,12 +27,12 @@ namespace Editor.EditorCore.CurveEditor
             // Only the first selection of a key is kept, so each keyFrameIndex appears at most
             // once in the list. The panel fields below are then updated from this key, which makes
             // them follow the most recently added key.
-            selectedKeyIndexs.Add(keyPoint);
+            selectedKeyIndexs.Add(keyFrameSelect);
 
-            operater.setKeyFrameInterpolationType(operater.getLuaCurve().getPoint((int)keyPoint.keyFrameIndex).getType());
+            operater.setKeyFrameInterpolationType(operater.getLuaCurve().getPoint(keyFrameSelect.keyFrameIndex).getType());
 
-            float time = (float)operater.getLuaCurve().getPoint((int)keyPoint.keyFrameIndex).getTime();
-            float value = (float)operater.getLuaCurve().getPoint((int)keyPoint.keyFrameIndex).getValue(floatIndex);
+            float time = (float)operater.getLuaCurve().getPoint(keyFrameSelect.keyFrameIndex).getTime();
+            float value = (float)operater.getLuaCurve().getPoint(keyFrameSelect.keyFrameIndex).getValue(floatIndex);
             operater.setKeyFrameValue(operater.curveTimeToFrame(time), value);
         }
 

@@ -26,29 +26,29 @@ namespace Editor.EditorCore.CurveEditor
         /// <summary>
         /// 保留给viewnode时使用的构建，这个构建不建议使用
         /// </summary>
-        public CurvePoint(CsCurve luaCurvePoint, int keyFrameIndex, int floatIndex, PointF p)
+        public CurvePoint(CsCurve curve, int keyFrameIndex, int floatIndex, PointF p)
         {
-            mCsCurve = luaCurvePoint;
+            mCsCurve = curve;
             mKeyFrameIndex = keyFrameIndex;
             mFloatIndex = floatIndex;
             mPoint = p;
-            float inTangentFactor = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getInValue(floatIndex);
-            float outTangentFactor = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getOutValue(floatIndex);
-            setTangent(inTangentFactor, outTangentFactor);
+            float inTangent = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getInValue(floatIndex);
+            float outTangent = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getOutValue(floatIndex);
+            setTangent(inTangent, outTangent);
         }
 
         /// <summary>
         /// point的位置和关键帧中的点关联性不大
         /// </summary>
-        public CurvePoint(CsCurve luaCurvePoint, int keyFrameIndex, int index, float x, float y)
+        public CurvePoint(CsCurve curve, int keyFrameIndex, int floatIndex, float x, float y)
         {
-            mCsCurve = luaCurvePoint;
+            mCsCurve = curve;
             mKeyFrameIndex = keyFrameIndex;
-            mFloatIndex = index; 
+            mFloatIndex = floatIndex;
             mPoint = new PointF(x, y);
-            float inTangentFactor = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getInValue(index);
-            float outTangentFactor = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getOutValue(index);
-            setTangent(inTangentFactor, outTangentFactor);
+            float inTangent = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getInValue(floatIndex);
+            float outTangent = (float)mCsCurve.operater.getLuaCurve().getPoint(mKeyFrameIndex).getOutValue(floatIndex);
+            setTangent(inTangent, outTangent);
         }
 
         /// <summary>
@@ -59,8 +59,6 @@ namespace Editor.EditorCore.CurveEditor
             // Screen Y grows downward, so each handle sits at a fixed 50 pixels along the slope
             // with Y mirrored. A screen slope of 0 puts the in handle at (X - 50, Y); a slope of 1
             // puts it about 35.36 pixels left and 35.36 pixels above the key.
-            float outTangentFactor = mCsCurve.operater.getOutTagentFactor(mKeyFrameIndex);
-
             float fInTangent;
             {
                 // Dividing by the key's factor, TangentFactor and framePerCell turns the stored
@@ -72,7 +70,6 @@ namespace Editor.EditorCore.CurveEditor
             }
 
             mInTangentControlPoint = new PointF();
-            double dis = Math.Sqrt(fInTangent * fInTangent + 1);
             // The in handle always lies left of the key. 1/sqrt(t*t+1) is the cosine of atan(t),
             // which keeps the handle's length at distance for any slope.
             mInTangentControlPoint.X = mPoint.X - distance / (float)Math.Sqrt(fInTangent * fInTangent + 1);
