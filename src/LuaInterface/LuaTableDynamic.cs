@@ -107,8 +107,7 @@ namespace LuaInterface
             object[] indexValues = new object[indexes.Length];
             for (int i = 0; i < indexes.Length; i++)
             {
-                object index = indexes[i];
-                indexValues[i] = this.mLuaObject[index];
+                indexValues[i] = this.mLuaObject[indexes[i]];
             }
             // A single index yields the value itself rather than a one-element array, because
             // createLuaDynamic collapses it.
@@ -120,8 +119,7 @@ namespace LuaInterface
             // With several indexes, the same value is stored under every one of them.
             for (int i = 0; i < indexes.Length; i++)
             {
-                object index = indexes[i];
-                this.mLuaObject[index] = getLuaDynamic(value);
+                this.mLuaObject[indexes[i]] = getLuaDynamic(value);
             }
             return true;
         }
@@ -183,11 +181,11 @@ namespace LuaInterface
             }
             else if (obj is LuaTable)
             {
-                return new LuaTableDynamic(obj as LuaTable);
+                return new LuaTableDynamic(obj);
             }
             else if (obj is LuaUserData)
             {
-                return new LuaTableDynamic(obj as LuaUserData);
+                return new LuaTableDynamic(obj);
             }
             else if (obj is LuaFunction)
             {
