@@ -725,11 +725,11 @@ namespace Editor.EditorCore
         //R取值0-255 GBA 0-1
         //H 0-360 SV 0-1
 
-        float parseRGBA(string context)
+        float parseRGBA(string text)
         {
             int val;
             //考虑到R G B的可能范围是0-255
-            if(int.TryParse(context, out val))
+            if(int.TryParse(text, out val))
             {
                 val = clamp(val, 0, 255);
                 return val / 255.0f;
@@ -737,22 +737,22 @@ namespace Editor.EditorCore
             //又考虑到GBA的0 - 1 
             // Text that is no number, such as an empty box or a lone point, reads as 0.
             float val2;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
             val2 = clamp(val2, 0f, 1.0f);
             return val2;
         }
-        float parseSV(string context)
+        float parseSV(string text)
         {
             float val;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,1]
             val = clamp(val, 0f, 1.0f);
             return val;
         }
-        float parseH(string context)
+        float parseH(string text)
         {
             float val;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,360]
             val = clamp(val, 0f, 360.0f);
             return val;
@@ -777,7 +777,7 @@ namespace Editor.EditorCore
             if(e.KeyCode == Keys.Enter)
             {
                 //输入不是8位十六进制 不让回车关闭对话框啦..
-                if(validatingHEX_texbox(sender) == false)
+                if(validatingHEX_textbox(sender) == false)
                 {
                     MessageBox.Show("Hex须为8位十六进制数");
                 }
@@ -810,7 +810,7 @@ namespace Editor.EditorCore
         }
         private void Hex_textbox_validating(object sender, CancelEventArgs e)
         {
-            e.Cancel = !validatingHEX_texbox(sender);
+            e.Cancel = !validatingHEX_textbox(sender);
         }
 
         //数据更新文本框的时候需要
@@ -886,7 +886,7 @@ namespace Editor.EditorCore
         }
 
 
-        bool validatingHEX_texbox(object sender)
+        bool validatingHEX_textbox(object sender)
         {
             // Exactly 8 hex digits are required; MaxLength on the box is 8, so shorter input or
             // pasted text that is no hex is rejected here. Returning false makes the Validating
@@ -1047,12 +1047,12 @@ namespace Editor.EditorCore
         {
             //RGBColor会被getHSVCoordinate修改一个S值.
             FVector4 temp = HSVColor;
-            float width = hueDishRectangle.Width / 2.0f;
-            float height = hueDishRectangle.Height / 2.0f;
-            float radius = width;
+            float centerX = hueDishRectangle.Width / 2.0f;
+            float centerY = hueDishRectangle.Height / 2.0f;
+            float radius = centerX;
             // x and y are already relative to the wheel rectangle, so the centre is half its width
             // and height, not offset by its position.
-            getHSVCoordinate(x, y, width, height,radius,out temp.x, out temp.y);
+            getHSVCoordinate(x, y, centerX, centerY,radius,out temp.x, out temp.y);
             //已经改变为使用HSV_2_RGB进行纠正
             temp.y = clamp(temp.y, 0.0f, 1f);
             HSVColor = temp;
