@@ -160,10 +160,10 @@ namespace Editor.EditorCore.CurveEditor
         {
             //内切线方向只可能向左
             System.Drawing.PointF ctLeft = curPos;
-            float distance = curPos.X - mPoint.X;
+            float offsetX = curPos.X - mPoint.X;
             // The in handle is kept strictly left of the key. This keeps fDX negative and never
             // zero, so the division below never divides by zero.
-            if (distance >= 0)
+            if (offsetX >= 0)
             {
                 ctLeft.X = mPoint.X - 0.0001f;
             }
@@ -193,10 +193,10 @@ namespace Editor.EditorCore.CurveEditor
         {
             //外切线方向只可能向右
             System.Drawing.PointF ctRight = curPos;
-            float distance = curPos.X - mPoint.X;
+            float offsetX = curPos.X - mPoint.X;
             // The out handle is kept strictly right of the key, so fDX is always positive and
             // non-zero.
-            if (distance <= 0f)
+            if (offsetX <= 0f)
             {
                 ctRight.X = mPoint.X + 0.0001f;
             }
