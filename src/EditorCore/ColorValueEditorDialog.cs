@@ -22,8 +22,8 @@ namespace Editor.EditorCore
         private Rectangle hueDishRectangle = new Rectangle();
         private Rectangle brightnessBarRectangle = new Rectangle();
         private Rectangle alphaBarRectangle = new Rectangle();
-        private Rectangle brightnessBallonRectangle = new Rectangle();
-        private Rectangle alphaBallonBallowRectangle = new Rectangle();
+        private Rectangle brightnessBalloonRectangle = new Rectangle();
+        private Rectangle alphaBalloonRectangle = new Rectangle();
         private bool huedishInvalidate = true;
         private bool brightnessbarInvalidate = true;
         private bool alphabarInvalidate = true;
@@ -31,9 +31,9 @@ namespace Editor.EditorCore
         private bool oldcolorContrastInvalidate = true;
         private Bitmap hueDish;
         private Bitmap newColorContrast;
-        private Bitmap newColorWithAlphaContras;
+        private Bitmap newColorWithAlphaContrast;
         private Bitmap oldColorContrast;
-        private Bitmap oldColorWithAlphaContras;
+        private Bitmap oldColorWithAlphaContrast;
         private Bitmap brightnessBar;
         private Bitmap alphaBar;
 
@@ -103,7 +103,7 @@ namespace Editor.EditorCore
             HEX_textbox.Size = new Size(68, 18);
         }
 
-        private void ColorValueEdtiroDialog_Load(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Load(object sender, EventArgs e)
         {
             //不要为textbox设置大小,字号大小和默认不同字号可能高度不同
 
@@ -114,7 +114,7 @@ namespace Editor.EditorCore
             blackPen = new Pen(Color.Black, 1);
         }
 
-        private void ColorValueEdtiroDialog_Shown(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Shown(object sender, EventArgs e)
         {
             //假如取消还原颜色
             oldColor = RGBColor;
@@ -126,7 +126,7 @@ namespace Editor.EditorCore
 
             invalidateColorControl();
         }
-        private void ColorValueEdtiroDialog_Leave(object sender, EventArgs e)
+        private void ColorValueEditorDialog_Leave(object sender, EventArgs e)
         {
             performingHandler = null;
         }
@@ -196,14 +196,14 @@ namespace Editor.EditorCore
             if(newcolorContrastInvalidate)
             {
                 drawColorWithoutAlpha(newColorContrast, RGBColor);
-                drawColorWithAlpha(newColorWithAlphaContras, RGBColor);
+                drawColorWithAlpha(newColorWithAlphaContrast, RGBColor);
                 newcolorContrastInvalidate = false;
             }
 
             if(oldcolorContrastInvalidate)
             {
                 drawColorWithoutAlpha(oldColorContrast, oldColor);
-                drawColorWithAlpha(oldColorWithAlphaContras, oldColor);
+                drawColorWithAlpha(oldColorWithAlphaContrast, oldColor);
                 oldcolorContrastInvalidate = false;
             }
             if(brightnessbarInvalidate)
@@ -220,7 +220,7 @@ namespace Editor.EditorCore
             }
         }
         //部件实际是Gdi绘制
-        private void ColorValueEdtiroDialog_Paint(object sender, PaintEventArgs e)
+        private void ColorValueEditorDialog_Paint(object sender, PaintEventArgs e)
         {
             //更新缓冲区的图像
             updateInternalBitmap();
@@ -246,7 +246,7 @@ namespace Editor.EditorCore
             //根据区域绘制色彩渐变
             e.Graphics.DrawImage(hueDish, hueDishRectangle);
             //当前颜色点
-            drawLittleCycle(e.Graphics,hueDishRectangle);
+            drawLittleCircle(e.Graphics,hueDishRectangle);
 
 
 
@@ -262,9 +262,9 @@ namespace Editor.EditorCore
             int colorcontrast_height = 40;
 
             e.Graphics.DrawImage(newColorContrast, colorwithcontrast_left, colorwithcontrast_top);
-            e.Graphics.DrawImage(newColorWithAlphaContras, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top);
+            e.Graphics.DrawImage(newColorWithAlphaContrast, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top);
             e.Graphics.DrawImage(oldColorContrast, colorwithcontrast_left, colorwithcontrast_top + colorcontrast_height);
-            e.Graphics.DrawImage(oldColorWithAlphaContras, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top + colorcontrast_height);
+            e.Graphics.DrawImage(oldColorWithAlphaContrast, colorwithcontrast_left + colorcontrast_width, colorwithcontrast_top + colorcontrast_height);
 
 
             // Framed one pixel outside the 40 by 80 block of the four swatches.
@@ -282,12 +282,11 @@ namespace Editor.EditorCore
 
 
             //亮度条
-            SizeF measure = e.Graphics.MeasureString("V", Font);
             int brightness_description_left = left_gap;
             int brightness_description_top = hueDishRectangle.Bottom +
                  top_gap + 15;
             e.Graphics.DrawString("V", Font, blackBrush, brightness_description_left, brightness_description_top);
-            int barleft = brightness_description_left + (int)measure.Width + 5;
+            int barleft = brightness_description_left + (int)vlabelsize.Width + 5;
             int bartop = brightness_description_top;
             brightnessBarRectangle.X = barleft;
             brightnessBarRectangle.Y = bartop;
@@ -298,14 +297,13 @@ namespace Editor.EditorCore
             //绘制气泡
             int ballon_x = (int)(HSVColor.z * brightnessBar.Width + barleft);
             int ballon_y = bartop;
-            brightnessBallonRectangle = drawBalloon(e.Graphics, ballon_x, ballon_y, HSVColor.z);
+            brightnessBalloonRectangle = drawBalloon(e.Graphics, ballon_x, ballon_y, HSVColor.z);
 
 
-            SizeF alabelsize2 = e.Graphics.MeasureString("A", Font);
             int alpha_description_left = left_gap;
             int alpha_description_top = bartop + brightnessBar.Height + top_gap + 15;
             e.Graphics.DrawString("A", Font, blackBrush, alpha_description_left, alpha_description_top);
-            int alphabarleft = alpha_description_left + (int)alabelsize2.Width + 5;
+            int alphabarleft = alpha_description_left + (int)alabelsize.Width + 5;
             int alphabartop = alpha_description_top;
             alphaBarRectangle.X = alphabarleft;
             alphaBarRectangle.Y = alphabartop;
@@ -316,7 +314,7 @@ namespace Editor.EditorCore
             //绘制气泡
             int ballon2_x = (int)(HSVColor.w * alphaBar.Width + alphabarleft);
             int ballon2_y = alphabartop;
-            alphaBallonBallowRectangle = drawBalloon(e.Graphics, ballon2_x, ballon2_y, HSVColor.w);
+            alphaBalloonRectangle = drawBalloon(e.Graphics, ballon2_x, ballon2_y, HSVColor.w);
 
 
         }
@@ -325,9 +323,9 @@ namespace Editor.EditorCore
         {
             hueDish = new Bitmap(140, 140);
             newColorContrast = new Bitmap(20, 40);
-            newColorWithAlphaContras = new Bitmap(20, 40);
+            newColorWithAlphaContrast = new Bitmap(20, 40);
             oldColorContrast = new Bitmap(20, 40);
-            oldColorWithAlphaContras = new Bitmap(20, 40);
+            oldColorWithAlphaContrast = new Bitmap(20, 40);
             brightnessBar = new Bitmap(160, 15);
             alphaBar = new Bitmap(160, 15);
         }
@@ -340,15 +338,15 @@ namespace Editor.EditorCore
             {
                 for(int x = 0; x < bitmap.Width; x++)
                 {
-                    //4x MSAA
-                    FColor color = sampleColorWith4xMSAA(x, y, bitmap.Width, bitmap.Height, value);
+                    //16x MSAA
+                    FColor color = sampleColorWith16xMSAA(x, y, bitmap.Width, bitmap.Height, value);
                     bitmap.SetPixel(x, y, color.toRGBA());
                 }
             }            
         }
 
         //绘制最外圈的指示符
-        void drawLittleCycle(Graphics g ,Rectangle rect)
+        void drawLittleCircle(Graphics g ,Rectangle rect)
         {
             float centerX = rect.Width/2.0f;
             float centerY = rect.Height / 2.0f;
@@ -357,12 +355,12 @@ namespace Editor.EditorCore
             int sample_y;
             getSampleCoordinate(centerX, centerY, radius, HSVColor.x, HSVColor.y, out sample_x, out sample_y);
             //然后进行采样
-            int chrisis_size = 2;
-            int chrisis_x = sample_x - chrisis_size+rect.X;
-            int chrisis_y = sample_y - chrisis_size + rect.Y;
-            int chrisis_width = chrisis_size * 2;
-            int chrisis_height = chrisis_size * 2;
-            g.DrawEllipse(blackPen, chrisis_x, chrisis_y, chrisis_width, chrisis_height);
+            int marker_size = 2;
+            int marker_x = sample_x - marker_size+rect.X;
+            int marker_y = sample_y - marker_size + rect.Y;
+            int marker_width = marker_size * 2;
+            int marker_height = marker_size * 2;
+            g.DrawEllipse(blackPen, marker_x, marker_y, marker_width, marker_height);
         }
 
         bool isCoverage(float x, float y, float centerX, float centerY, float radius)
@@ -401,8 +399,8 @@ namespace Editor.EditorCore
             {
                 for(int j = 0; j < 4; j++)
                 {
-                    float offset_x = (float)(x + offset[j]);
-                    float offset_y = (float)(y + offset[i]);
+                    float offset_x = x + offset[j];
+                    float offset_y = y + offset[i];
                     if(isCoverage(offset_x, offset_y, centerX, centerY, radius))
                     {
                         cover++;
@@ -413,7 +411,7 @@ namespace Editor.EditorCore
             return cover / 16.0f;
         }
 
-        FColor sampleColorWith4xMSAA(int x, int y, int width, int height, float value)
+        FColor sampleColorWith16xMSAA(int x, int y, int width, int height, float value)
         {
             float centerX = width / 2.0f;
             float centerY = height / 2.0f;
@@ -425,9 +423,8 @@ namespace Editor.EditorCore
 
 
             // Coverage comes from a 4 by 4 sample grid per pixel and becomes the alpha, so edge
-            // pixels of the wheel fade out, e.g. 8 of 16 samples inside gives alpha 0.5. The
-            // method name says 4x, but the 16-sample version is the one called.
-            float coverature = get16xMSAACoverageAt(x, y, centerX, centerY, radius);
+            // pixels of the wheel fade out, e.g. 8 of 16 samples inside gives alpha 0.5.
+            float coverage = get16xMSAACoverageAt(x, y, centerX, centerY, radius);
 
             float hue;
             float sat;
@@ -436,7 +433,7 @@ namespace Editor.EditorCore
             // range, and their alpha of 0 from coverage hides them.
             sat = clamp(sat, 0, 1);
             FColor ret = ColorHelper.convertHSVtoRGB(new FVector4(hue, sat, value, 1.0f));
-            ret.a = coverature;
+            ret.a = coverage;
             return ret;
   
         }
@@ -728,11 +725,11 @@ namespace Editor.EditorCore
         //R取值0-255 GBA 0-1
         //H 0-360 SV 0-1
 
-        float parseRGBA(string context)
+        float parseRGBA(string text)
         {
             int val;
             //考虑到R G B的可能范围是0-255
-            if(int.TryParse(context, out val))
+            if(int.TryParse(text, out val))
             {
                 val = clamp(val, 0, 255);
                 return val / 255.0f;
@@ -740,22 +737,22 @@ namespace Editor.EditorCore
             //又考虑到GBA的0 - 1 
             // Text that is no number, such as an empty box or a lone point, reads as 0.
             float val2;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
             val2 = clamp(val2, 0f, 1.0f);
             return val2;
         }
-        float parseSV(string context)
+        float parseSV(string text)
         {
             float val;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,1]
             val = clamp(val, 0f, 1.0f);
             return val;
         }
-        float parseH(string context)
+        float parseH(string text)
         {
             float val;
-            float.TryParse(context, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             //[0,360]
             val = clamp(val, 0f, 360.0f);
             return val;
@@ -780,7 +777,7 @@ namespace Editor.EditorCore
             if(e.KeyCode == Keys.Enter)
             {
                 //输入不是8位十六进制 不让回车关闭对话框啦..
-                if(validatingHEX_texbox(sender) == false)
+                if(validatingHEX_textbox(sender) == false)
                 {
                     MessageBox.Show("Hex须为8位十六进制数");
                 }
@@ -813,7 +810,7 @@ namespace Editor.EditorCore
         }
         private void Hex_textbox_validating(object sender, CancelEventArgs e)
         {
-            e.Cancel = !validatingHEX_texbox(sender);
+            e.Cancel = !validatingHEX_textbox(sender);
         }
 
         //数据更新文本框的时候需要
@@ -889,7 +886,7 @@ namespace Editor.EditorCore
         }
 
 
-        bool validatingHEX_texbox(object sender)
+        bool validatingHEX_textbox(object sender)
         {
             // Exactly 8 hex digits are required; MaxLength on the box is 8, so shorter input or
             // pasted text that is no hex is rejected here. Returning false makes the Validating
@@ -913,7 +910,7 @@ namespace Editor.EditorCore
 
 
 
-        private void ColorValueEdtiroDialog_MouseDown(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseDown(object sender, MouseEventArgs e)
         {
             // Only a press on the wheel, a bar or a balloon starts a drag; the bars are tested
             // before the balloons, so a balloon counts only where it sticks out of its bar.
@@ -934,20 +931,20 @@ namespace Editor.EditorCore
                     performingRectangle = alphaBarRectangle;
                     performingHandler = performAlphaChange;
                 }
-                else if(brightnessBallonRectangle.Contains(e.Location))
+                else if(brightnessBalloonRectangle.Contains(e.Location))
                 {
                     //由于亮度检测完毕了...无需选择亮度条内的气泡
                     performingRectangle = brightnessBarRectangle;
                     performingHandler = performBrightnessChange;
                 }
-                else if(alphaBallonBallowRectangle.Contains(e.Location))
+                else if(alphaBalloonRectangle.Contains(e.Location))
                 {
                     performingRectangle = alphaBarRectangle;
                     performingHandler = performAlphaChange;
                 }
             }
         }
-        private void ColorValueEdtiroDialog_MouseMove(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseMove(object sender, MouseEventArgs e)
         {
             if(eyedropstate == true)
             {
@@ -970,7 +967,7 @@ namespace Editor.EditorCore
                 }
             }
         }
-        private void ColorValueEdtiroDialog_MouseUp(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseUp(object sender, MouseEventArgs e)
         {
             // Any button release ends a drag.
             performingHandler = null;
@@ -1003,7 +1000,7 @@ namespace Editor.EditorCore
             }
         }
 
-        private void ColorValueEdtiroDialog_MouseClick(object sender, MouseEventArgs e)
+        private void ColorValueEditorDialog_MouseClick(object sender, MouseEventArgs e)
         {
             if(performingHandler != null)
             {
@@ -1023,7 +1020,7 @@ namespace Editor.EditorCore
             eyedroptempColor = RGBColor;
         }
 
-        private void ColorValueEdtiroDialog_MouseCaptureChanged(object sender, EventArgs e)
+        private void ColorValueEditorDialog_MouseCaptureChanged(object sender, EventArgs e)
         {
             //中途被异常终止? 还原功能
             if(eyedropstate == true)
@@ -1050,12 +1047,12 @@ namespace Editor.EditorCore
         {
             //RGBColor会被getHSVCoordinate修改一个S值.
             FVector4 temp = HSVColor;
-            float width = hueDishRectangle.Width / 2.0f;
-            float height = hueDishRectangle.Height / 2.0f;
-            float radius = width;
+            float centerX = hueDishRectangle.Width / 2.0f;
+            float centerY = hueDishRectangle.Height / 2.0f;
+            float radius = centerX;
             // x and y are already relative to the wheel rectangle, so the centre is half its width
             // and height, not offset by its position.
-            getHSVCoordinate(x, y, width, height,radius,out temp.x, out temp.y);
+            getHSVCoordinate(x, y, centerX, centerY,radius,out temp.x, out temp.y);
             //已经改变为使用HSV_2_RGB进行纠正
             temp.y = clamp(temp.y, 0.0f, 1f);
             HSVColor = temp;
