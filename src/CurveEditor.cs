@@ -181,7 +181,7 @@ namespace Editor
             set { mTagentMode = value; }
         }
 
-        public int getmFramePerCell()
+        public int getFramePerCell()
         {
             if (mCurveEditor != null)
                 return mCurveEditor.getFramePerCell();

@@ -194,7 +194,7 @@ namespace Editor.EditorCore.CurveEditor
 
         public void moveKeyFrameByKeyIndex(int keyIndex, float targetKeyTime)
         {
-            int fpc = EditorUI.Singleton.getCurveEditor().getmFramePerCell();
+            int fpc = EditorUI.Singleton.getCurveEditor().getFramePerCell();
 
             float yTagentInValue = (float)operater.getLuaCurve().getPoint(keyIndex).getInValue(floatIndex);
             float yTagentOutValue = (float)operater.getLuaCurve().getPoint(keyIndex).getOutValue(floatIndex);

@@ -22,7 +22,7 @@ namespace Editor.EditorCore.CurveEditor
         /// The field is read once when the point is built, before either constructor body runs. A
         /// later change to frames per cell is not seen until the point is rebuilt.
         /// </summary>
-        int framePerCell = EditorUI.Singleton.getCurveEditor().getmFramePerCell();
+        int framePerCell = EditorUI.Singleton.getCurveEditor().getFramePerCell();
         /// <summary>
         /// 保留给viewnode时使用的构建，这个构建不建议使用
         /// </summary>
