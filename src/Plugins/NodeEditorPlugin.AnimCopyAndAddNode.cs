@@ -17,8 +17,8 @@ namespace Editor.Plugins
         /// </summary>
         public void copyAnim()
         {
-            List<String> ss = new List<String>();
-            String res = "";
+            List<String> dataList = new List<String>();
+            String data = "";
 
             foreach (TreeNode tn in EditorUI.Singleton.tree.SelectedNodes)
             {
@@ -29,13 +29,13 @@ namespace Editor.Plugins
                 {
                     selectedNode.recalcAllPList();
                 }
-                res = (string)selectedNode.saveToBinaryString();
-                ss.Add(res);
+                data = (string)selectedNode.saveToBinaryString();
+                dataList.Add(data);
             }
 
             // With no nodes selected an empty list is still copied, so a later paste applies
             // nothing.
-            Clipboard.SetDataObject(ss);
+            Clipboard.SetDataObject(dataList);
         }
 
         public void CopyNodeAnimMenu_Click(Object sender, System.EventArgs e)
@@ -52,18 +52,18 @@ namespace Editor.Plugins
                 IDataObject iData = Clipboard.GetDataObject();
                 if (iData.GetDataPresent(typeof(List<string>)))
                 {
-                    List<String> selectedNodesStr2 = (List<string>)(iData.GetData(typeof(List<string>)));
-                    dynamic editor = EditorUI.Singleton.tree.SelectedNode.Tag;
+                    List<String> dataList = (List<string>)(iData.GetData(typeof(List<string>)));
+                    dynamic targetNode = EditorUI.Singleton.tree.SelectedNode.Tag;
 
                     // Every copied entry is applied to the one target node, in the order it was
                     // copied.
-                    foreach (var str3 in selectedNodesStr2)
+                    foreach (var data in dataList)
                     {
-                        var node = EditorGlobal.Singleton.global.cc.StreamObject.createFromBinaryString(str3);
+                        var node = EditorGlobal.Singleton.global.cc.StreamObject.createFromBinaryString(data);
                         // Sprite frame files are cleared so only the animation data is carried
                         // onto the target.
                         node.SpriteFrameFiles = null;
-                        EditorGlobal.Singleton.app.editor.commandCopyNodeAnim(node, editor);
+                        EditorGlobal.Singleton.app.editor.commandCopyNodeAnim(node, targetNode);
                     }
                 }
             }
@@ -86,12 +86,12 @@ namespace Editor.Plugins
             }
 
             dynamic global = EditorGlobal.Singleton.global;
-            dynamic cc = global.app.editor.createNode(t.Name);
+            dynamic node = global.app.editor.createNode(t.Name);
 
-            dynamic editor = EditorUI.Singleton.tree.SelectedNode.Tag;
+            dynamic parent = EditorUI.Singleton.tree.SelectedNode.Tag;
             // Adding through the undo/redo manager lets the new node be undone.
-            global.app.undoRedoManager.doCommand(global.Commands.addNode(cc, editor));
-            setPropertyObject(cc);
+            global.app.undoRedoManager.doCommand(global.Commands.addNode(node, parent));
+            setPropertyObject(node);
         }
 
         private void AddNodeMenu_Click(object sender, EventArgs e)

@@ -172,14 +172,14 @@ namespace Editor.Plugins
             ContextMenuStrip contextMenuStrip = new ContextMenuStrip();
             foreach (KeyValuePair<string, NodeType> i in mNodeTypes)
             {
-                ToolStripMenuItem itemAlert = new ToolStripMenuItem();
+                ToolStripMenuItem itemCreateNode = new ToolStripMenuItem();
                 // The hotkey suffix is only shown when hotKey is nonzero. A zero value means the
                 // node type has no hotkey, and the label is just the create prefix plus the type
                 // name.
-                itemAlert.Text = "创建" + i.Key + ((int)i.Value.hotKey == 0 ? "" : "\t(热键:" + i.Value.hotKey.ToString() + ")");
-                itemAlert.Tag = i.Value.type;
-                itemAlert.Click += new EventHandler(AddNodeMenu_Click);
-                contextMenuStrip.Items.Add(itemAlert);
+                itemCreateNode.Text = "创建" + i.Key + (i.Value.hotKey == Keys.None ? "" : "\t(热键:" + i.Value.hotKey.ToString() + ")");
+                itemCreateNode.Tag = i.Value.type;
+                itemCreateNode.Click += new EventHandler(AddNodeMenu_Click);
+                contextMenuStrip.Items.Add(itemCreateNode);
             }
             contextMenuStrip.Items.Add(new ToolStripSeparator());
 

@@ -10,25 +10,25 @@ namespace Editor.Plugins
 		{
 			if (e.ChangedItem.Label == "名字")
 			{
-				var global = EditorGlobal.Singleton.getSelectLuaObject();
-				if (global != null)
+				var selectedNode = EditorGlobal.Singleton.getSelectLuaObject();
+				if (selectedNode != null)
 				{
-					System.Windows.Forms.TreeNode treenode = this.findTreeNodeByLuaNode(global);
+					System.Windows.Forms.TreeNode treenode = this.findTreeNodeByLuaNode(selectedNode);
 					if (treenode != null)
 					{
 						// The tree text is taken from the edited value, not read back from the
 						// node after this call.
-						EditorGlobal.Singleton.global.app.editor.autoSetNodeName(global);
+						EditorGlobal.Singleton.global.app.editor.autoSetNodeName(selectedNode);
 						treenode.Text = (string)e.ChangedItem.Value;
 					}
 				}
 			}
 			else if (e.ChangedItem.Label == "可见性")
 			{
-				var global = EditorGlobal.Singleton.getSelectLuaObject();
-				if (global != null)
+				var selectedNode = EditorGlobal.Singleton.getSelectLuaObject();
+				if (selectedNode != null)
 				{
-					var treenode = this.findTreeNodeByLuaNode(global);
+					var treenode = this.findTreeNodeByLuaNode(selectedNode);
 					if (treenode != null)
 					{
 						// The tree checkbox is the inverse of the property value: a true value

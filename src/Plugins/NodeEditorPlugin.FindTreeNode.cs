@@ -8,7 +8,7 @@ namespace Editor.Plugins
     {
         public void CS_setKeyFrame(LuaUserData luaNode, string propertyName)
         {
-            var node = (dynamic)LuaTableDynamic.createLuaDynamic(luaNode);
+            dynamic node = LuaTableDynamic.createLuaDynamic(luaNode);
             mAnimationEditor.setKeyFrame(node, propertyName);
         }
 

@@ -11,14 +11,14 @@ namespace Editor.Plugins
         private void printImageInfo(dynamic effectNode)
         {
             EditorGlobal.log.WriteLine("------------------------------------------------");
-            dynamic image_button = effectNode.getName() + " ";
-            EditorGlobal.log.WriteLine(image_button + effectNode.ClassName);
+            dynamic namePrefix = effectNode.getName() + " ";
+            EditorGlobal.log.WriteLine(namePrefix + effectNode.ClassName);
             // Assigning to string forces a runtime conversion, which fails if ClassName is not a
             // string.
-            string image_buttonCheck = effectNode.ClassName;
+            string className = effectNode.ClassName;
             // Matching is exact and case-sensitive; any other class logs only the separator and
             // name line.
-            switch (image_buttonCheck)
+            switch (className)
             {
                 case "CheckBox":
                     // Each line prints the texture type, a space, then the file name.

@@ -33,8 +33,7 @@ namespace Editor.Plugins
             Object[] param = new Object[] { EditorGlobal.Singleton.global, node };
             // Passes the global context and the node as constructor arguments; the wrapper type
             // needs a constructor taking these two values in this order.
-            dynamic obj = t.Assembly.CreateInstance(t.FullName, false, System.Reflection.BindingFlags.Default, null, param, null, null);
-            return obj;
+            return t.Assembly.CreateInstance(t.FullName, false, System.Reflection.BindingFlags.Default, null, param, null, null);
         }
         public void setPropertyObject(dynamic node)
         {

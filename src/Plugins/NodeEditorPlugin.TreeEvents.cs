@@ -7,19 +7,17 @@ namespace Editor.Plugins
 	{
 		#region 事件响应
 		//递归检测XX名称是否重复
-		private void checkChildNodeName(dynamic parentNode, string nodeName, ref bool sameName)
+		private void checkChildNodeName(dynamic node, string nodeName, ref bool sameName)
 		{
 			// Walks the whole subtree depth-first; sameName is only ever set to true, so the
 			// caller must pass it in as false.
-			dynamic curNode = parentNode;
-
 			// A null node also counts as a match, so a missing parent reports the name as taken.
-			if (curNode == null || curNode.getName() == nodeName)
+			if (node == null || node.getName() == nodeName)
 			{
 				sameName = true;
 				return;
 			}
-			foreach(var childNode in parentNode.getChildren())
+			foreach(var childNode in node.getChildren())
 			{
 				checkChildNodeName(childNode, nodeName, ref sameName);
 			}
