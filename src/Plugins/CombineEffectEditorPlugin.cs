@@ -19,7 +19,7 @@ namespace Editor.Plugins
     /// </summary>
     class CombineEffectEditorPlugin : NodeEditorPlugin
     {
-        protected dynamic mCombindEffect;
+        protected dynamic mCombineEffect;
         protected Dictionary<string, Type> mTrackTypes = new Dictionary<string, Type>();
         protected List<string> mCEParamTypes = new List<string>();
 
@@ -102,26 +102,26 @@ namespace Editor.Plugins
 
         public override void newFile()
         {
-            mCombindEffect = EditorGlobal.Singleton.global.app.editor.newCombineEffect();
+            mCombineEffect = EditorGlobal.Singleton.global.app.editor.newCombineEffect();
             createUI();
         }
 
         public override void openFile(string filename)
         {
-            mCombindEffect = EditorGlobal.Singleton.global.app.editor.loadCombineEffect(filename);
+            mCombineEffect = EditorGlobal.Singleton.global.app.editor.loadCombineEffect(filename);
             createUI();
         }
 
         public override bool isFileOpened()
         {
-            return mCombindEffect != null;
+            return mCombineEffect != null;
         }
 
         public override void closeFile()
         {
             destroyUI();
             EditorGlobal.Singleton.global.app.editor.closeCombineEffect();
-            mCombindEffect = null;
+            mCombineEffect = null;
         }
 
         protected override void createUI()
@@ -315,7 +315,7 @@ namespace Editor.Plugins
             // single argument; a missing constructor surfaces as an exception from CreateInstance,
             // not as a null return.
             object[] args = new object[]{ node};
-            object o = ot.Assembly.CreateInstance(
+            return ot.Assembly.CreateInstance(
                 ot.FullName,
                 false,
                 System.Reflection.BindingFlags.Default,
@@ -323,7 +323,6 @@ namespace Editor.Plugins
                 args,
                 null,
                 null);
-            return o;
         }
         private void selectObject(dynamic node)
         {
@@ -393,13 +392,13 @@ namespace Editor.Plugins
             // state are lost on every update.
             tree.Nodes.Clear();
 
-            TreeNode root = new TreeNode(mCombindEffect.getName());
-            root.Tag = mCombindEffect;
+            TreeNode root = new TreeNode(mCombineEffect.getName());
+            root.Tag = mCombineEffect;
             tree.Nodes.Add(root);
 
-            if (mCombindEffect.getChildren() != null)
+            if (mCombineEffect.getChildren() != null)
             {
-                foreach (dynamic t in mCombindEffect.getChildren())
+                foreach (dynamic t in mCombineEffect.getChildren())
                 {
                     addTreeNode(root, t);
                 }

@@ -101,16 +101,16 @@ namespace Editor.Plugins
 
                 // Only the first selected tree node is used; with no selection the dialog closes
                 // without saving or a message.
-                TreeNode node = ((IEnumerable<TreeNode>)EditorUI.Singleton.tree.SelectedNodes).FirstOrDefault();
+                TreeNode node = EditorUI.Singleton.tree.SelectedNodes.FirstOrDefault();
                 if (node != null)
                 {
                     var tag = node.Tag;
 
                     // The height field is built from the selected node's tag; the pair (0.5, 0.5)
                     // is passed through to generateHeightField unchanged.
-                    dynamic heigtField = EditorGlobal.Singleton.global.cc.HeightFieldComponent.generateHeightField(tag, EditorGlobal.Singleton.global.cc.p.Call(0.5, 0.5));
+                    dynamic heightField = EditorGlobal.Singleton.global.cc.HeightFieldComponent.generateHeightField(tag, EditorGlobal.Singleton.global.cc.p.Call(0.5, 0.5));
 
-                    heigtField.save(relFilename);
+                    heightField.save(relFilename);
 
                     // setHeightMap runs only when the scene already names this same file, so
                     // saving to a new path leaves the scene's height map setting as it was.

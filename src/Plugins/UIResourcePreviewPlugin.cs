@@ -219,8 +219,8 @@ namespace Editor.Plugins
             // gathered files.
             tree.Nodes.Clear();
 
-            TreeNode clk = new TreeNode("res");
-            tree.Nodes.Add(clk);
+            TreeNode rootNode = new TreeNode("res");
+            tree.Nodes.Add(rootNode);
 
             if (selectedObject == null)
             {
@@ -229,7 +229,7 @@ namespace Editor.Plugins
                 // only.
                 try
                 {
-                    tree.SelectedNode = clk;
+                    tree.SelectedNode = rootNode;
                     tree.SelectedNode.EnsureVisible();
                 }
                 catch (Exception ex)
@@ -239,14 +239,14 @@ namespace Editor.Plugins
             }
             else
             {
-                tree.SelectedNode = clk;
+                tree.SelectedNode = rootNode;
                 tree.SelectedNode.EnsureVisible();
             }
 
             //级联创建结点
             foreach (string file in mAllUIFiles)
             {
-                addTreeNode(file, clk);
+                addTreeNode(file, rootNode);
             }
         }
 
@@ -363,8 +363,7 @@ namespace Editor.Plugins
             // The node type must have a constructor taking the global object and the editor node,
             // in that order.
             var parameters = new object[] { EditorGlobal.Singleton.global, node };
-            Object oo = t.Assembly.CreateInstance(t.FullName, false,System.Reflection.BindingFlags.Default, null, parameters, null, null);
-            return oo;
+            return t.Assembly.CreateInstance(t.FullName, false,System.Reflection.BindingFlags.Default, null, parameters, null, null);
         }
     }
 }
