@@ -36,8 +36,8 @@ namespace Editor.Plugins.MaterialEditor
                     // The 0–255 field becomes the 0–1 value stored in the material, so 128 is
                     // stored as about 0.502. The field holds whatever was last set or read, and is
                     // 0 if neither has happened yet.
-                    float value255 = this.mAlphaReject/255.0f;
-                    mLuaMaterial.getParameter("u_alphaReject").setFloat(value255);
+                    float alpha = this.mAlphaReject/255.0f;
+                    mLuaMaterial.getParameter("u_alphaReject").setFloat(alpha);
                 }
 				else
 				{
@@ -81,8 +81,8 @@ namespace Editor.Plugins.MaterialEditor
 				// writes it to the material.
 				if (mLuaMaterial.hasParameter("u_alphaReject"))
 				{
-					float value255 = this.mAlphaReject / 255.0f;
-					mLuaMaterial.getParameter("u_alphaReject").setFloat(value255);
+					float alpha = this.mAlphaReject / 255.0f;
+					mLuaMaterial.getParameter("u_alphaReject").setFloat(alpha);
 				}
 			}
 		}
