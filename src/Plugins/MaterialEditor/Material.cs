@@ -61,25 +61,24 @@ namespace Editor.Plugins.MaterialEditor
                     case BlendMode.BLEND_TRANSPARENT:
                         {
                             stateBlock.setBlend(true);
-                            // Raw numbers are written here instead of BlendPara members. Keep each
-                            // pair matching the pair the getter checks for that mode, or the grid
-                            // will read the mode back as Transparent.
-                            stateBlock.setBlendSrc(770);
-                            stateBlock.setBlendDst(771);
+                            // Keep each pair matching the pair the getter checks for that mode,
+                            // or the grid will read the mode back as Transparent.
+                            stateBlock.setBlendSrc((int)BlendPara.BLEND_SRC_ALPHA);
+                            stateBlock.setBlendDst((int)BlendPara.BLEND_ONE_MINUS_SRC_ALPHA);
                         }
                         break;
                     case BlendMode.BLEND_ADDITIVE:
                         {
                             stateBlock.setBlend(true);
-                            stateBlock.setBlendSrc(770);
-                            stateBlock.setBlendDst(1);
+                            stateBlock.setBlendSrc((int)BlendPara.BLEND_SRC_ALPHA);
+                            stateBlock.setBlendDst((int)BlendPara.BLEND_ONE);
                         }
                         break;
                     case BlendMode.BLEND_MULTIPLIED:
                         {
                             stateBlock.setBlend(true);
-                            stateBlock.setBlendSrc(0);
-                            stateBlock.setBlendDst(768);
+                            stateBlock.setBlendSrc((int)BlendPara.BLEND_ZERO);
+                            stateBlock.setBlendDst((int)BlendPara.BLEND_SRC_COLOR);
                         }
                         break;
                 }

@@ -135,13 +135,13 @@ namespace Editor.Plugins.MaterialEditor
             int techniqueCount = (int)material.getTechniqueCount();
             for(int i = 0; i < techniqueCount; ++i)
             {
-                dynamic technique2 = material.getTechniqueByIndex(i);
-                if (technique2 != null)
+                dynamic technique = material.getTechniqueByIndex(i);
+                if (technique != null)
                 {
-                    int passCount = (int)technique2.getPassCount();
+                    int passCount = (int)technique.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
-                        dynamic pass = technique2.getPassByIndex(j);
+                        dynamic pass = technique.getPassByIndex(j);
                         if (pass != null)
                         {
                             return pass.getDefine(define);
@@ -202,13 +202,13 @@ namespace Editor.Plugins.MaterialEditor
             int techniqueCount = (int)material.getTechniqueCount();
             for(int i = 0; i < techniqueCount; ++i)
             {
-                dynamic technique2 = material.getTechniqueByIndex(i);
-                if (technique2 != null)
+                dynamic technique = material.getTechniqueByIndex(i);
+                if (technique != null)
                 {
-                    int passCount = (int)technique2.getPassCount();
+                    int passCount = (int)technique.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
-                        dynamic pass = technique2.getPassByIndex(j);
+                        dynamic pass = technique.getPassByIndex(j);
                         if (pass != null)
                         {
                             pass.setDefine(defineKey, defineValue);
@@ -230,13 +230,13 @@ namespace Editor.Plugins.MaterialEditor
             int techniqueCount = (int)material.getTechniqueCount();
             for (int i = 0; i < techniqueCount; ++i)
             {
-                dynamic technique2 = material.getTechniqueByIndex(i);
-                if (technique2 != null)
+                dynamic technique = material.getTechniqueByIndex(i);
+                if (technique != null)
                 {
-                    int passCount = (int)technique2.getPassCount();
+                    int passCount = (int)technique.getPassCount();
                     for (int j = 0; j < passCount; ++j)
                     {
-                        dynamic pass = technique2.getPassByIndex(j);
+                        dynamic pass = technique.getPassByIndex(j);
                         if (pass != null)
                         {
                             pass.removeDefine(defineKey);
@@ -256,7 +256,7 @@ namespace Editor.Plugins.MaterialEditor
             }
 
             string filePath = "";
-            string filePathLogic = "";
+            string url = "";
             // All materials are packed into one table and written to a single file, so every entry
             // must carry a URL that points into that file.
             dynamic table = EditorGlobal.Singleton.@global.table.pack.Call();
@@ -270,14 +270,14 @@ namespace Editor.Plugins.MaterialEditor
                     string[] temp = info.Key.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                     filePath = temp[0] + ".matbin";
                 }
-                filePathLogic = info.Value.getUrl();
+                url = info.Value.getUrl();
                 // Each URL must contain a '#'. The part after it names the material inside the
                 // file, so "models/hero.mat#body" becomes "models/hero.matbin#body". A URL without
-                // '#' makes lines[1] throw.
-                string[] lines = filePathLogic.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
+                // '#' makes urlParts[1] throw.
+                string[] urlParts = url.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
                 // This rewrites the URL on the material object itself, while mMaterials stays
                 // keyed by the old URL.
-                info.Value.setUrl(filePath + "#" + lines[1]);
+                info.Value.setUrl(filePath + "#" + urlParts[1]);
                 EditorGlobal.Singleton.@global.table.insert.Call(table, info.Value);
             }
             // The cache is cleared only after the save, so cached materials are dropped once the

@@ -23,7 +23,7 @@ namespace Editor.Plugins.MaterialEditor
             Close();
         }
 
-        public void setMaterilas(Dictionary<String, Object> materials)
+        public void setMaterials(Dictionary<String, Object> materials)
         {
             mMaterials = materials;
             updateMaterialTree();

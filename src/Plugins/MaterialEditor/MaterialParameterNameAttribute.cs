@@ -8,10 +8,10 @@ namespace Editor.Plugins.MaterialEditor
         protected String _name;
         private MaterialParameterType _type;
 
-        public MaterialParameterNameAttribute(String id,MaterialParameterType t)
+        public MaterialParameterNameAttribute(String name,MaterialParameterType t)
             : base(1)
         {
-            this._name = id;
+            this._name = name;
             this._type = t;
         }
         public String ParameterName

@@ -36,7 +36,7 @@ namespace Editor.Plugins.MaterialEditor
 			// would come from the previous node.
 			MaterialCore.Singleton.setModelNode(modelNode.mLuaObject);
 			mMaterialDialog = new MaterialDialog(); 
-			mMaterialDialog.setMaterilas(MaterialCore.Singleton.getModelMaterials());
+			mMaterialDialog.setMaterials(MaterialCore.Singleton.getModelMaterials());
 			mMaterialDialog.Show();
 		}
 	}

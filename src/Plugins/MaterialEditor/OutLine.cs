@@ -174,10 +174,10 @@ namespace Editor.Plugins.MaterialEditor
 				// Only the non-outline passes get stencil settings; the outline pass is skipped.
 				if (pass != null && pass.getId() != "outLinePass")
 				{
-					dynamic blocks = pass.getStateBlock();
-					blocks.setStencilTest(true);
-					blocks.setStencilFunction(519, 1, 65535);
-					blocks.setStencilOperation(7680, 7680, 7681);
+					dynamic stateBlock = pass.getStateBlock();
+					stateBlock.setStencilTest(true);
+					stateBlock.setStencilFunction((int)StencilFunction.STENCIL_ALWAYS, 1, 65535);
+					stateBlock.setStencilOperation((int)StencilOperation.STENCIL_OP_KEEP, (int)StencilOperation.STENCIL_OP_KEEP, (int)StencilOperation.STENCIL_OP_REPLACE);
 				}
 			}
 		}
@@ -223,17 +223,17 @@ namespace Editor.Plugins.MaterialEditor
 		protected bool removeOutLinePass()
 		{
 			dynamic material = mLuaMaterial;
-			dynamic effect = material.getTechnique();
-			if (effect == null)
+			dynamic technique = material.getTechnique();
+			if (technique == null)
 			{
 				return false;
 			}
-			dynamic pass = effect.getPass("outLinePass");
+			dynamic pass = technique.getPass("outLinePass");
 			if (pass == null)
 			{
 				return false;
 			}
-			effect.removePass(pass);
+			technique.removePass(pass);
 			return true;
 		}
 
@@ -249,9 +249,9 @@ namespace Editor.Plugins.MaterialEditor
 				// The pass itself decides the state: the flag and mode are reset from it on every
 				// read, and no pass means inactive.
 				mActive = false;
-				dynamic off = material.getTechnique().getPass("outLinePass");
-				if (off != null) {
-					if (off.hasDefine("OUTLINE_WITH_Z"))
+				dynamic pass = material.getTechnique().getPass("outLinePass");
+				if (pass != null) {
+					if (pass.hasDefine("OUTLINE_WITH_Z"))
 					{
 						mActive = true;
 						mOutLineMode = OutLineMode.OUTLINE_WITH_Z;
@@ -289,9 +289,9 @@ namespace Editor.Plugins.MaterialEditor
 		{
 			get {
 				dynamic material = mLuaMaterial;
-				dynamic off = material.getTechnique().getPass("outLinePass");
-				if (off != null) {
-					if (off.hasDefine("OUTLINE_WITH_Z"))
+				dynamic pass = material.getTechnique().getPass("outLinePass");
+				if (pass != null) {
+					if (pass.hasDefine("OUTLINE_WITH_Z"))
 					{
 						mOutLineMode = OutLineMode.OUTLINE_WITH_Z;
 					} else {

@@ -135,7 +135,7 @@ namespace Editor.Plugins.MaterialEditor
     {
       get
       {
-        return mTransparentEffect; ;
+        return mTransparentEffect;
       }
       set
       {

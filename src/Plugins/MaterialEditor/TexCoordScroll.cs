@@ -225,9 +225,9 @@ namespace Editor.Plugins.MaterialEditor
                 {
                     return _animationScroll;
                 }
-                var curve = channel.getCurve().getPoint(1);
-                _animationScroll.X = (float)curve.getValue(0);
-                _animationScroll.Y = (float)curve.getValue(1);
+                var point = channel.getCurve().getPoint(1);
+                _animationScroll.X = (float)point.getValue(0);
+                _animationScroll.Y = (float)point.getValue(1);
 
                 return _animationScroll;
             }
@@ -237,9 +237,9 @@ namespace Editor.Plugins.MaterialEditor
                 var channel = getChannel();
                 if (channel != null)
                 {
-                    var curve = channel.getCurve().getPoint(1);
-                    curve.setValue(0, _animationScroll.X);
-                    curve.setValue(1, _animationScroll.Y);
+                    var point = channel.getCurve().getPoint(1);
+                    point.setValue(0, _animationScroll.X);
+                    point.setValue(1, _animationScroll.Y);
                 }
 
             }

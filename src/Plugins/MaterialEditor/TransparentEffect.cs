@@ -47,7 +47,7 @@ namespace Editor.Plugins.MaterialEditor
                     MaterialCore.Singleton.setDefineInMaterial("MODULATE_ALPHA", "", mLuaMaterial);
 
                     // Maps the 0–255 value to 0–1, e.g. the default 128 gives about 0.502.
-                    float alpha = (float)mTransparent / 255f;
+                    float alpha = mTransparent / 255f;
                     mLuaMaterial.getParameter("u_modulateAlpha").setFloat(alpha);
                 }
                 else
@@ -97,7 +97,7 @@ namespace Editor.Plugins.MaterialEditor
                 // later writes this cached value.
                 if(mLuaMaterial.hasParameter("u_modulateAlpha"))
                 {
-                    float alpha = (float)mTransparent / 255f;
+                    float alpha = mTransparent / 255f;
                     mLuaMaterial.getParameter("u_modulateAlpha").setFloat(alpha);
                 }
             }
