@@ -25,9 +25,7 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
             {
 
                 // The script value is cast to float so the grid can edit it as a number.
-                float temp = (float)mLuaObject.getTimeToSpeed();
-
-                return temp;
+                return (float)mLuaObject.getTimeToSpeed();
             }
             set
             {
@@ -43,14 +41,12 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
             get
             {
 
-                float temp = (float)mLuaObject.getCurSpeed();
-
-                return temp;
+                return (float)mLuaObject.getCurSpeed();
             }
             set
             {
 
-                mLuaObject.setCurSpeed((float)(value));
+                mLuaObject.setCurSpeed(value);
                 
             }
         }

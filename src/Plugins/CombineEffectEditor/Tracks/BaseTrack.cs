@@ -22,9 +22,7 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
 
                 // The script side stores the source as an integer, and the cast maps it onto
                 // Binder; the setter casts back the same way.
-                Binder temp = (Binder)mLuaObject.getBindSource();
-
-                return temp;
+                return (Binder)mLuaObject.getBindSource();
             }
             set
             {

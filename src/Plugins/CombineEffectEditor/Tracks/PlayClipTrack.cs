@@ -20,9 +20,7 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
             get
             {
 
-                string temp = (string)mLuaObject.getClipName();
-
-                return temp;
+                return (string)mLuaObject.getClipName();
             }
             set
             {
@@ -40,9 +38,7 @@ namespace Editor.Plugins.CombineEffectEditor.Tracks
 
                 // The node name together with ClipName picks the clip to play, so changing either
                 // one alone retargets the playback.
-                string temp = (string)mLuaObject.getNodeName();
-
-                return temp;
+                return (string)mLuaObject.getNodeName();
             }
             set
             {
