@@ -1,10 +1,11 @@
 using Microsoft.CSharp.RuntimeBinder;
+using System.Windows.Forms;
 
 namespace Editor.Plugins.SceneEditor
 {
 	internal class ObstacleTool : INodeEditorTool
 	{
-		private object mLuaTool;
+		private dynamic mLuaTool;
 
 		public ObstacleTool()
 		{
@@ -19,42 +20,38 @@ namespace Editor.Plugins.SceneEditor
 		public void activate()
 		{
 			EditorView mainView = EditorUI.Singleton.mainView;
-			mainView.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseDown);
-			mainView.MouseUp += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseUp);
-			mainView.MouseMove += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseMove);
+			mainView.MouseDown += new MouseEventHandler(this.view_MouseDown);
+			mainView.MouseUp += new MouseEventHandler(this.view_MouseUp);
+			mainView.MouseMove += new MouseEventHandler(this.view_MouseMove);
 			mainView.DialogKey += new EditorView.KeyEventHandler(this.view_DialogKey);
 		}
 
 		public void deactivate()
 		{
 			EditorView mainView = EditorUI.Singleton.mainView;
-			mainView.MouseDown -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseDown);
-			mainView.MouseUp -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseUp);
-			mainView.MouseMove -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseMove);
+			mainView.MouseDown -= new MouseEventHandler(this.view_MouseDown);
+			mainView.MouseUp -= new MouseEventHandler(this.view_MouseUp);
+			mainView.MouseMove -= new MouseEventHandler(this.view_MouseMove);
 			mainView.DialogKey -= new EditorView.KeyEventHandler(this.view_DialogKey);
 		}
 
-		private void view_MouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseDown(object sender, MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
 			mLuaTool.MouseDown((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_MouseMove(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseMove(object sender, MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
 			mLuaTool.MouseMove((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_MouseUp(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseUp(object sender, MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
 			mLuaTool.MouseUp((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_DialogKey(object sender, global::System.Windows.Forms.KeyEventArgs e)
+		private void view_DialogKey(object sender, KeyEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
 			mLuaTool.DialogKey(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
 		}
 	}
