@@ -41,10 +41,10 @@ namespace Editor.Plugins
             // scripted node; registering two types with the same short name keeps only the last.
             mTrackTypes[t.Name] = t;
         }
-        public Type getTrackType(string t)
+        public Type getTrackType(string className)
         {
             Type type;
-            mTrackTypes.TryGetValue(t, out type);
+            mTrackTypes.TryGetValue(className, out type);
             return type;
         }
         public override void init()
@@ -201,18 +201,18 @@ namespace Editor.Plugins
 
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string sn = UIFilenameEditor.GetRelativePath(AppDomain.CurrentDomain.BaseDirectory, dialog.FileName);
+                string relFilename = UIFilenameEditor.GetRelativePath(AppDomain.CurrentDomain.BaseDirectory, dialog.FileName);
                 // A relative path beginning with ".." points outside the editor directory, which
                 // the scene loader cannot resolve, so the choice is rejected.
-                if (sn.StartsWith(".."))
+                if (relFilename.StartsWith(".."))
                 {
                     MessageBox.Show("不能使用编辑器目录之外的资源:\r\nfrom:" + AppDomain.CurrentDomain.BaseDirectory 
-                        + "to:" + dialog.FileName + "rel:" + sn);
+                        + "to:" + dialog.FileName + "rel:" + relFilename);
                     dialog.Dispose();
                     return;
                 }
 
-                EditorGlobal.Singleton.global.app.editor.setSceneFile(sn);
+                EditorGlobal.Singleton.global.app.editor.setSceneFile(relFilename);
             }
             dialog.Dispose();
         }
