@@ -8,33 +8,33 @@ namespace Editor.Plugins
         /// Members are bound at run time, so a node lacking any getter called for its class throws
         /// a binder exception instead of failing to compile.
         /// </summary>
-        private void printImageInfo(dynamic effectNode)
+        private void printImageInfo(dynamic widget)
         {
             EditorGlobal.log.WriteLine("------------------------------------------------");
-            dynamic namePrefix = effectNode.getName() + " ";
-            EditorGlobal.log.WriteLine(namePrefix + effectNode.ClassName);
+            dynamic namePrefix = widget.getName() + " ";
+            EditorGlobal.log.WriteLine(namePrefix + widget.ClassName);
             // Assigning to string forces a runtime conversion, which fails if ClassName is not a
             // string.
-            string className = effectNode.ClassName;
+            string className = widget.ClassName;
             // Matching is exact and case-sensitive; any other class logs only the separator and
             // name line.
             switch (className)
             {
                 case "CheckBox":
                     // Each line prints the texture type, a space, then the file name.
-                    EditorGlobal.log.WriteLine(effectNode.getBackGroundTexType() + " " + effectNode.getBackGroundFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getBackGroundSelectedTexType() + " " + effectNode.getBackGroundSelectedFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getFrontCrossTexType() + " " + effectNode.getFrontCrossFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getBackGroundDisabledTexType() + " " + effectNode.getBackGroundDisabledFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getFrontCrossDisabledTexType() + " " + effectNode.getFrontCrossDisabledFileName());
+                    EditorGlobal.log.WriteLine(widget.getBackGroundTexType() + " " + widget.getBackGroundFileName());
+                    EditorGlobal.log.WriteLine(widget.getBackGroundSelectedTexType() + " " + widget.getBackGroundSelectedFileName());
+                    EditorGlobal.log.WriteLine(widget.getFrontCrossTexType() + " " + widget.getFrontCrossFileName());
+                    EditorGlobal.log.WriteLine(widget.getBackGroundDisabledTexType() + " " + widget.getBackGroundDisabledFileName());
+                    EditorGlobal.log.WriteLine(widget.getFrontCrossDisabledTexType() + " " + widget.getFrontCrossDisabledFileName());
                     break;
                 case "ImageView":
-                    EditorGlobal.log.WriteLine(effectNode.getImageTexType() + " " + effectNode.getTextureFile());
+                    EditorGlobal.log.WriteLine(widget.getImageTexType() + " " + widget.getTextureFile());
                     break;
                 case "Button":
-                    EditorGlobal.log.WriteLine(effectNode.getNormalTexType() + " " + effectNode.getNormalFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getPressedTexType() + " " + effectNode.getPressedFileName());
-                    EditorGlobal.log.WriteLine(effectNode.getDisabledTexType() + " " + effectNode.getDisabledFileName());
+                    EditorGlobal.log.WriteLine(widget.getNormalTexType() + " " + widget.getNormalFileName());
+                    EditorGlobal.log.WriteLine(widget.getPressedTexType() + " " + widget.getPressedFileName());
+                    EditorGlobal.log.WriteLine(widget.getDisabledTexType() + " " + widget.getDisabledFileName());
                     break;
             }
         }
