@@ -16,13 +16,4 @@ namespace Editor.Plugins.NodeEditor.Nodes
         FOG_EXP = 2,
         FOG_EXP2 = 3,
     }
-
-    /// <summary>
-    /// Order sets the values: AVERAGE is 0 and ADD is 1.
-    /// </summary>
-    public enum ForceApplication
-    {
-        FA_AVERAGE,
-        FA_ADD
-    }
 }

@@ -14,13 +14,4 @@ namespace Editor.Plugins.NodeEditor.Widgets
         像素位置,
         百分比位置
     }
-
-    /// <summary>
-    /// Pixel size is 0 and percent size is 1.
-    /// </summary>
-    public enum SizeType
-    {
-        像素尺寸,
-        百分比尺寸
-    }
 }
