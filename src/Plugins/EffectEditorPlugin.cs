@@ -48,14 +48,14 @@ namespace Editor.Plugins
         {
             // Registration runs only while the list is empty, so calling init again does not add
             // each emitter type twice.
-            if (Plugins.NodeEditor.ParitcleEmitterType.isEmitterTypesEmpty())
+            if (Plugins.NodeEditor.ParticleEmitterType.isEmitterTypesEmpty())
             {
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.PointEmitter));
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.BoxEmitter));
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.RingEmitter));
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.CylinderEmitter));
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.EllipsoidEmitter));
-                Plugins.NodeEditor.ParitcleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.HollowEllipsoidEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.PointEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.BoxEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.RingEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.CylinderEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.EllipsoidEmitter));
+                Plugins.NodeEditor.ParticleEmitterType.addEmitterType(typeof(Plugins.NodeEditor.Nodes.HollowEllipsoidEmitter));
             }
         }
 

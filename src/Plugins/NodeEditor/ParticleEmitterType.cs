@@ -7,7 +7,7 @@ namespace Editor.Plugins.NodeEditor
     /// Registry of emitter types keyed by short class name; the dictionary is public and
     /// unsynchronized, so registration is expected before any lookup.
     /// </summary>
-    public static class ParitcleEmitterType
+    public static class ParticleEmitterType
     {
         public static void addEmitterType(Type type)
         {

@@ -31,7 +31,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
                 // The wrapper type is picked by the script emitter's ClassName and built with the
                 // emitter as its only constructor argument. An unmatched name or missing
                 // constructor fails here and stops loading the rest.
-                object classInstance = typeof(ParticleEmitter).Assembly.CreateInstance(ParitcleEmitterType.getClassFullName(emitter.ClassName), false, System.Reflection.BindingFlags.Default, null, args, null, null);
+                object classInstance = typeof(ParticleEmitter).Assembly.CreateInstance(ParticleEmitterType.getClassFullName(emitter.ClassName), false, System.Reflection.BindingFlags.Default, null, args, null, null);
                 _innerList.Add(classInstance);
             }
         }

@@ -15,7 +15,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
 
         protected override System.Type[] CreateNewItemTypes()
         {
-            return ParitcleEmitterType.getEmitterTypes();
+            return ParticleEmitterType.getEmitterTypes();
         }
 
         /// <summary>
