@@ -23,16 +23,16 @@ namespace Editor.Plugins.NodeEditor.Nodes
             mLuaObject = luaObject;
             _innerList = new System.Collections.ArrayList();
 
-            dynamic plugin = mLuaObject;
+            dynamic particleSystem = mLuaObject;
 
             // Called before the count and index reads, and its result is not kept.
-            plugin.getAffectors();
+            particleSystem.getAffectors();
 
-            int count = (int)plugin.getNumAffectors();
+            int count = (int)particleSystem.getNumAffectors();
             for (int i = 0; i < count; i++)
             {
 
-                var affector = plugin.getAffector(i);
+                var affector = particleSystem.getAffector(i);
 
                 // Picks the wrapper class by the script class name and passes the script affector
                 // to its constructor; returns null if no type matches, so the list can hold a null

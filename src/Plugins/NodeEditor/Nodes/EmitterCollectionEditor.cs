@@ -63,10 +63,10 @@ namespace Editor.Plugins.NodeEditor.Nodes
 
         public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, IServiceProvider provider, object originalValue)
         {
-            EmitterCollection enumerable2 =originalValue as EmitterCollection;
+            EmitterCollection collection =originalValue as EmitterCollection;
             // Edits a collection rebuilt from the script object, so the dialog shows the emitters
             // the script currently holds.
-            object newValue = base.EditValue(context, provider, new EmitterCollection(enumerable2.mLuaObject));
+            object newValue = base.EditValue(context, provider, new EmitterCollection(collection.mLuaObject));
             
             return newValue;
         }

@@ -16,18 +16,18 @@ namespace Editor.Plugins.NodeEditor.Nodes
             // Assumes the grid's instance is a ModelNode; any other instance makes modelNode null
             // and the next line throws.
             ModelNode modelNode = theCtx.Instance as ModelNode;
-            var aniNameObjectss = modelNode.mLuaObject.getAnimationNames();
+            var animationNames = modelNode.mLuaObject.getAnimationNames();
 
             //创建名字列表
-            if ((aniNameObjectss != null))
+            if ((animationNames != null))
             {
-                foreach (var aniNameObject in aniNameObjectss)
+                foreach (var animationName in animationNames)
                 {
-                    SelectorNode sel = new SelectorNode(aniNameObject, aniNameObject);
+                    SelectorNode sel = new SelectorNode(animationName, animationName);
                     theSel.Nodes.Add(sel);
 
                     //是当前选中值的话就高亮
-                    if (aniNameObject == (String)theCtx.PropertyDescriptor.GetValue(theCtx.Instance))
+                    if (animationName == (String)theCtx.PropertyDescriptor.GetValue(theCtx.Instance))
                     {
                         theSel.SelectedNode = sel;
                     }

@@ -92,11 +92,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
 			{
 				// Read once as one object, unlike scale and position, which take three separate
 				// calls.
-				var pos = mLuaObject.getEulerRotation();
+				var rotation = mLuaObject.getEulerRotation();
 
-				float x = (float)pos.x;
-				float y = (float)pos.y;
-				float z = (float)pos.z;
+				float x = (float)rotation.x;
+				float y = (float)rotation.y;
+				float z = (float)rotation.z;
 
 				return new EditorCore.Vector3(x, y, z);
 			}

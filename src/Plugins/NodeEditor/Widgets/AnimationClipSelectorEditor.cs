@@ -35,15 +35,15 @@ namespace Editor.Plugins.NodeEditor.Widgets
 
             for (int i = 0; i < (int)ani.getClipCount(); i++)
             {
-                var t = ani.getClipByIndex(i);
+                var clip = ani.getClipByIndex(i);
 
-                var k = t.getId();
-                var item = new SelectorNode(k, k);
+                var clipId = clip.getId();
+                var item = new SelectorNode(clipId, clipId);
                 theSel.Nodes.Add(item);
 
                 // Each clip compares against the current property value, so the matching clip is
                 // highlighted; if none matches, the selection is left unchanged.
-                if (k == (string)theCtx.PropertyDescriptor.GetValue(theCtx.Instance))
+                if (clipId == (string)theCtx.PropertyDescriptor.GetValue(theCtx.Instance))
                 {
                     theSel.SelectedNode = item;
                 }

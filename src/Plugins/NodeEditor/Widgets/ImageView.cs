@@ -23,9 +23,9 @@ namespace Editor.Plugins.NodeEditor.Widgets
         /// </summary>
         private void reloadImage()
         {
-            bool visible = mLuaObject.isScale9Enabled();
-            mLuaObject.setScale9Enabled(!visible);
-            mLuaObject.setScale9Enabled(visible);
+            bool enabled = mLuaObject.isScale9Enabled();
+            mLuaObject.setScale9Enabled(!enabled);
+            mLuaObject.setScale9Enabled(enabled);
         }
 
         #region 图片

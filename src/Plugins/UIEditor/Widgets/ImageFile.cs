@@ -44,10 +44,10 @@ namespace Editor.Plugins.UIEditor.Widgets
             if(类型 == TextureType.PList文件)
             {
                 dynamic cache = EditorGlobal.Singleton.global.cc.SpriteFrameCache.getInstance();
-                dynamic map = cache.getSpriteFrameByName(PList图片);
-                if (map != null)
+                dynamic frame = cache.getSpriteFrameByName(PList图片);
+                if (frame != null)
                 {
-                    _plistFile = (string)map.getPListFile();
+                    _plistFile = (string)frame.getPListFile();
                 }
             }
         }
