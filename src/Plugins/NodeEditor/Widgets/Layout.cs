@@ -217,7 +217,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
                 dynamic luaObject = mLuaObject;
                 // Reads true only when clipping is on and the clipping type is 1, so a layout
                 // clipped with type 2 shows false here and true under 强制不剪裁.
-                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == 1;
+                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR;
             }
 
             set
@@ -226,7 +226,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
                 // Enabling and type are written together, so setting either property to false
                 // still forces the type to 1; turning this off after 强制不剪裁 leaves type 1 behind.
                 luaObject.setClippingEnabled(value);
-                luaObject.setClippingType(1);
+                luaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
             get
             {
                 dynamic luaObject = mLuaObject;
-                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == 2;
+                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING;
             }
 
             set
@@ -246,7 +246,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
                 // Writes type 2 even when value is false, so clearing this property overwrites the
                 // type chosen by 剪裁.
                 luaObject.setClippingEnabled(value);
-                luaObject.setClippingType(2);
+                luaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING);
             }
         }
         #endregion

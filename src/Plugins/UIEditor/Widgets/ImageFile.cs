@@ -96,7 +96,7 @@ namespace Editor.Plugins.UIEditor.Widgets
             set
             {
                 preloadImage();
-                mLuaObject[_loadTextureFunction](mLuaObject, value, 0);
+                mLuaObject[_loadTextureFunction](mLuaObject, value, (int)TextureType.图片文件);
                 postloadImage();
             }
         }
@@ -149,13 +149,13 @@ namespace Editor.Plugins.UIEditor.Widgets
                 {//若文件名为空表示使用小图
                     // Mode 0 with an empty name loads a standalone image, matching the mode the
                     // 图片文件 setter uses.
-                    mLuaObject[_loadTextureFunction](mLuaObject, "", 0);
+                    mLuaObject[_loadTextureFunction](mLuaObject, "", (int)TextureType.图片文件);
                 }
                 else
                 {
                     // Mode 1 loads value as a frame name from the sprite frame cache, so the sheet
                     // must already be added through 图片集.
-                    mLuaObject[_loadTextureFunction](mLuaObject, value, 1); 
+                    mLuaObject[_loadTextureFunction](mLuaObject, value, (int)TextureType.PList文件); 
                 }
 
                 
