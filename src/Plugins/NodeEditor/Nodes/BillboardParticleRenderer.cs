@@ -15,7 +15,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
         /// All properties are late-bound dynamic calls on this object, so a null object or a
         /// missing method fails only at runtime, on first access.
         /// </summary>
-        private object mLuaObject = null;
+        private dynamic mLuaObject = null;
         public BillboardParticleRenderer(object luaObject) : base(luaObject)
         {
             mLuaObject = luaObject;
@@ -36,11 +36,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
                 // The engine returns a plain integer; the cast assumes the BillboardType values
                 // match the engine's numbering, and an unknown number yields an undefined enum
                 // value.
-                return (BillboardType)(mLuaObject as dynamic).getBillboardType();
+                return (BillboardType)mLuaObject.getBillboardType();
             }
             set
             {
-                (mLuaObject as dynamic).setBillboardType((int)value);
+                mLuaObject.setBillboardType((int)value);
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -49,11 +49,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
         {
             set
             {
-                (mLuaObject as dynamic).setBillboardOrigin((int)value);
+                mLuaObject.setBillboardOrigin((int)value);
             }
             get
             {
-                return (BillboardOrigin)(mLuaObject as dynamic).getBillboardOrigin();
+                return (BillboardOrigin)mLuaObject.getBillboardOrigin();
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -70,7 +70,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             {
                 // Each read builds a new SpriteMaterial around the engine's current material, so
                 // two reads never return the same wrapper instance.
-                return new SpriteMaterial((mLuaObject as dynamic).getMaterial());
+                return new SpriteMaterial(mLuaObject.getMaterial());
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -81,11 +81,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
             // engine holds the state, so nothing is cached here.
             set
             {
-                (mLuaObject as dynamic).setCommonDirection(EditorGlobal.Singleton.toCCVector3(value));
+                mLuaObject.setCommonDirection(EditorGlobal.Singleton.toCCVector3(value));
             }
             get
             {
-                return EditorGlobal.Singleton.toVector3((mLuaObject as dynamic).getCommonDirection());
+                return EditorGlobal.Singleton.toVector3(mLuaObject.getCommonDirection());
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -94,11 +94,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
         {
             set
             {
-                (mLuaObject as dynamic).setCommonUpVector(EditorGlobal.Singleton.toCCVector3(value));
+                mLuaObject.setCommonUpVector(EditorGlobal.Singleton.toCCVector3(value));
             }
             get
             {
-                return EditorGlobal.Singleton.toVector3((mLuaObject as dynamic).getCommonUpVector());
+                return EditorGlobal.Singleton.toVector3(mLuaObject.getCommonUpVector());
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -107,13 +107,13 @@ namespace Editor.Plugins.NodeEditor.Nodes
         {
             set
             {
-                (mLuaObject as dynamic).setUseAccurateFacing(value);
+                mLuaObject.setUseAccurateFacing(value);
             }
             get
             {
                 // The dynamic result is converted to bool implicitly; a non-boolean return throws
                 // at runtime.
-                return (mLuaObject as dynamic).getUseAccurateFacing();
+                return mLuaObject.getUseAccurateFacing();
             }
         }
         [Category("BillboardParticleRenderer")]
@@ -122,11 +122,11 @@ namespace Editor.Plugins.NodeEditor.Nodes
         {
             set
             {
-                (mLuaObject as dynamic).setBillboardRotationType((int)value);
+                mLuaObject.setBillboardRotationType((int)value);
             }
             get
             {
-                return (RotationType)(mLuaObject as dynamic).getBillboardRotationType();
+                return (RotationType)mLuaObject.getBillboardRotationType();
             }
         }
     }

@@ -48,10 +48,9 @@ namespace Editor.Plugins.NodeEditor.Nodes
         [System.ComponentModel.Description("StateChangeVal"), System.ComponentModel.Category("ColourFaderAffector2")]
         public float StateChangeVal
         {
-            // Cast because the engine value arrives untyped; the float cast on set keeps the
-            // engine from receiving a double.
+            // Cast because the engine value arrives untyped.
             get { return (float)mLuaObject.getStateChange(); }
-            set { mLuaObject.setStateChange((float)value); }
+            set { mLuaObject.setStateChange(value); }
         }
     }
 }

@@ -44,7 +44,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
                 // Each setter changes one parameter and then calls applyCameraParam. The setter
                 // alone does not update the camera, so an edit would not show until some later
                 // apply.
-                mLuaObject.setSphericalRadius((float)value);
+                mLuaObject.setSphericalRadius(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -59,7 +59,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setSphericalLon((float)value);
+                mLuaObject.setSphericalLon(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -74,7 +74,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setSphericalLat((float)value);
+                mLuaObject.setSphericalLat(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -91,7 +91,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setOffsetX((float)value);
+                mLuaObject.setOffsetX(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -106,7 +106,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setOffsetY((float)value);
+                mLuaObject.setOffsetY(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -121,7 +121,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setOffsetZ((float)value);
+                mLuaObject.setOffsetZ(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -136,7 +136,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setFieldOfView((float)value);
+                mLuaObject.setFieldOfView(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -153,7 +153,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             }
             set
             {
-                mLuaObject.setNearPlane((float)value);
+                mLuaObject.setNearPlane(value);
                 mLuaObject.applyCameraParam();
             }
         }
@@ -169,7 +169,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             // below the far plane.
             set
             {
-                mLuaObject.setFarPlane((float)value);
+                mLuaObject.setFarPlane(value);
                 mLuaObject.applyCameraParam();
             }
         }

@@ -103,7 +103,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
         {
             get
             {
-                return this.IsReadOnly; ;
+                return this.IsReadOnly;
             }
         }
 

@@ -44,12 +44,12 @@ namespace Editor.Plugins.NodeEditor.Nodes
         /// Reads fields x, y, z and w by name at run time; a missing member or a value that cannot
         /// be cast to float throws only when this runs.
         /// </summary>
-        public RangePointF(object obj)
+        public RangePointF(dynamic obj)
         {
-            mWidth = (float)((dynamic)obj).x;
-            mHeight = (float)((dynamic)obj).y;
-            mScaleStart = (float)((dynamic)obj).z;
-            mScaleEnd = (float)((dynamic)obj).w;
+            mWidth = (float)obj.x;
+            mHeight = (float)obj.y;
+            mScaleStart = (float)obj.z;
+            mScaleEnd = (float)obj.w;
         }
     }
 }

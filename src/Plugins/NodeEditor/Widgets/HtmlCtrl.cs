@@ -45,7 +45,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
         [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         public String HTML文本
         {
-            get { return mLuaObject.getText(); ; }
+            get { return mLuaObject.getText(); }
             set { mLuaObject.setText(value); }
         }
         [Category("HtmlCtrl")]
