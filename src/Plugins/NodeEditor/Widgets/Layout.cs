@@ -31,14 +31,12 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (bool)luaObject.isBackGroundImageScale9Enabled();
+                return (bool)mLuaObject.isBackGroundImageScale9Enabled();
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
-                luaObject.setBackGroundImageScale9Enabled(value);
+                mLuaObject.setBackGroundImageScale9Enabled(value);
             }
         }
 
@@ -48,16 +46,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
                 // Cap insets arrive as an engine rectangle and are converted to a
                 // System.Drawing.Rectangle for the grid; the setter converts back the same way.
-                return (Rectangle)EditorGlobal.Singleton.toRect(luaObject.getBackGroundImageCapInsets());
+                return (Rectangle)EditorGlobal.Singleton.toRect(mLuaObject.getBackGroundImageCapInsets());
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
-                luaObject.setBackGroundImageCapInsets(EditorGlobal.Singleton.toCCRect(value));
+                mLuaObject.setBackGroundImageCapInsets(EditorGlobal.Singleton.toCCRect(value));
             }
         }
         
@@ -71,8 +67,7 @@ namespace Editor.Plugins.NodeEditor.Widgets
                 // and the names of the engine methods it calls to set, read and preload the image.
                 if (_normalImage == null)
                 {
-                    var nl = this;
-                    nl._normalImage = new ImageFile(mLuaObject, "setBackGroundImage", "getBackGroundImageFileName", "getBackgroundImageTexType", "", "preloadImage");
+                    _normalImage = new ImageFile(mLuaObject, "setBackGroundImage", "getBackGroundImageFileName", "getBackgroundImageTexType", "", "preloadImage");
                 }
                 return _normalImage;
             }
@@ -89,16 +84,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
                 // The engine stores the colour type as an integer; the cast assumes its values
                 // match LayoutBackGroundColorType.
-                return (LayoutBackGroundColorType)luaObject.getBackGroundColorType();
+                return (LayoutBackGroundColorType)mLuaObject.getBackGroundColorType();
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
-                luaObject.setBackGroundColorType((int)value);
+                mLuaObject.setBackGroundColorType((int)value);
             }
         }
 
@@ -110,16 +103,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (Color)EditorGlobal.Singleton.toColorBy3B(luaObject.getBackGroundStartColor());
+                return (Color)EditorGlobal.Singleton.toColorBy3B(mLuaObject.getBackGroundStartColor());
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // The engine takes start and end together, so the current end colour is read back
                 // and passed unchanged to alter only the start.
-                luaObject.setBackGroundColor(EditorGlobal.Singleton.toColor3B(value), luaObject.getBackGroundEndColor());
+                mLuaObject.setBackGroundColor(EditorGlobal.Singleton.toColor3B(value), mLuaObject.getBackGroundEndColor());
             }
         }
 
@@ -131,16 +122,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (Color)EditorGlobal.Singleton.toColorBy3B(luaObject.getBackGroundEndColor());
+                return (Color)EditorGlobal.Singleton.toColorBy3B(mLuaObject.getBackGroundEndColor());
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // Mirror of the start colour setter: the current start colour is re-read so only
                 // the end colour changes.
-                luaObject.setBackGroundColor(luaObject.getBackGroundStartColor(), EditorGlobal.Singleton.toColor3B(value));
+                mLuaObject.setBackGroundColor(mLuaObject.getBackGroundStartColor(), EditorGlobal.Singleton.toColor3B(value));
             }
         }
 
@@ -153,16 +142,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (Color)EditorGlobal.Singleton.toColorBy3B(luaObject.getBackGroundColor());
+                return (Color)EditorGlobal.Singleton.toColorBy3B(mLuaObject.getBackGroundColor());
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // Single-argument overload sets the solid colour; the gradient start and end
                 // colours are left to the engine.
-                luaObject.setBackGroundColor(EditorGlobal.Singleton.toColor3B(value));
+                mLuaObject.setBackGroundColor(EditorGlobal.Singleton.toColor3B(value));
             }
         }
 
@@ -172,16 +159,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (int)luaObject.getBackGroundColorOpacity();
+                return (int)mLuaObject.getBackGroundColorOpacity();
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // The value goes to the engine unclamped, so any range limit is whatever the
                 // engine applies.
-                luaObject.setBackGroundColorOpacity(value);
+                mLuaObject.setBackGroundColorOpacity(value);
             }
         }
 
@@ -194,16 +179,14 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
                 // Layout type is an integer on the engine side and is cast straight to LayoutType,
                 // so both enumerations must stay in step.
-                return (LayoutType)luaObject.getLayoutType();
+                return (LayoutType)mLuaObject.getLayoutType();
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
-                luaObject.setLayoutType((int)value);
+                mLuaObject.setLayoutType((int)value);
             }
         }
 
@@ -214,19 +197,17 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
                 // Reads true only when clipping is on and the clipping type is 1, so a layout
                 // clipped with type 2 shows false here and true under 强制不剪裁.
-                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR;
+                return (bool)mLuaObject.isClippingEnabled() && (int)mLuaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR;
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // Enabling and type are written together, so setting either property to false
                 // still forces the type to 1; turning this off after 强制不剪裁 leaves type 1 behind.
-                luaObject.setClippingEnabled(value);
-                luaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR);
+                mLuaObject.setClippingEnabled(value);
+                mLuaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_SCISSOR);
             }
         }
 
@@ -236,17 +217,15 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (bool)luaObject.isClippingEnabled() && (int)luaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING;
+                return (bool)mLuaObject.isClippingEnabled() && (int)mLuaObject.getClippingType() == (int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING;
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
                 // Writes type 2 even when value is false, so clearing this property overwrites the
                 // type chosen by 剪裁.
-                luaObject.setClippingEnabled(value);
-                luaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING);
+                mLuaObject.setClippingEnabled(value);
+                mLuaObject.setClippingType((int)LayoutClippingType.LAYOUT_CLIPPING_FORCEDONTCLIPPING);
             }
         }
         #endregion
@@ -257,14 +236,12 @@ namespace Editor.Plugins.NodeEditor.Widgets
         {
             get
             {
-                dynamic luaObject = mLuaObject;
-                return (bool)luaObject.isUpdateBackgroundWithChildren();
+                return (bool)mLuaObject.isUpdateBackgroundWithChildren();
             }
 
             set
             {
-                dynamic luaObject = mLuaObject;
-                luaObject.setUpdateBackgroundWithChildren(value);
+                mLuaObject.setUpdateBackgroundWithChildren(value);
             }
         }
     }
