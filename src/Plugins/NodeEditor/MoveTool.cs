@@ -4,7 +4,7 @@ namespace Editor.Plugins.NodeEditor
 {
 	internal class MoveTool : INodeEditorTool
 	{
-		private object mLuaTool;
+		private dynamic mLuaTool;
 
 		public MoveTool()
 		{
@@ -36,26 +36,22 @@ namespace Editor.Plugins.NodeEditor
 
 		private void view_MouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
-			mLuaTool.MouseDown((int)e.Button, e.X, e.Y);
+			this.mLuaTool.MouseDown((int)e.Button, e.X, e.Y);
 		}
 
 		private void view_MouseMove(object sender, global::System.Windows.Forms.MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
-			mLuaTool.MouseMove((int)e.Button, e.X, e.Y);
+			this.mLuaTool.MouseMove((int)e.Button, e.X, e.Y);
 		}
 
 		private void view_MouseUp(object sender, global::System.Windows.Forms.MouseEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
-			mLuaTool.MouseUp((int)e.Button, e.X, e.Y);
+			this.mLuaTool.MouseUp((int)e.Button, e.X, e.Y);
 		}
 
 		private void view_DialogKey(object sender, global::System.Windows.Forms.KeyEventArgs e)
 		{
-			dynamic mLuaTool = this.mLuaTool;
-			mLuaTool.DialogKey(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
+			this.mLuaTool.DialogKey(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
 		}
 	}
 }

@@ -70,8 +70,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             {
                 var node = nodeObject as ParticleSystemNode;
 
-                dynamic render = node.mLuaObject;
-                render.getRenderComponent().addAffector(newAffector.mLuaObject);
+                node.mLuaObject.getRenderComponent().addAffector(newAffector.mLuaObject);
             }
 
             //把这个添加到Particle System Node里面去 [通过Node的Lua Object]
@@ -87,10 +86,9 @@ namespace Editor.Plugins.NodeEditor.Nodes
             {
                 var node = nodeObject as ParticleSystemNode;
                 var affector = instance as ParticleAffector;
-                dynamic render = node.mLuaObject;
                 // Removes by the same script object that was passed to addAffector, so the wrapper
                 // must still hold it.
-                render.getRenderComponent().removeAffector(affector.mLuaObject);
+                node.mLuaObject.getRenderComponent().removeAffector(affector.mLuaObject);
             }
 
             base.DestroyInstance(instance);

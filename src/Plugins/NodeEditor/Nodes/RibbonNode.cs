@@ -27,9 +27,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             {
                 // Each read builds a new wrapper around the ribbon's current define, so the panel
                 // shows live runtime values and nothing is cached here.
-                RibbonDefine ribbonDefine = new RibbonDefine(mLua, mLuaObject.getRibbon().getRibbonDefine(), mLuaObject);
-
-                return ribbonDefine;
+                return new RibbonDefine(mLua, mLuaObject.getRibbon().getRibbonDefine(), mLuaObject);
             }
             // Assigned values are discarded; edits reach the runtime only through the returned
             // RibbonDefine instance.
@@ -47,9 +45,7 @@ namespace Editor.Plugins.NodeEditor.Nodes
             get
             {
                 // Rebuilt on every read, like RibbonDefine, from the ribbon's current material.
-                SpriteMaterial material = new SpriteMaterial(mLuaObject.getRibbon().getMaterial());
-
-                return material;
+                return new SpriteMaterial(mLuaObject.getRibbon().getMaterial());
             }
             set
             {

@@ -21,8 +21,7 @@ namespace Editor.Plugins.UIEditor.Widgets
             {
                 // A new wrapper is built on every read and the setter ignores input, so edits go
                 // through the wrapper's own properties.
-                var effect = new ScalePressedEffect(mLua,mTargetNode);
-                return effect; 
+                return new ScalePressedEffect(mLua,mTargetNode);
             }
             set {  }
         }
@@ -34,8 +33,7 @@ namespace Editor.Plugins.UIEditor.Widgets
             {
                 // Each read returns a fresh wrapper bound to the same target node, so nothing is
                 // cached here.
-                var effect = new ColorPressedEffect(mLua, mTargetNode);
-                return effect; 
+                return new ColorPressedEffect(mLua, mTargetNode);
             }
             set { }
         }
@@ -47,8 +45,7 @@ namespace Editor.Plugins.UIEditor.Widgets
             {
                 // Same pattern as the other effects: a new wrapper per read and a setter that
                 // discards values.
-                var effect = new OpacityPressedEffect(mLua, mTargetNode);
-                return effect; 
+                return new OpacityPressedEffect(mLua, mTargetNode);
             }
             set { }
         }
