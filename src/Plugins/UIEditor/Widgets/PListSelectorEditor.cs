@@ -29,13 +29,13 @@ namespace Editor.Plugins.UIEditor.Widgets
             if (strImageSet != "")
             {
                 // 查找对应的Image组, 并且添加对应的Sprite
-                dynamic cPlist = EditorGlobal.Singleton.@global.cc.SpriteFrameCache.getInstance().findSpriteFramesWithFile(strImageSet);
+                dynamic cFrameNames = EditorGlobal.Singleton.@global.cc.SpriteFrameCache.getInstance().findSpriteFramesWithFile(strImageSet);
                 // SortedSet both sorts the names and drops duplicate frame names, so each appears
                 // once.
                 SortedSet<string> cSet = new SortedSet<string>();
-                foreach (dynamic cSpriteFram in cPlist)
+                foreach (dynamic strFrameName in cFrameNames)
                 {
-                    cSet.Add(cSpriteFram);
+                    cSet.Add(strFrameName);
                 }
 
                 foreach (string strItem in cSet)
