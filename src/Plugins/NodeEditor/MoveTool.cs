@@ -1,4 +1,5 @@
 using Microsoft.CSharp.RuntimeBinder;
+using System.Windows.Forms;
 
 namespace Editor.Plugins.NodeEditor
 {
@@ -19,39 +20,39 @@ namespace Editor.Plugins.NodeEditor
 		public void activate()
 		{
 			EditorView mainView = EditorUI.Singleton.mainView;
-			mainView.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseDown);
-			mainView.MouseUp += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseUp);
-			mainView.MouseMove += new global::System.Windows.Forms.MouseEventHandler(this.view_MouseMove);
+			mainView.MouseDown += new MouseEventHandler(this.view_MouseDown);
+			mainView.MouseUp += new MouseEventHandler(this.view_MouseUp);
+			mainView.MouseMove += new MouseEventHandler(this.view_MouseMove);
 			mainView.DialogKey += new EditorView.KeyEventHandler(this.view_DialogKey);
 		}
 
 		public void deactivate()
 		{
 			EditorView mainView = EditorUI.Singleton.mainView;
-			mainView.MouseDown -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseDown);
-			mainView.MouseUp -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseUp);
-			mainView.MouseMove -= new global::System.Windows.Forms.MouseEventHandler(this.view_MouseMove);
+			mainView.MouseDown -= new MouseEventHandler(this.view_MouseDown);
+			mainView.MouseUp -= new MouseEventHandler(this.view_MouseUp);
+			mainView.MouseMove -= new MouseEventHandler(this.view_MouseMove);
 			mainView.DialogKey -= new EditorView.KeyEventHandler(this.view_DialogKey);
 		}
 
-		private void view_MouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseDown(object sender, MouseEventArgs e)
 		{
-			this.mLuaTool.MouseDown((int)e.Button, e.X, e.Y);
+			mLuaTool.MouseDown((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_MouseMove(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseMove(object sender, MouseEventArgs e)
 		{
-			this.mLuaTool.MouseMove((int)e.Button, e.X, e.Y);
+			mLuaTool.MouseMove((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_MouseUp(object sender, global::System.Windows.Forms.MouseEventArgs e)
+		private void view_MouseUp(object sender, MouseEventArgs e)
 		{
-			this.mLuaTool.MouseUp((int)e.Button, e.X, e.Y);
+			mLuaTool.MouseUp((int)e.Button, e.X, e.Y);
 		}
 
-		private void view_DialogKey(object sender, global::System.Windows.Forms.KeyEventArgs e)
+		private void view_DialogKey(object sender, KeyEventArgs e)
 		{
-			this.mLuaTool.DialogKey(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
+			mLuaTool.DialogKey(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
 		}
 	}
 }
